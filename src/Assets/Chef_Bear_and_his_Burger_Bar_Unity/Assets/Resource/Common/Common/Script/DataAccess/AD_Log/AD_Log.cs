@@ -1,0 +1,54 @@
+using CodeStage.AntiCheat.ObscuredTypes;
+using Newtonsoft.Json;
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.Networking;
+
+namespace Assets.Resource.Common.Script.DataAccess.AD_Log
+{
+    public class AD_Log : MonoBehaviour
+    {
+        public string AD_ID;
+
+        //伺服器網址
+        private string Url = "https://log-hub.example/log-hub/messages";
+
+        //簽署短自簡
+        private string AuthorizationSAS = "SharedAccessSignature YOUR_SHARED_ACCESS_SIGNATURE";
+
+        private void OnEnable()
+        {
+            StartCoroutine(StartLog());
+        }
+
+        IEnumerator StartLog()
+        {
+            yield return StartCoroutine(SendLog());
+        }
+
+        private IEnumerator SendLog()
+        {
+            yield return null;
+
+            var logData = new AD_LogData();
+            logData.MemberID = UnitySingleton<PlayerData>.Instance.MemberID;
+            logData.AD_ID = AD_ID;
+            logData.Time = DateTime.Now;
+
+            var data = JsonConvert.SerializeObject(logData);
+
+            //產生以EventHub為通道的請求
+            var request = UnityWebRequest.Post(Url, data);
+
+            //寫Content格式
+            request.SetRequestHeader("Content-Type", "application/atom+xml;type=entry;charset=utf-8");
+
+
+            //寫金鑰
+            request.SetRequestHeader("Authorization", AuthorizationSAS);
+
+            request.Send();
+        }
+    }
+}

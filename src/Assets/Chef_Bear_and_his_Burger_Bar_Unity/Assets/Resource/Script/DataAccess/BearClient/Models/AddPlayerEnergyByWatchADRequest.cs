@@ -1,0 +1,10 @@
+namespace Assets.Resource.Common.Script.DataAccess.BearClient
+{
+    public class AddPlayerEnergyByWatchADRequest : BearClientRequest
+    {
+        public AddPlayerEnergyByWatchADRequest()
+        {
+            Path = "/Authenticate/AddPlayerEnergyByWatchAD";
+        }
+    }
+}

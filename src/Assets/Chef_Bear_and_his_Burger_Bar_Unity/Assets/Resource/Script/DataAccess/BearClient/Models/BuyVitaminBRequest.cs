@@ -1,0 +1,10 @@
+namespace Assets.Resource.Common.Script.DataAccess.BearClient
+{
+	public class BuyVitaminBRequest : BearClientRequest
+	{
+		public BuyVitaminBRequest()
+		{
+			Path = "/Authenticate/BuyVitaminB";
+		}
+	}
+}

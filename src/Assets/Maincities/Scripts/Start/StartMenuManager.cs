@@ -1,0 +1,17 @@
+using UnityEngine.UI;
+using UnityEngine;
+
+
+
+public class StartMenuManager : MonoBehaviour {
+   
+	// Use this for initialization
+	void Start () {
+        
+    }
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class FacePosition : MonoBehaviour
+{
+    // Update is called once per frame
+    void Update()
+    {
+        this.transform.position = GameObject.Find("Player").transform.position;
+    }
+}

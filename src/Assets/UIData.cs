@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIData : System.EventArgs
+{
+    public GameObject Object;
+}

@@ -1,0 +1,6 @@
+using System;
+
+public class TrafficLightChangeEventArgs : EventArgs
+{
+    public bool CanPass { get; set; }
+}

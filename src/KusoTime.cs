@@ -1,0 +1,10 @@
+using System;
+using UnityEngine;
+
+public class KusoTime : EventArgs
+{
+  
+    #region Variable
+    public float? StartTime { get; set; }
+    #endregion
+}

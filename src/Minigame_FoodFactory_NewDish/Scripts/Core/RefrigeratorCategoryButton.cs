@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class RefrigeratorCategoryButton : MonoBehaviour
+{
+    public int CountryIndex;
+    public int TypeIndex;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ObjectTrembling : MonoBehaviour
+{
+	void Start()
+	{
+	}
+
+	void Update()
+	{
+	}
+}

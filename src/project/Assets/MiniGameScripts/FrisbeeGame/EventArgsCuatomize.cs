@@ -1,0 +1,7 @@
+using System;
+using UnityEngine;
+
+public class Status : System.EventArgs
+{
+    public int INIT;
+}
