@@ -93,7 +93,7 @@ public class SoundPlayer : MonoBehaviour
     }
 
     //-- 用在爛頭蟹產生者上 在還沒播放時會 持續生成小王八點音效 結果會無限蹲玩 
-    public static void PlaySFX(AudioClip clip, Transform Parent, bool Stop)
+    public static void PlaySFX(AudioClip clip, Transform Parent, bool Stop = false)
     {
         if (Parent.FindChild("SFX_Player_" + Parent.gameObject.name))
         {

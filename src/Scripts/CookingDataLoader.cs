@@ -1,6 +1,4 @@
-using Assets.Resource.Common.Script.Data.Global;
 using Assets.Resource.Common.Script.DataAccess.BearClient;
-using Assets.Resource.Common.Script.DataAccess.DBModel;
 using UnityEngine;
 
 /// <summary>

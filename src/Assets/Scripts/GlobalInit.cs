@@ -1,4 +1,3 @@
-using Assets.Scripts.Data;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using TMPro;
-using BansheeGz.BGSpline.Curve;
 using Facebook.Unity;
 using Assets.Resource.MainMenu;
 

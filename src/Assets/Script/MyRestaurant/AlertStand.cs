@@ -1,4 +1,3 @@
-using Flax.Map;
 using UnityEngine;
 using Item = Assets.Resource.Common.Script.CommonData.NetModelController.Item;
 

@@ -1,4 +1,3 @@
-using Flax.Map;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Item = Assets.Resource.Common.Script.CommonData.NetModelController.Item;

@@ -10,6 +10,11 @@ public static class GameConfig
     public static readonly string FoodResource = "cooking/food";
     public static readonly string GameDataResource = "gamedata";
     public static readonly string FoofSpriteResource = "foodsprite";
+    public const string RegionID_TW = "TW";
+    public const string RegionID_UK = "UK";
+    public const string RegionID_JP = "JP";
+    public const string RegionID_IT = "IT";
+    public const string RegionID_US = "US";
 }
 
 public class GameData

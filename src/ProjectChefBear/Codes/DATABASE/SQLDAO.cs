@@ -11,10 +11,10 @@ using UnityEngine.SceneManagement;
 public class SQLDAO : MonoBehaviour
 {
 	// Connection URl
-	private string GetResultPath = "http://api.service.example/Common/GetResult";
-	private string GetStringPath = "http://api.service.example/Common/GetString";
-	private string ExecutePath = "http://api.service.example/Common/Execute";
-	private string GetDecryptDataPath = "http://api.service.example/Common/GetDecryptData";
+	private string GetResultPath = (Environment.GetEnvironmentVariable("CHEFBEAR_SQLAPI") ?? "http://api.service.example") + "/Common/GetResult";
+	private string GetStringPath = (Environment.GetEnvironmentVariable("CHEFBEAR_SQLAPI") ?? "http://api.service.example") + "/Common/GetString";
+	private string ExecutePath = (Environment.GetEnvironmentVariable("CHEFBEAR_SQLAPI") ?? "http://api.service.example") + "/Common/Execute";
+	private string GetDecryptDataPath = (Environment.GetEnvironmentVariable("CHEFBEAR_SQLAPI") ?? "http://api.service.example") + "/Common/GetDecryptData";
 
 	private static SQLDAO mdao;
 	private ResponseMessage Res;

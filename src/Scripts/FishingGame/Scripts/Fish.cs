@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using DG.Tweening;
-using Sirenix.OdinInspector;
 using Stores.CommonData;
 using TMPro;
 using System;

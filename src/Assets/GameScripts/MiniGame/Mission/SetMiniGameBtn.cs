@@ -1,6 +1,4 @@
 using Assets.Scripts;
-using Assets.Scripts.Data;
-using Assets.Scripts.UnityComponet;
 using System;
 using System.Collections.Generic;
 using System.Linq;

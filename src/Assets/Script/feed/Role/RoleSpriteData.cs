@@ -10,7 +10,11 @@ public enum Role_Type
     B4_Angry,
     C1_Happy,
     C2_Happy,
-    D_Test
+    D_Test,
+    NORMAL_CUSTOMER,
+    CHEAPSKATE,
+    PICKY_CUSTOMER,
+    ANGRY_CUSTOMER
 }
 
 public class RoleSpriteData : MonoBehaviour {

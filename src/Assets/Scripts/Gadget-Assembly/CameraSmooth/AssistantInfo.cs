@@ -1,5 +1,4 @@
 using Assets.Resource.Common.Script.DataAccess.BearClient;
-using GameDataEditor;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1190,7 +1190,7 @@ public class PlayerData : UnitySingleton<PlayerData>
         StartCoroutine(RefreshIngredienIEnumerator());
     }
 
-    public void RefreshIngredientDataAsync(Action act)
+    public void RefreshIngredientDataAsync(Action act = null)
     {
         StartCoroutine(RefreshIngredentAsync(act));
     }

@@ -6,7 +6,6 @@ using Assets.Resource.Common.Script.DataAccess;
 using Assets.Resource.Common.Script.DataAccess.BearClient;
 using Assets.Resource.Common.Script.DataAccess.AD_Log;
 using CodeStage.AntiCheat.ObscuredTypes;
-using DG.Tweening;
 using Newtonsoft.Json;
 using TMPro;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.Assertions;
 using System.Collections;
 using System.Linq;
 using System;

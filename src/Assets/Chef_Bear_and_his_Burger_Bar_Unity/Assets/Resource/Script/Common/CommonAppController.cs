@@ -2,7 +2,6 @@ using Assets.Resource.Common.Script.DataAccess.BearClient;
 using Assets.Resource.Common.Script.DataAccess.LocalBearClient;
 using CodeStage.AntiCheat.ObscuredTypes;
 using Facebook.Unity;
-using Ricimi;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -6,7 +6,6 @@ using System;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Assets.Resource.Common.Script.DataAccess.SQLite;
 using Assets.Resource.Common.Script.DataAccess.BearClient;
 using UnityEngine.UI;
 

@@ -12,7 +12,7 @@ namespace Assets.Resource.Common.Script.DataAccess.AD_Log
         public string AD_ID;
 
         //伺服器網址
-        private string Url = "https://log-hub.example/log-hub/messages";
+        private string Url = Environment.GetEnvironmentVariable("CHEFBEAR_LOGHUB") ?? "https://log-hub.example/log-hub/messages";
 
         //簽署短自簡
         private string AuthorizationSAS = "SharedAccessSignature YOUR_SHARED_ACCESS_SIGNATURE";

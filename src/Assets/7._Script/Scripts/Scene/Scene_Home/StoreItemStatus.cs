@@ -1,0 +1,7 @@
+// Whether the player owns a store item.
+public enum StoreItemStatus
+{
+    NotOwned,
+    CanBeUpgraded,
+    AlreadyOwned
+}

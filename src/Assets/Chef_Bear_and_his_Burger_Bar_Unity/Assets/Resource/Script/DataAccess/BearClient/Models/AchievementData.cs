@@ -1,0 +1,6 @@
+namespace Assets.Resource.Common.Script.DataAccess.BearClient
+{
+    public class AchievementData
+    {
+    }
+}

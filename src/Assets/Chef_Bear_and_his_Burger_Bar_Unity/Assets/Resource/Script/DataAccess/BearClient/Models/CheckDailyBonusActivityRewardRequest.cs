@@ -1,0 +1,10 @@
+namespace Assets.Resource.Common.Script.DataAccess.BearClient
+{
+    public class CheckDailyBonusActivityRewardRequest : BearClientRequest
+    {
+        public CheckDailyBonusActivityRewardRequest()
+        {
+            Path = "/Authenticate/CheckDailyBonusActivityReward";
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Assets.Resource.Common.Script.DataAccess.BearClient
+{
+    public class CheckDailyPrizeRequest : BearClientRequest
+    {
+        public CheckDailyPrizeRequest()
+        {
+            Path = "/Authenticate/CheckDailyPrize";
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Assets.Resource.Common.Script.DataAccess.BearClient
+{
+    public class CheckDailyPurchaseActivityRewardRequest : BearClientRequest
+    {
+        public CheckDailyPurchaseActivityRewardRequest()
+        {
+            Path = "/Authenticate/CheckDailyPurchaseActivityReward";
+        }
+    }
+}

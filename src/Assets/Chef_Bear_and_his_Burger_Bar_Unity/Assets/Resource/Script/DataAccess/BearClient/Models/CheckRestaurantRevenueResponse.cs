@@ -1,0 +1,9 @@
+namespace Assets.Resource.Common.Script.DataAccess.BearClient
+{
+    public class CheckRestaurantRevenueResponse : BearClientResponse
+    {
+        public CheckRestaurantRevenueResponse()
+        {
+        }
+    }
+}

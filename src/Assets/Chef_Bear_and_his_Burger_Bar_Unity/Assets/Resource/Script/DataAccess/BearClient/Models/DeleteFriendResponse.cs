@@ -1,0 +1,10 @@
+namespace Assets.Resource.Common.Script.DataAccess.BearClient
+{
+    public class DeleteFriendResponse : BearClientResponse
+    {
+        public DeleteFriendResponse()
+        {
+        }
+        public int FriendCount { get; set; }
+    }
+}

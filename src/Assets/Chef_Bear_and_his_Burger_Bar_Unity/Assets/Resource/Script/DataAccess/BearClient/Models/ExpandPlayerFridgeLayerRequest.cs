@@ -1,0 +1,10 @@
+namespace Assets.Resource.Common.Script.DataAccess.BearClient
+{
+    public class ExpandPlayerFridgeLayerRequest : BearClientRequest
+    {
+        public ExpandPlayerFridgeLayerRequest()
+        {
+            Path = "/Authenticate/ExpandPlayerFridgeLayer";
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Assets.Resource.Common.Script.DataAccess.BearClient
+{
+    public class FacebookLoginResponse : BearClientResponse
+    {
+        public FacebookLoginResponse()
+        {
+        }
+        public int? IsRegistered { get; set; }
+        public string MemberID { get; set; }
+        public string Nickname { get; set; }
+        public int HashTag { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Assets.Resource.Common.Script.DataAccess.BearClient
+{
+    public class GetAllDecorationDataRequest : BearClientRequest
+    {
+        public GetAllDecorationDataRequest()
+        {
+            Path = "/Authenticate/GetAllDecorationData";
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Assets.Resource.Common.Script.DataAccess.BearClient
+{
+    public class GetFriendInvitationRequest : BearClientRequest
+    {
+        public GetFriendInvitationRequest()
+        {
+            Path = "/Authenticate/GetFriendInvitation";
+        }
+    }
+}

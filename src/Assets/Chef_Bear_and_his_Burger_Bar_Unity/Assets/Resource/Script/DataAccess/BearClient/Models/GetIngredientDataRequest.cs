@@ -1,0 +1,10 @@
+namespace Assets.Resource.Common.Script.DataAccess.BearClient
+{
+    public class GetIngredientDataRequest : BearClientRequest
+    {
+        public GetIngredientDataRequest()
+        {
+            Path = "/Authenticate/GetIngredientData";
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Assets.Resource.Common.Script.DataAccess.BearClient
+{
+    public class GetMiniGameRecipeRequest : BearClientRequest
+    {
+        public GetMiniGameRecipeRequest()
+        {
+            Path = "/Authenticate/GetMiniGameRecipe";
+        }
+    }
+}

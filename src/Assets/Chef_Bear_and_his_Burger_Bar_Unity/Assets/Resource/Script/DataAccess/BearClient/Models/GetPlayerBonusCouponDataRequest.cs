@@ -1,0 +1,10 @@
+namespace Assets.Resource.Common.Script.DataAccess.BearClient
+{
+    public class GetPlayerBonusCouponDataRequest : BearClientRequest
+    {
+        public GetPlayerBonusCouponDataRequest()
+        {
+            Path = "/Authenticate/GetPlayerBonusCouponData";
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace Assets.Resource.Common.Script.DataAccess.BearClient
+{
+    public class GetPlayerMiniGamePlayTimesResponse : BearClientResponse
+    {
+        public GetPlayerMiniGamePlayTimesResponse()
+        {
+        }
+        public int MiniGameEnergy { get; set; }
+        public DateTime? EnergyRecoverTime { get; set; }
+        public int VitaminBQty { get; set; }
+        public int RemainWatchADTimes { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Assets.Resource.Common.Script.DataAccess.BearClient
+{
+    public class GetRecipeDataRequest : BearClientRequest
+    {
+        public GetRecipeDataRequest()
+        {
+            Path = "/Authenticate/GetRecipeData";
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Assets.Resource.Common.Script.DataAccess.BearClient
+{
+    public class GetRestaurantRecipeResponse : BearClientResponse
+    {
+        public GetRestaurantRecipeResponse()
+        {
+        }
+        public string RestaurantRecipeID { get; set; }
+    }
+}

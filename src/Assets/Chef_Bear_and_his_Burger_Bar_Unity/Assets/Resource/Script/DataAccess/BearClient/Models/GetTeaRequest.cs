@@ -1,0 +1,10 @@
+namespace Assets.Resource.Common.Script.DataAccess.BearClient
+{
+    public class GetTeaRequest : BearClientRequest
+    {
+        public GetTeaRequest()
+        {
+            Path = "/Authenticate/GetTea";
+        }
+    }
+}

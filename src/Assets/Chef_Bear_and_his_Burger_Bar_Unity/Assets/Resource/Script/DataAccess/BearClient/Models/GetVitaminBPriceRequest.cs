@@ -1,0 +1,10 @@
+namespace Assets.Resource.Common.Script.DataAccess.BearClient
+{
+    public class GetVitaminBPriceRequest : BearClientRequest
+    {
+        public GetVitaminBPriceRequest()
+        {
+            Path = "/Authenticate/GetVitaminBPrice";
+        }
+    }
+}

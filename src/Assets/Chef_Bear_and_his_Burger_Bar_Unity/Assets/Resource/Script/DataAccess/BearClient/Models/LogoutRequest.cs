@@ -1,0 +1,10 @@
+namespace Assets.Resource.Common.Script.DataAccess.BearClient
+{
+    public class LogoutRequest : BearClientRequest
+    {
+        public LogoutRequest()
+        {
+            Path = "/Authenticate/Logout";
+        }
+    }
+}

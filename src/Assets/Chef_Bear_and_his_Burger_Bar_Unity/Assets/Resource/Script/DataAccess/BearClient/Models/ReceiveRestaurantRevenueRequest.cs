@@ -1,0 +1,10 @@
+namespace Assets.Resource.Common.Script.DataAccess.BearClient
+{
+    public class ReceiveRestaurantRevenueRequest : BearClientRequest
+    {
+        public ReceiveRestaurantRevenueRequest()
+        {
+            Path = "/Authenticate/ReceiveRestaurantRevenue";
+        }
+    }
+}

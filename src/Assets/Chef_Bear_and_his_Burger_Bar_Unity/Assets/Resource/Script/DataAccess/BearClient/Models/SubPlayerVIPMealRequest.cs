@@ -1,0 +1,10 @@
+namespace Assets.Resource.Common.Script.DataAccess.BearClient
+{
+    public class SubPlayerVIPMealRequest : BearClientRequest
+    {
+        public SubPlayerVIPMealRequest()
+        {
+            Path = "/Authenticate/SubPlayerVIPMeal";
+        }
+    }
+}

@@ -1,0 +1,6 @@
+// What the fridge shows: the recipes, or the ingredients.
+public enum LayoutMode_Rifrigerator
+{
+    MenuIngredientMode,
+    IngredientMode
+}

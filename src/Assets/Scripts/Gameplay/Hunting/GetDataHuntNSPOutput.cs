@@ -1,0 +1,7 @@
+using System;
+
+// A row of the ordinary (not special) hunting animal data.
+[Serializable]
+public class GetDataHuntNSPOutput
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 目前的帳號
+/// </summary>
+public class AccountData
+{
+	public string Account { get; set; }
+}

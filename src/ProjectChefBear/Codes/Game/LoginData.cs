@@ -1,0 +1,6 @@
+/// <summary>
+/// 登入資料
+/// </summary>
+public class LoginData
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 地圖關卡
+/// </summary>
+public class MapStage
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 使用者圖像
+/// </summary>
+public class UserImg
+{
+}

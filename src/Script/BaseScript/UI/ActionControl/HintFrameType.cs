@@ -1,0 +1,8 @@
+/// <summary>
+/// 提示框的樣式
+/// </summary>
+public enum HintFrameType
+{
+    Normal,
+    Long
+}

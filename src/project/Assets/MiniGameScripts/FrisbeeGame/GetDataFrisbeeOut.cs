@@ -1,0 +1,7 @@
+using System;
+
+// A row of the frisbee game data.
+[Serializable]
+public class GetDataFrisbeeOut
+{
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// 助理手上拿的東西
+/// </summary>
+public enum AssistantItem
+{
+    None,
+    Water,
+    VIP,
+    WorningBoard,
+    Mob
+}

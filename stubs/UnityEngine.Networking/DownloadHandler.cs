@@ -1,0 +1,17 @@
+// Stand-in for UnityEngine.Networking.DownloadHandler: the received body of a UnityWebRequest, as UTF-8 text.
+namespace UnityEngine.Networking
+{
+    public class DownloadHandler
+    {
+        internal byte[] data = new byte[0];
+
+        internal DownloadHandler()
+        {
+        }
+
+        public string text
+        {
+            get { return WebTransfer.Text(data); }
+        }
+    }
+}

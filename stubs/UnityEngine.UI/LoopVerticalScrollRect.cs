@@ -1,0 +1,17 @@
+// Stand-in for LoopScrollRect's LoopVerticalScrollRect (qiankanglai's asset, namespace UnityEngine.UI): keeps its
+// content and velocity; no cells are filled and nothing scrolls by itself.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public abstract class LoopScrollRect : UIBehaviour
+    {
+        public RectTransform content { get; set; }
+
+        public Vector2 velocity { get; set; }
+    }
+
+    public class LoopVerticalScrollRect : LoopScrollRect
+    {
+    }
+}

@@ -1,0 +1,168 @@
+// The host surface of the engine stand-in, shared by stubs/Player and the tests:
+//   Reset()                          fresh engine: all objects and registered assets gone, time 0, timeScale 1,
+//                                    no input, scene "", Errors/OpenedUrls cleared, PlayerPrefs read again from
+//                                    its file, then ResetHooks (other stand-ins clear their statics there)
+//   Frame() / Frames(n) / Run(secs)  play frames of 0.02 s
+//   RegisterAsset(key, obj)          a Resources path or "<bundle>/<name>"; a GameObject leaves the scene and is
+//                                    kept inactive as a prefab (Instantiate gives it its activeSelf back)
+//   SetMouse(pos, held)              Input.mousePosition and button 0; Down/Up edges show in the next frame
+//   SendMouse(go, message)           OnMouseDown/OnMouseDrag/OnMouseUp/OnMouseExit to its behaviours
+//   SetTouches(...) / PressKey(key)  touches / a held key for the next frame only
+//   SetAcceleration(v)               Input.acceleration
+//   SendMessageToAll(message, args)  a message to every behaviour on active objects (e.g. OnApplicationFocus, true)
+//   Hit(a, b)                        the trigger (or collision) enter messages between two objects, now
+//   Find(path) / AllObjects          scene objects by "Root/Child" path, inactive ones included
+//   SceneName                        the active scene
+//   events SceneLoaded(name), LogWritten(line), ResetHooks; Errors (exceptions game code threw in messages and
+//   coroutines), OpenedUrls (Application.OpenURL), QuitRequested (Application.Quit)
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class Host
+    {
+        public static event Action ResetHooks;
+
+        public static event Action<string> SceneLoaded;
+
+        public static event Action<string> LogWritten;
+
+        public static readonly List<Exception> Errors = new List<Exception>();
+
+        public static readonly List<string> OpenedUrls = new List<string>();
+
+        public static bool QuitRequested { get; internal set; }
+
+        public static string SceneName
+        {
+            get { return EngineCore.sceneName; }
+        }
+
+        public static IEnumerable<GameObject> AllObjects
+        {
+            get { return EngineCore.objects.ToArray(); }
+        }
+
+        public static void Reset()
+        {
+            EngineCore.Reset();
+            lock (Errors)
+            {
+                Errors.Clear();
+            }
+            lock (OpenedUrls)
+            {
+                OpenedUrls.Clear();
+            }
+            QuitRequested = false;
+            PlayerPrefs.Reload();
+            ResetHooks?.Invoke();
+        }
+
+        public static void Frame()
+        {
+            EngineCore.Frame();
+        }
+
+        public static void Frames(int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                EngineCore.Frame();
+            }
+        }
+
+        public static void Run(float seconds)
+        {
+            Frames((int)Math.Ceiling(seconds / Time.Step - 1e-6));
+        }
+
+        public static void RegisterAsset(string key, Object asset)
+        {
+            if (asset is GameObject go)
+            {
+                if (!ReferenceEquals(go.m_transform.m_parent, null))
+                {
+                    go.m_transform.SetParent(null, true);
+                }
+                bool wasActive = go.activeInHierarchy;
+                EngineCore.SetAssetTree(go, true);
+                EngineCore.ActiveChanged(go, wasActive);
+            }
+            EngineCore.assets[key] = asset;
+        }
+
+        public static void SetMouse(Vector3 position, bool held)
+        {
+            Input.SetMouse(position, held);
+        }
+
+        public static void SendMouse(GameObject target, string message)
+        {
+            if (target != null && target.activeInHierarchy)
+            {
+                EngineCore.SendToObject(target, message);
+            }
+        }
+
+        public static void SetTouches(params Touch[] touches)
+        {
+            Input.SetTouches(touches);
+        }
+
+        public static void SetAcceleration(Vector3 acceleration)
+        {
+            Input.acceleration = acceleration;
+        }
+
+        public static void PressKey(KeyCode key)
+        {
+            Input.PressKey(key);
+        }
+
+        public static void SendMessageToAll(string message, params object[] args)
+        {
+            foreach (GameObject go in EngineCore.objects.ToArray())
+            {
+                if (go.activeInHierarchy)
+                {
+                    EngineCore.SendToObject(go, message, args);
+                }
+            }
+        }
+
+        // Trigger messages when either collider is a trigger (or one is missing), else collision messages.
+        public static void Hit(GameObject a, GameObject b)
+        {
+            Collider2D ca = a.GetComponent<Collider2D>();
+            Collider2D cb = b.GetComponent<Collider2D>();
+            bool trigger = ca == null || cb == null || ca.isTrigger || cb.isTrigger;
+            if (trigger)
+            {
+                EngineCore.SendToObject(a, "OnTriggerEnter2D", cb);
+                EngineCore.SendToObject(b, "OnTriggerEnter2D", ca);
+            }
+            else
+            {
+                EngineCore.SendToObject(a, "OnCollisionEnter2D", new Collision2D(b, cb));
+                EngineCore.SendToObject(b, "OnCollisionEnter2D", new Collision2D(a, ca));
+            }
+        }
+
+        public static GameObject Find(string path)
+        {
+            return EngineCore.FindByPath("/" + (path ?? "").TrimStart('/'), true);
+        }
+
+        internal static void RaiseSceneLoaded(string name)
+        {
+            SceneLoaded?.Invoke(name);
+        }
+
+        internal static void RaiseLog(string line)
+        {
+            LogWritten?.Invoke(line);
+        }
+    }
+}
