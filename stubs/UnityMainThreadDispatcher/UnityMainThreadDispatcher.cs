@@ -1,14 +1,14 @@
 // Stand-in for UnityMainThreadDispatcher (PimDeWitte's open-source script): other threads enqueue actions and the
-// dispatcher runs them on the main thread in its Update, in order. Instance() makes the dispatcher object (kept
-// across scenes) when the scene has none. The queue is cleared when the host resets.
+// engine stand-in runs them on the main thread at the start of the next frame, in order. Instance() makes the
+// dispatcher object (kept across scenes) when the scene has none; called from another thread it leaves that to the
+// main thread and returns a dispatcher without an object (Enqueue needs none).
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UnityMainThreadDispatcher : MonoBehaviour
 {
     private static readonly object gate = new object();
-    private static readonly Queue<Action> queue = new Queue<Action>();
+    private static readonly UnityMainThreadDispatcher detached = new UnityMainThreadDispatcher();
     private static UnityMainThreadDispatcher instance;
 
     static UnityMainThreadDispatcher()
@@ -17,7 +17,6 @@ public class UnityMainThreadDispatcher : MonoBehaviour
         {
             lock (gate)
             {
-                queue.Clear();
                 instance = null;
             }
         };
@@ -27,6 +26,11 @@ public class UnityMainThreadDispatcher : MonoBehaviour
     {
         lock (gate)
         {
+            if (instance == null && !EngineCore.OnMainThread)
+            {
+                EngineCore.RunOnMainThread(() => Instance());
+                return detached;
+            }
             if (instance == null)
             {
                 new GameObject("UnityMainThreadDispatcher").AddComponent<UnityMainThreadDispatcher>();
@@ -37,10 +41,7 @@ public class UnityMainThreadDispatcher : MonoBehaviour
 
     public void Enqueue(Action action)
     {
-        lock (gate)
-        {
-            queue.Enqueue(action);
-        }
+        EngineCore.RunOnMainThread(action);
     }
 
     private void Awake()
@@ -51,27 +52,6 @@ public class UnityMainThreadDispatcher : MonoBehaviour
             {
                 instance = this;
                 DontDestroyOnLoad(gameObject);
-            }
-        }
-    }
-
-    private void Update()
-    {
-        Action[] actions;
-        lock (gate)
-        {
-            actions = queue.ToArray();
-            queue.Clear();
-        }
-        foreach (Action action in actions)
-        {
-            try
-            {
-                action();
-            }
-            catch (Exception e)
-            {
-                EngineCore.ReportException(e);
             }
         }
     }

@@ -5,6 +5,10 @@
 // copied hierarchy are re-pointed to the copies; [Serializable] classes and structs, arrays and List<> are copied
 // deeply; other references are shared. The copy is active as its original was (a registered prefab keeps the
 // activeSelf it had), then Awake/OnEnable run for it.
+// FillDefaults gives a new game component (AddComponent) and each copy what Unity's serializer gives it: its null
+// serialized fields become "" (string), a new instance ([Serializable] class with a parameterless constructor, filled
+// in turn, up to 7 levels deep), or an empty array or List<>; engine objects, delegates, interfaces and dictionaries
+// stay null. Fields the stand-ins declare are left alone.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,6 +20,7 @@ namespace UnityEngine
     internal static class Cloner
     {
         private const int MaxDepth = 10;
+        private const int DefaultsDepth = 7;
         private static readonly Assembly StandIns = typeof(Object).Assembly;
         private static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
         private static readonly Dictionary<Type, bool> plainStructCache = new Dictionary<Type, bool>();
@@ -57,6 +62,7 @@ namespace UnityEngine
             foreach (KeyValuePair<Component, Component> pair in pairs)
             {
                 CopyFields(pair.Key, pair.Value, map);
+                FillDefaults(pair.Value, 0);
             }
 
             bool wasActive = root.activeInHierarchy;
@@ -127,6 +133,55 @@ namespace UnityEngine
             {
                 f.SetValue(to, CopyValue(f.GetValue(from), map, depth + 1));
             }
+        }
+
+        internal static void FillDefaults(object target, int depth)
+        {
+            foreach (FieldInfo f in CopiedFields(target.GetType()))
+            {
+                Type t = f.FieldType;
+                if (f.DeclaringType.Assembly == StandIns)
+                {
+                    continue;
+                }
+                object value = f.GetValue(target);
+                if (value == null)
+                {
+                    if (t == typeof(string))
+                    {
+                        value = "";
+                    }
+                    else if (t.IsArray)
+                    {
+                        value = Array.CreateInstance(t.GetElementType(), 0);
+                    }
+                    else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+                    {
+                        value = Activator.CreateInstance(t);
+                    }
+                    else if (t.IsClass && depth < DefaultsDepth && IsSerializedComposite(t)
+                        && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                    {
+                        value = Activator.CreateInstance(t, true);
+                    }
+                    f.SetValue(target, value);
+                }
+                if (value != null && depth < DefaultsDepth && IsSerializedComposite(t) && (t.IsClass || t.Assembly != StandIns))
+                {
+                    FillDefaults(value, depth + 1);
+                    if (t.IsValueType)
+                    {
+                        f.SetValue(target, value);
+                    }
+                }
+            }
+        }
+
+        // A [Serializable] class or struct whose own serialized fields Unity serializes in turn.
+        private static bool IsSerializedComposite(Type t)
+        {
+            return !t.IsPrimitive && !t.IsEnum && !t.IsArray && !t.IsAbstract && !typeof(Object).IsAssignableFrom(t)
+                && (t.Namespace == null || !t.Namespace.StartsWith("System")) && t.IsDefined(typeof(SerializableAttribute), false);
         }
 
         private static FieldInfo[] CopiedFields(Type type)

@@ -5,8 +5,10 @@
 // scene load. Messages are found by reflection (private and inherited, most derived first) and cached per type;
 // one that returns IEnumerator runs as a coroutine. An exception in game code is logged and the frame goes on.
 // Called between frames (by the host or a test), Destroy acts before the next frame and LoadScene at once.
+// Work that other threads hand over (RunOnMainThread) runs at the start of the next frame, in order.
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Reflection;
@@ -28,12 +30,25 @@ namespace UnityEngine
         private static bool inFrame;
         private static bool endOfFrame;
         private static double fixedAccumulator;
+        private static int mainThreadId = Environment.CurrentManagedThreadId;
+        private static readonly ConcurrentQueue<Action> mainThreadQueue = new ConcurrentQueue<Action>();
 
         private static readonly Dictionary<(Type, string, int), MethodInfo> methodCache = new Dictionary<(Type, string, int), MethodInfo>();
 
         internal static bool BeforeEndOfFrame
         {
             get { return inFrame && !endOfFrame; }
+        }
+
+        // The main thread is the one that last ran a frame or a reset.
+        internal static bool OnMainThread
+        {
+            get { return Environment.CurrentManagedThreadId == mainThreadId; }
+        }
+
+        internal static void RunOnMainThread(Action action)
+        {
+            mainThreadQueue.Enqueue(action);
         }
 
         // ---- frames ----
@@ -44,6 +59,7 @@ namespace UnityEngine
             {
                 throw new InvalidOperationException("Host.Frame was called during a frame.");
             }
+            mainThreadId = Environment.CurrentManagedThreadId;
             FlushDestroys();
             inFrame = true;
             endOfFrame = false;
@@ -54,6 +70,17 @@ namespace UnityEngine
                 Time.scaled += dt;
                 Time.unscaled += Time.Step;
                 Input.BeginFrame();
+                for (int n = mainThreadQueue.Count; n > 0 && mainThreadQueue.TryDequeue(out Action action); n--)
+                {
+                    try
+                    {
+                        action();
+                    }
+                    catch (Exception e)
+                    {
+                        ReportException(e);
+                    }
+                }
 
                 RunStarts();
                 fixedAccumulator += dt;
@@ -722,6 +749,8 @@ namespace UnityEngine
             asyncLoads.Clear();
             pendingScene = null;
             sceneName = "";
+            mainThreadId = Environment.CurrentManagedThreadId;
+            mainThreadQueue.Clear();
             inFrame = false;
             endOfFrame = false;
             fixedAccumulator = 0;

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.GameObject: a named, tagged node of the scene with components; its transform is a
 // RectTransform (so UI code finds one on every object). Activation runs Awake/OnEnable/OnDisable as Unity does.
 // A GameObject registered by the host as an asset (a prefab) is outside the scene: never found, updated or active.
+// A new component's null serialized fields get their defaults before Awake (Cloner.FillDefaults).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -206,6 +207,7 @@ namespace UnityEngine
             }
             Component component = (Component)Activator.CreateInstance(componentType, true);
             component.m_gameObject = this;
+            Cloner.FillDefaults(component, 0);
             components.Add(component);
             return component;
         }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Item = Assets.Resource.Common.Script.CommonData.NetModelController.Item;
 
 public class AlertStand : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using Newtonsoft.Json.Linq;
 using UnityEngine;
-using Item = Assets.Resource.Common.Script.CommonData.NetModelController.Item;
 
 public class AssistantSimple : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Resource.Common.Script.CommonData.NetModelController;
 using Assets.Resource.Common.Script.DataAccess.BearClient;
 using TMPro;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Assets.Resource.Common.Script.CommonData.NetModelController;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Item = Assets.Resource.Common.Script.CommonData.NetModelController.Item;
 
 public class RoleManager_MRI : MonoBehaviour
 {

@@ -202,7 +202,7 @@ public class MyRestaurantController : MonoBehaviour
         return RestaurantObj;
     }
 
-    public GameObject InstantiateRestaurant(string name, RestaurantData restaurant, GameObject parent, RestaurantState state, bool isMine)
+    public GameObject InstantiateRestaurant(string name, RestaurantData restaurant, GameObject parent, RestaurantState state, bool isMine = false)
     {
         GameObject restaurantObj = InstantiateRestaurant(restaurant, parent, state, isMine);
    

@@ -30,7 +30,7 @@ public class MyRestaurantInnerManager : MonoBehaviour
     public Furniture[] AllFurniture;
     public UIManager_Event UiEvent;
     SwitchModle ModleData;
-    event EventHandler<SwitchModle> ChangeModle;
+    public event EventHandler<SwitchModle> ChangeModle;
     public UnityEvent Init_Furniture; //初始化放傢俱的事件
 
     int CurrentCallTableID; //記錄當前呼叫的盤子ID,因為叫陣列的角標會是0-n
