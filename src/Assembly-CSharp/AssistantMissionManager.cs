@@ -683,7 +683,8 @@ public class AssistantMissionManager : MonoBehaviour {
 					assistantControl.AssistantWait(1.5f, Act[1]);
 				};
 
-				blackMask = GameObject.Find("BlackMask").gameObject;
+				if (blackMask == null) blackMask = GameObject.Find("BlackMask").gameObject;
+				blackMask.SetActive(true);
 				//黑幕變透明度
 				blackMask.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.5f);
 				//客人上搶位置圖層改為210，隨從上搶位置圖層改為0，在BulllyOver時解除限制

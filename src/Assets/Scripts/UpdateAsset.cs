@@ -264,6 +264,11 @@ public class UpdateAsset : MonoBehaviour
             DisplayProgress(Math.Round(progress / NeedDownFiles.Count, 2) * 100);
             progress++;
         }
+        while (IsFileDownloading)
+        {
+            Thread.Sleep(500);
+        }
+        UpdateLocalVersionFile();
         DisplayProgress(100);
         ChangeNextScene();
     }

@@ -57,6 +57,9 @@ public class OutDoorController : MonoBehaviour
     public string CurrentStreetObjStr;
     public string PreviousStreetObjStr;
 
+    // 右方行駛 +1、左方行駛 -1 (the mirror factor of the street positions)
+    private int DriveSign { get { return OutDoorDriveDirection == DriveDirection.RightDrive ? 1 : -1; } }
+
     public bool OutDoorDataLoadFinish = false;
     private bool loadingFinish = false;
 
@@ -110,13 +113,13 @@ public class OutDoorController : MonoBehaviour
             RepresentTransportation.GetComponent<Animator>().Play("RepresentTransportation_Idle");
             StartCoroutine(SetCloseShotStatusExit());
         }
-        ZebraCrossingPos_Original = (ZebraCrossingPos_Target) * (int)OutDoorDriveDirection;
+        ZebraCrossingPos_Original = (ZebraCrossingPos_Target) * DriveSign;
         ZebraCrossingObj.transform.position = new Vector3(ZebraCrossingPos_Original, ZebraCrossingObj.transform.position.y, ZebraCrossingObj.transform.position.z);
         eachZebraCrossingStatusDistance = Mathf.Abs(ZebraCrossingPos_Original * 2) / ZebraCrossingRSpriteArray.Length;
 
-        RepresentTransportation.transform.position = new Vector3(RepresentTransportation.transform.position.x * (int)OutDoorDriveDirection * -1, RepresentTransportation.transform.position.y, RepresentTransportation.transform.position.z);
+        RepresentTransportation.transform.position = new Vector3(RepresentTransportation.transform.position.x * DriveSign * -1, RepresentTransportation.transform.position.y, RepresentTransportation.transform.position.z);
 
-        TrafficLightObj.transform.localPosition = new Vector3(TrafficLightObj.transform.localPosition.x * (int)OutDoorDriveDirection * -1, TrafficLightObj.transform.localPosition.y, TrafficLightObj.transform.localPosition.z);
+        TrafficLightObj.transform.localPosition = new Vector3(TrafficLightObj.transform.localPosition.x * DriveSign * -1, TrafficLightObj.transform.localPosition.y, TrafficLightObj.transform.localPosition.z);
         trafficLightAni = TrafficLightObj.GetComponent<Animator>();
 
 
@@ -166,9 +169,9 @@ public class OutDoorController : MonoBehaviour
         Vector3 tempNextLandMarkPos = Camera.main.ViewportToWorldPoint(new Vector3(tempHValue, 0, -posZ));
 
         NextLandMarkObj.transform.position = new Vector3(tempNextLandMarkPos.x, NextLandMarkObj.transform.position.y, NextLandMarkObj.transform.position.z);
-        CurrentLandMarkObj.transform.position = new Vector3(tempCurrentLandMarkPos.x * (int)OutDoorDriveDirection, CurrentLandMarkObj.transform.position.y, CurrentLandMarkObj.transform.position.z);
+        CurrentLandMarkObj.transform.position = new Vector3(tempCurrentLandMarkPos.x * DriveSign, CurrentLandMarkObj.transform.position.y, CurrentLandMarkObj.transform.position.z);
         PreviousLandMarkObj.transform.position = new Vector3(tempPreviousLandMarkPos.x, PreviousLandMarkObj.transform.position.y, PreviousLandMarkObj.transform.position.z);
-        PrePreviousLandMarkObj.transform.position = new Vector3(tempPrePreviousLandMarkPos.x * (int)OutDoorDriveDirection, PrePreviousLandMarkObj.transform.position.y, PrePreviousLandMarkObj.transform.position.z);
+        PrePreviousLandMarkObj.transform.position = new Vector3(tempPrePreviousLandMarkPos.x * DriveSign, PrePreviousLandMarkObj.transform.position.y, PrePreviousLandMarkObj.transform.position.z);
 
 
         float tempPos = (OutDoorDriveDirection == DriveDirection.RightDrive) ? 0 : 1;
@@ -210,7 +213,7 @@ public class OutDoorController : MonoBehaviour
 
     IEnumerator SetCloseShotStatusExit()
     {
-        float tempTargetValue = (Mathf.Abs(ZebraCrossingPos_Target + ZebraCrossingPos_Offset) * (int)OutDoorDriveDirection) * -1;
+        float tempTargetValue = (Mathf.Abs(ZebraCrossingPos_Target + ZebraCrossingPos_Offset) * DriveSign) * -1;
         while (ZebraCrossingObj.transform.position.x != tempTargetValue)
         {
             float tempPosX = Mathf.MoveTowards(ZebraCrossingObj.transform.position.x, tempTargetValue, Time.deltaTime * 0.8f);
@@ -242,7 +245,7 @@ public class OutDoorController : MonoBehaviour
 
     IEnumerator SetCloseShotStatusEnter()
     {
-        float tempTargetValue = (ZebraCrossingPos_Target) * (int)OutDoorDriveDirection;
+        float tempTargetValue = (ZebraCrossingPos_Target) * DriveSign;
         while (ZebraCrossingObj.transform.position.x != tempTargetValue)
         {
             float tempPosX = Mathf.MoveTowards(ZebraCrossingObj.transform.position.x, tempTargetValue, Time.deltaTime * 0.8f);

@@ -476,7 +476,7 @@ public class MyRestaurantShopList : MonoBehaviour {
             };
             UnitySingleton<MyRestaurantDataLoader>.Instance.SortData(() => { callback_Fail(); });
         };
-        SetRestaurantDataAsync(callback, fail, fail);
+        SetRestaurantDataAsync(null, callback, fail);
     }
     //[Check Out for Intel] decorate
     public void ConfirmDecorate()
@@ -1016,7 +1016,6 @@ public class MyRestaurantShopList : MonoBehaviour {
                     data.DecorationID = item.DecorationID;
                     data.Type = item.Type;
                     data.Price = item.Price;
-                    MyDecorationDataClone.Add(CloneCallerRestaurant.WallMaterial);
                     SetSpriteItem(CloneCallerRestaurant.WallMaterial, data);
                     CloneCallerRestaurant.WallMaterial = data;
                     HasChangeDecoration = true;
@@ -1135,8 +1134,7 @@ public class MyRestaurantShopList : MonoBehaviour {
                     data.Type = item.Type;
                     data.Price = item.Price;
                     data.DecorationID = item.DecorationID;
-                    MyInnerDecorationDataClone.Add(Cashier);
-                    SetSpriteItem(Cashier, data);
+                    SetSpriteInnerItem(Cashier, data);
                     Cashier = data;
                     Items.CashierImage.sprite = Resources.Load<Sprite>("MyRestaurant Inner/Sprite/Cashier/" + cashierName + "/" + cashierName);
                     HasChangeDecoration = true;
@@ -1236,8 +1234,7 @@ public class MyRestaurantShopList : MonoBehaviour {
                     data.Type = item.Type;
                     data.Price = item.Price;
                     data.DecorationID = item.DecorationID;
-                    MyInnerDecorationDataClone.Add(Floor);
-                    SetSpriteItem(Floor, data);
+                    SetSpriteInnerItem(Floor, data);
                     Floor = data;
                     Items.FloorMateria.GetComponent<Image>().sprite = Resources.Load<Sprite>("MyRestaurant/Sprite/Inner/" + item.DecorationID);
                     Items.FloorFrameImage.sprite = Resources.Load<Sprite>("MyRestaurant/Sprite/" + item.DecorationID);
@@ -1370,8 +1367,7 @@ public class MyRestaurantShopList : MonoBehaviour {
                     data.Type = item.Type;
                     data.Price = item.Price;
                     data.DecorationID = item.DecorationID;
-                    MyInnerDecorationDataClone.Add(Seat);
-                    SetSpriteItem(Seat, data);
+                    SetSpriteInnerItem(Seat, data);
                     Seat = data;
                     SetChairLayOut(spriteName, count);
                     HasChangeDecoration = true;

@@ -598,10 +598,6 @@ public class RefrigeratorSortting : MonoBehaviour
                 SetIngredientOnBoard(SortIngredient_All());
                 TurnOnBoard(LayoutMode_Rifrigerator.IngredientMode);
                 BackBTN.SetActive(false);
-                foreach (GameObject t in CountryToggleObjs)
-                {
-                    t.SetActive(true);
-                }
                 foreach (GameObject t in TypeToggleObjs)
                 {
                     t.GetComponent<Toggle>().isOn = false;

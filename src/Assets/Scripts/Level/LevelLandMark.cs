@@ -65,10 +65,10 @@ public class LevelLandMark : MonoBehaviour {
 
             GetLandMarkInfo();
             GetFoodMarkInfo();
+            SetLandMarkStatus();
         }
 
         button.onClick.AddListener(ShowHistory);
-        SetLandMarkStatus();
     }
 
 

@@ -60,6 +60,7 @@ public class MyRestaurantController : MonoBehaviour
     {
         Action action = () =>
             {
+                RestaurantItems.BTN_Inside.onClick.RemoveAllListeners();
                 if (UnitySingleton<MyRestaurantDataLoader>.Instance.RecipeCount == 0)
                 {
                     RestaurantItems.BTN_Inside.onClick.AddListener(delegate () {

@@ -18,9 +18,9 @@ public class RefrigeratorController : MonoBehaviour
         Button_Country.interactable = true;
         Button_Type.interactable = false;
         GetComponent<RefrigeratorSortting>().LayoutMode = LayoutMode_Rifrigerator.IngredientMode;
-        Button_Country.image.sprite = Items.Sprite_CurrentCategory;
-        Button_Type.image.sprite = Items.Sprite_UnpressedCategory;
-        Panel_Country.SetActive(true);
+        Button_Country.image.sprite = Items.Sprite_UnpressedCategory;
+        Button_Type.image.sprite = Items.Sprite_CurrentCategory;
+        Panel_Country.SetActive(false);
         Panel_Type.SetActive(true);
     }
     public void PressCategoryButton_Country()

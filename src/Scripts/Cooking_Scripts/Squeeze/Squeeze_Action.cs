@@ -70,9 +70,6 @@ public class Squeeze_Action : Food_Action
         ActionType_ForTutorial = ActionType_Tutorial.ActionType_SqueezeSauce;
 
         MaxAction = CheckPointList.Count;
-        TouchMin.gameObject.transform.position = CheckPointList[0].transform.position;
-        TouchMax.gameObject.transform.position = CheckPointList[CheckPointList.Count - 1].transform.position;
-        TouchWidthRange = TouchMax.transform.position.x - TouchMin.transform.position.x;
 
         //排序路線觸碰點 根據X坐標去設定
         if (CheckPointList.Count > 0)
@@ -82,6 +79,9 @@ public class Squeeze_Action : Food_Action
                 return a.transform.position.x.CompareTo(b.transform.position.x);
             });
         }
+        TouchMin.gameObject.transform.position = CheckPointList[0].transform.position;
+        TouchMax.gameObject.transform.position = CheckPointList[CheckPointList.Count - 1].transform.position;
+        TouchWidthRange = TouchMax.transform.position.x - TouchMin.transform.position.x;
 
         foreach (var item in CheckPointList)
         {

@@ -184,14 +184,14 @@ public class Stir_Action : Food_Action
             {
                 StirDirction = StirDirctionType.ClockWise;
                 StirCheckPointDictionary[Point] = true;
-                NextPoinNum++;
+                NextPoinNum = (NextPoinNum + 1) % StirCheckPointList.Count;
                 CheckPointInfo = true;
             }
             else if (Point == StirCheckPointList[(PrePointNum)])
             {
                 StirDirction = StirDirctionType.CounterClockWise;
                 StirCheckPointDictionary[Point] = true;
-                PrePointNum--;
+                PrePointNum = (PrePointNum + StirCheckPointList.Count - 1) % StirCheckPointList.Count;
                 CheckPointInfo = true;
             }
         }

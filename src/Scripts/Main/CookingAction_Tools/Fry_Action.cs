@@ -147,7 +147,7 @@ public class Fry_Action : Food_Action
         {
             if (item.IngredientSpriteObj.Length <= 0 || item.IngredientStates.Length <= 0)
             {
-                return;
+                continue;
             }
 
             item.CurrentState = 0;

@@ -24,9 +24,9 @@ public class Knifemarks : MonoBehaviour {
     // 用於判斷刀痕是否有打到食材 Used to determine whether the knife hits the ingredients
     void OnTriggerEnter2D(Collider2D collision)
     {
-        gameObject.GetComponent<Collider2D>().enabled = false;
         if (collision.gameObject.tag == "CookingFoodIngredient")
         {
+            gameObject.GetComponent<Collider2D>().enabled = false;
             print("Cut_Blue");
             KnifemarksObj.GetComponent<SpriteRenderer>().sprite = Knifemarks_Blue;
             hitFood = true;

@@ -229,7 +229,7 @@ public class Spread_Action : Food_Action {
             case SplitType.radialPattern:
                 MaxAction = circlePiecesCount * maxTouch;
                 pieceRadialTouchCount = new int[circlePiecesCount];
-                eachPieceAngle = 360 / circlePiecesCount;
+                eachPieceAngle = 360f / circlePiecesCount;
 
                 break;
         }

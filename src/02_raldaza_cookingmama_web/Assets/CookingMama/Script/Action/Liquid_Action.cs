@@ -87,7 +87,7 @@ public class Liquid_Action : Food_Action
 
     public IEnumerator SoupTimer(bool temp)
     {
-        while (temp)
+        if (temp)
         {
             SoupScale = CurrentAction / MaxAction;
             if (SoupScale > 0.4f && toolsetting.AutoSmoke == true)

@@ -38,12 +38,12 @@ public class Roast_Action : Food_Action
         {
             roasterAnim = roaster.GetComponent<Animator>();
         }
-        everyStateSpendTime = MaxAction / (mainFoodStates.Length - 1);
         InitSwitch();
         if (MaxAction <= 2)
         {
             MaxAction = 2;
         }
+        everyStateSpendTime = MaxAction / (mainFoodStates.Length - 1);
         CurrentAction = 0;
         lockPointObj = Instantiate(lockPoint, foodMain.transform.position, Quaternion.identity);
         lockPointObj.transform.parent = this.gameObject.transform;
@@ -173,7 +173,7 @@ public class Roast_Action : Food_Action
         }
 
         GameObject TempObj = Instantiate(Resources.Load("Cooking/Prefab/Tutorial/Tutorial_ChangeTable"), Vector3.zero, Quaternion.identity) as GameObject;
-        CookingTutorialManager.LearnedTutorialList.Add(1);
+        CookingTutorialManager.LearnedTutorialList.Add((int)ActionType_ForTutorial);
         if (TempObj != null)
         {
             TempObj.transform.parent = gameObject.transform;

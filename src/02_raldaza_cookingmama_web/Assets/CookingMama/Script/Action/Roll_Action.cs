@@ -112,8 +112,8 @@ public class Roll_Action : Food_Action
             if (DoughCompSR == null)
             {
                 DoughCompSR = DoughComp.GetComponent<SpriteRenderer>();
-                DoughCompSR.sprite = DoughCompFinish;
             }
+            DoughCompSR.sprite = DoughCompFinish;
             coll.GetComponent<Collider2D>().enabled = false;
             SoundPlayer.PlaySFX(SoundEffectClip);
             StartCoroutine(SetDoughStatus());            

@@ -552,6 +552,7 @@ public class StoreController : MonoBehaviour
                     }
                     
                 }
+                else isTransacting = false;
                 break;
             
             case StoreItemCategory.Kitchenware:
@@ -559,7 +560,7 @@ public class StoreController : MonoBehaviour
                 List<KitchenwareData> addKitchenwaressCopy = UnitySingleton<PlayerData>.Instance.Data_Kitchenware;
                 KitchenwareData kitchenwareData = addKitchenwaressCopy.Where(A => A.ConfigKitchenwareID == _StoreItemData.ItemConfigID).ToList().FirstOrDefault();
 
-                if (kitchenwareData.Type != null)
+                if (kitchenwareData?.Type != null)
                 {
                     ObscuredInt nextCostD = (ObscuredInt)kitchenwareData.NextLVCostD; //price Diamond
                     ObscuredInt nextCostM = (ObscuredInt)kitchenwareData.NextLVCostM; //price Money
@@ -600,15 +601,19 @@ public class StoreController : MonoBehaviour
                     }
                     
                 }
+                else isTransacting = false;
                 break;
             
             case StoreItemCategory.Decoration:
+                isTransacting = false;
                 break;
             
             case StoreItemCategory.Card:
+                isTransacting = false;
                 break;
             
             case StoreItemCategory.VIPMeals:
+                isTransacting = false;
                 break;
         }
     }

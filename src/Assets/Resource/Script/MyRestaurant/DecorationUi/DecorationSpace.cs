@@ -163,7 +163,7 @@ public class DecorationSpace : MonoBehaviour
 
         if (DecorationDataOnSpace != null)
         {
-            MoveDecorationData(DecorationDataOnSpace, DecorationDataOnRemove);
+            MoveDecorationData(ref DecorationDataOnSpace, ref DecorationDataOnRemove);
         }
 
         DecorationDataOnTry = temp;
@@ -190,7 +190,7 @@ public class DecorationSpace : MonoBehaviour
             }
             else
             {
-                MoveDecorationData(DecorationDataOnSpace, DecorationDataOnRemove);
+                MoveDecorationData(ref DecorationDataOnSpace, ref DecorationDataOnRemove);
             }
         }
 
@@ -209,7 +209,7 @@ public class DecorationSpace : MonoBehaviour
     {
         if (DecorationDataOnSpace != null)
         {
-            MoveDecorationData(DecorationDataOnSpace, DecorationDataOnRemove);
+            MoveDecorationData(ref DecorationDataOnSpace, ref DecorationDataOnRemove);
             DecorationDataOnSpace = null;
         }
         else if (DecorationDataOnTry != null)
@@ -265,7 +265,7 @@ public class DecorationSpace : MonoBehaviour
     /// </summary>
     /// <param name="origin">被移動的物件</param>
     /// <param name="target">要被覆蓋的物件</param>
-    public void MoveDecorationData(DecorationData origin, DecorationData target)
+    public void MoveDecorationData(ref DecorationData origin, ref DecorationData target)
     {
         DecorationData temp = origin;
         origin = null;

@@ -28,7 +28,7 @@ public class ShapingFinger_Action : Food_Action {
     {
         Current = 0;
 
-        mainFood.GetComponent<SpriteRenderer>().sprite = null;
+        mainFood.GetComponent<SpriteRenderer>().sprite = allStates[0];
         lockPoint = Instantiate(Resources.Load("Cooking/Prefab/BearPaw/Bear's_Paw_Hint") ,transform.GetChild(0).position, Quaternion.identity) as GameObject;
         lockPoint.transform.parent = transform;
     }

@@ -171,7 +171,7 @@ public class AssistantControl : MonoBehaviour {
         if (isMoving)
         {
             // Prevent another script calling move Function
-            yield return 0;
+            yield break;
         }
 
         isMoving = true;

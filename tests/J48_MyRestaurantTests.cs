@@ -1,0 +1,561 @@
+using Assets.Resource.Common;
+using Assets.Resource.Common.Script.DataAccess.BearClient;
+using Assets.Resource.MainMenu;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class J48_MyRestaurantTests : GameTest
+{
+    // Two restaurants: Western (in use, Plant1 on space 1) and Japanese (not in use, nothing placed).
+    private const string TwoRestaurants = @"{
+  ""Seat"": { ""DecorationID"": ""Chair1_4"", ""Type"": 2, ""Slot"": 10, ""Index"": 1, ""Price"": 0 },
+  ""Floor"": { ""DecorationID"": ""Floor1"", ""Type"": 3, ""Slot"": 11, ""Index"": 1, ""Price"": 0 },
+  ""CashRegister"": { ""DecorationID"": ""Cashier1_1"", ""Type"": 4, ""Slot"": 12, ""Index"": 1, ""Price"": 0 },
+  ""SeatCount"": 4, ""MoneySaveLimit"": 1000, ""RecipeCount"": RECIPES,
+  ""Restaurants"": [
+    { ""Index"": 1, ""RestaurantType"": ""Western"", ""FloorLevel"": 1, ""IsUsing"": true,
+      ""WallMaterial"": { ""DecorationID"": ""Wall1"", ""Type"": 0, ""Slot"": 0, ""Index"": 1, ""Price"": 0 },
+      ""Dic_PositionItem"": { ""1"": { ""DecorationID"": ""Plant1"", ""Type"": 1, ""Slot"": 1, ""Index"": 1, ""Price"": 200 } } },
+    { ""Index"": 2, ""RestaurantType"": ""Japanese"", ""FloorLevel"": 1, ""IsUsing"": false,
+      ""WallMaterial"": { ""DecorationID"": ""Wall1"", ""Type"": 0, ""Slot"": 0, ""Index"": 2, ""Price"": 0 },
+      ""Dic_PositionItem"": {} }
+  ],
+  ""UnusedOuterDecorations"": [ { ""DecorationID"": ""Lamp1"", ""Type"": 1, ""Slot"": 1, ""Index"": 1, ""Price"": 300 } ],
+  ""UnusedInnerDecorations"": []
+}";
+
+    public override void Dispose()
+    {
+        Server.SetResponse("GetAllDecorationData", null);
+        Server.SetResponse("GetMyRestaurantData", null);
+        base.Dispose();
+    }
+
+    private static void UseRestaurants(int recipeCount = 1)
+    {
+        Server.SetResponse("GetMyRestaurantData", TwoRestaurants.Replace("RECIPES", recipeCount.ToString()));
+    }
+
+    // ---------- the My Restaurant scene, as the scene file holds it ----------
+
+    private class Scene
+    {
+        public MyRestaurantController Controller;
+        public MyRestaurantShopList Shop;
+        public BuildPanel Build;
+        public FriendRestaurantController Friends;
+    }
+
+    // Scene objects get their Inspector fields before Awake: they are built inactive and woken together.
+    private static readonly List<GameObject> sleeping = new List<GameObject>();
+
+    private static GameObject Top(string name)
+    {
+        GameObject go = Make(name);
+        go.SetActive(false);
+        sleeping.Add(go);
+        return go;
+    }
+
+    private static T TopAdd<T>(string name) where T : Component
+    {
+        return Top(name).AddComponent<T>();
+    }
+
+    private static void Wake()
+    {
+        foreach (GameObject go in sleeping)
+        {
+            go.SetActive(true);
+        }
+        sleeping.Clear();
+    }
+
+    private static TextMeshProUGUI Tmp(string name, Transform parent)
+    {
+        return Add<TextMeshProUGUI>(name, parent);
+    }
+
+    private static void RegisterRestaurantPrefab(string type)
+    {
+        GameObject root = Make("Restaurant_" + type);
+        root.AddComponent<RectTransform>();
+        Restaurant restaurant = root.AddComponent<Restaurant>();
+        restaurant.RestaurantType = type;
+        ScrollText name = Add<ScrollText>("Name", root.transform);
+        name.TextPro = Tmp("Text", name.transform);
+        name.TextPro.text = string.Empty;
+        name.ScrollBar = Add<Scrollbar>("Bar", name.transform);
+        restaurant.Items.RestaurantName = name;
+        restaurant.Items.MaskSprites = new[] { new Sprite(), new Sprite(), new Sprite() };
+        restaurant.Items.OuterSprites = new[] { new Sprite(), new Sprite(), new Sprite() };
+        restaurant.Items.MaskSpriteObj = Add<Image>("Mask", root.transform).gameObject;
+        restaurant.Items.OuterSpriteObj = Add<Image>("Outer", root.transform).gameObject;
+        restaurant.Items.WallSpriteObj = Make("Wall", root.transform);
+        restaurant.Items.Materia = Add<Image>("Materia", root.transform);
+        restaurant.Items.Banner = Add<Image>("Banner", root.transform);
+        for (int i = 1; i <= 2; i++)
+        {
+            DecorationSpace space = Add<DecorationSpace>("Space" + i, root.transform);
+            space.gameObject.AddComponent<Toggle>();
+            Make("Image", space.transform);
+            space.PositionItem = Make("Position", space.transform);
+            space.SpaceIndex = i;
+            space.DecorateSetType = 1;
+            space.FloorLevel = 1;
+            restaurant.DecorationSpaceList.Add(space);
+        }
+        Host.RegisterAsset("MyRestaurant/Prefab/Restaurant/Restaurant_" + type, root);
+    }
+
+    private static void RegisterDecorationPrefab(string id)
+    {
+        GameObject go = Make(id);
+        Decoration decoration = go.AddComponent<Decoration>();
+        decoration.DecorationID = id;
+        decoration.DecorateSetType = 1;
+        decoration.Sprites.Add(Add<SpriteRenderer>("Sprite", go.transform));
+        Host.RegisterAsset("MyRestaurant/Prefab/Decoration/" + id, go);
+    }
+
+    private static GameObject PanelItemPrefab(string name)
+    {
+        GameObject go = Make(name);
+        DecorationPanelItem item = go.AddComponent<DecorationPanelItem>();
+        item.DecoImage = Add<Image>("Image", go.transform);
+        item.WearTest = Add<Button>("WearTest", go.transform);
+        item.ButtonUnassign = Add<Button>("Unassign", go.transform);
+        item.ButtonImage = Add<Button>("ButtonImage", go.transform);
+        item.Num = Tmp("Num", go.transform);
+        item.Price = Tmp("Price", go.transform);
+        item.NumText = Add<Text>("NumText", go.transform);
+        Host.RegisterAsset("Test/" + name, go);
+        return go;
+    }
+
+    private static Scene BuildScene()
+    {
+        foreach (string type in new[] { "Western", "Japanese", "Chinese" })
+        {
+            RegisterRestaurantPrefab(type);
+        }
+        RegisterDecorationPrefab("Plant1");
+        RegisterDecorationPrefab("Lamp1");
+        RegisterDecorationPrefab("Statue1");
+
+        // The player comes here logged in.
+        UnitySingleton<PlayerData>.Instance.Nickname = "Bear";
+        var scene = new Scene();
+        TopAdd<UIManager>("UIManager");
+
+        // Main Camera: the controller and its children
+        GameObject camera = Top("Main Camera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        MyRestaurantController controller = camera.AddComponent<MyRestaurantController>();
+        scene.Controller = controller;
+
+        SkyController sky = TopAdd<SkyController>("Sky");
+        sky.Sky.SkyObj = Make("SkyObj", sky.transform);
+        sky.Cloud.CloudObj = Make("Clouds", sky.transform);
+        sky.Cloud.StarObj = Make("Stars", sky.transform);
+        controller.SkyController = sky;
+
+        HotAirBalloonController balloons = TopAdd<HotAirBalloonController>("HotAirBalloons");
+        balloons.Main.BoundSpawnPos_LeftTopList = new List<Transform> { Make("LeftTop", balloons.transform).transform };
+        balloons.Main.BoundSpawnPos_RightBottomList = new List<Transform> { Make("RightBottom0", balloons.transform).transform, Make("RightBottom1", balloons.transform).transform };
+        TransportationController traffic = Top("Transportation").AddComponent<TransportationController>();
+        traffic.HotAirBalloonController = balloons;
+        controller.TransportationController = traffic;
+
+        controller.Main.Canvas = Top("Canvas");
+        controller.Main.InfoMenuObj = Make("InfoMenu", controller.Main.Canvas.transform);
+        controller.Main.BlurImageObj = Make("Blur", controller.Main.Canvas.transform);
+        controller.Main.MountainAni = TopAdd<Animator>("Mountain");
+
+        Transform ui = controller.Main.Canvas.transform;
+        controller.RestaurantItems.SwitchButton = Make("SwitchButton", ui);
+        controller.RestaurantItems.Collection_DecUI = Make("DecUI", ui);
+        controller.RestaurantItems.Collection_ShowMode = Make("ShowMode", ui);
+        controller.RestaurantItems.Collection_MyRestaurantUI = Make("MyRestaurantUI", ui);
+        controller.RestaurantItems.CloseButton = Make("CloseButton", ui);
+        controller.RestaurantItems.IsActiveObj = Make("IsActive", ui);
+        controller.RestaurantItems.ButtonInSideObj = Make("InsideObj", ui);
+        controller.RestaurantItems.DecorationPanel = Make("DecorationPanel", ui);
+        controller.RestaurantItems.ButtonActive = Add<Button>("ButtonActive", ui);
+        controller.RestaurantItems.ButtonMateria = Add<Button>("ButtonMateria", ui);
+        Button inside = Add<Button>("BTN_Inside", ui);
+        ChangeScene change = inside.gameObject.AddComponent<ChangeScene>();
+        change.ChangeButtonOption = ChangeButtonOption.OnMouseUp;
+        controller.RestaurantItems.BTN_Inside = inside;
+
+        // The decoration scroll panel (found by name by every DecorationSpace)
+        GameObject panelParent = Make("ScrollParent", ui);
+        MyRestaurantShopList shop = Add<MyRestaurantShopList>("DecorationScrollPanel", panelParent.transform);
+        scene.Shop = shop;
+        controller.RestaurantItems.DecorationScroll = shop;
+        shop.Items.CurrentPrefab = PanelItemPrefab("CurrentItem");
+        shop.Items.BagPrefab = PanelItemPrefab("BagItem");
+        shop.Items.SellPrefab = PanelItemPrefab("SellItem");
+        shop.Items.ButtonReturn = Make("ButtonReturn", ui);
+        shop.Items.ItemCollection = Make("ItemCollection", shop.transform);
+        shop.Items.UI_DecoCollection = Make("DecoCollection", ui);
+        shop.Items.InnerParent = Make("InnerParent", ui);
+        shop.Items.OutterParent = Make("OutterParent", ui);
+        shop.Items.FloorMateria = Add<Image>("FloorMateria", ui).gameObject;
+        shop.Items.DecorationPanel = controller.RestaurantItems.DecorationPanel;
+        shop.Items.ButtonMateria = controller.RestaurantItems.ButtonMateria;
+        shop.Items.UI_SwitchInnerOutterIMG = Add<Image>("SwitchImage", ui);
+        shop.Items.CashierImage = Add<Image>("CashierImage", ui);
+        shop.Items.FloorFrameImage = Add<Image>("FloorFrame", ui);
+        shop.Items.SwitchInnerOutter = new[] { new Sprite(), new Sprite() };
+        shop.Items.Chairs = Enumerable.Range(0, 7).Select(i => Make("Chair" + i, ui)).ToArray();
+        shop.Items.ChairSprites = shop.Items.Chairs.Select(c => c.AddComponent<Image>()).ToArray();
+
+        GameObject cartItem = Make("BuyItem");
+        MyRestaurantShopItem shopItem = cartItem.AddComponent<MyRestaurantShopItem>();
+        shopItem.ItemIMG = Add<Image>("Image", cartItem.transform);
+        shopItem.TrashBTN = Add<Button>("Trash", cartItem.transform);
+        shopItem.Price = Tmp("Price", cartItem.transform);
+        shopItem.NumText = Add<Text>("NumText", cartItem.transform);
+        Host.RegisterAsset("Test/BuyItem", cartItem);
+        shop.ShoppingCart.BuyItemPrefab = cartItem;
+        shop.ShoppingCart.Obj = Make("ShoppingCart", ui);
+        shop.ShoppingCart.ItemCollection = Make("CartItems", shop.ShoppingCart.Obj.transform);
+        shop.ShoppingCart.CouponObjs = new[] { Make("Coupon", shop.ShoppingCart.Obj.transform) };
+        shop.ShoppingCart.CouponObjs[0].AddComponent<Button>().onClick.AddListener(shop.UseCoupon);
+        shop.ShoppingCart.ShoppingButton = Add<Button>("ShoppingButton", ui);
+        shop.ShoppingCart.ShoppingButton.gameObject.AddComponent<Animator>();
+        shop.ShoppingCart.ShoppingButton.onClick.AddListener(shop.OpenShoppingCart);
+        shop.ShoppingCart.ShoppingButton.onClick.AddListener(shop.SetPayButton);
+        shop.ShoppingCart.PayButton = Add<Button>("PayButton", shop.ShoppingCart.Obj.transform);
+        shop.ShoppingCart.PayButton.onClick.AddListener(shop.CheckOut);
+        shop.ShoppingCart.CopponCount = Tmp("CouponCount", shop.ShoppingCart.Obj.transform);
+        shop.ShoppingCart.TotalPriceText = Tmp("TotalPrice", shop.ShoppingCart.Obj.transform);
+        shop.ShoppingCart.ItemCountText = Tmp("ItemCount", shop.ShoppingCart.Obj.transform);
+        shop.ShoppingCart.DiscountText = Tmp("Discount", shop.ShoppingCart.Obj.transform);
+
+        // The build panel: building sprites named <type><level>
+        BuildPanel build = Make("BuildPanel", ui).AddComponent<BuildPanel>();
+        scene.Build = build;
+        build.ShopList = shop;
+        build.Controller = controller;
+        string[] types = { "Western", "Japanese", "Chinese" };
+        Sprite[] Level(int level) => types.Select(t => new Sprite { name = t + level }).ToArray();
+        build.Items.level1 = Level(1);
+        build.Items.level2 = Level(2);
+        build.Items.level3 = Level(3);
+        build.Items.TypeString = types.Select(t => "TM_" + t).ToArray();
+        build.Items.Panel = Make("Panel", build.transform);
+        build.Items.level1Img = Add<Image>("Level1", build.Items.Panel.transform);
+        build.Items.level2Img = Add<Image>("Level2", build.Items.Panel.transform);
+        build.Items.level3Img = Add<Image>("Level3", build.Items.Panel.transform);
+        build.Items.BeforeUpgrade = Add<Image>("Before", build.Items.Panel.transform);
+        build.Items.AfterUpgrade = Add<Image>("After", build.Items.Panel.transform);
+        build.Items.BuildingArrow = Add<Image>("Arrow", build.Items.Panel.transform);
+        build.Items.BuyToggle = Add<Toggle>("BuyToggle", build.Items.Panel.transform);
+        build.Items.UpgradeToggle = Add<Toggle>("UpgradeToggle", build.Items.Panel.transform);
+        build.Items.UpgradeButton = Add<Button>("UpgradeButton", build.Items.Panel.transform);
+        build.Items.BuildingTypeName = Tmp("TypeName", build.Items.Panel.transform);
+        build.Items.UpgradePrice = Tmp("UpgradePrice", build.Items.Panel.transform);
+        build.Items.BuyPrice = Tmp("BuyPrice", build.Items.Panel.transform);
+        build.Items.BuyPanel = Make("BuyPanel", build.Items.Panel.transform);
+        build.Items.UpgradePanel = Make("UpgradePanel", build.Items.Panel.transform);
+        build.Items.Panel.SetActive(false);
+        return scene;
+    }
+
+    private static Restaurant Shown(Scene scene)
+    {
+        return scene.Controller.GetCurrentRestaurant();
+    }
+
+    private static List<GameObject> Hints()
+    {
+        return Host.AllObjects.Where(o => o != null && o.name == "HintFrame").ToList();
+    }
+
+    private static string HintText(string key)
+    {
+        return GameData.GameTextList.TryGetValue(key, out GameText t) ? t.Text : key;
+    }
+
+    private static string Content(GameObject hint)
+    {
+        return hint.transform.Find("Content").GetComponent<Text>().text;
+    }
+
+    private static void Press(GameObject hint, string button)
+    {
+        hint.transform.Find(button).GetComponent<Button>().onClick.Invoke();
+    }
+
+    // ---------- J48 ----------
+
+    [Fact]
+    public void J48_RestaurantsAreShownSwitchedAndActivated()
+    {
+        UseRestaurants();
+        Scene scene = BuildScene();
+        Wake();
+        Host.Frames(5);
+
+        Restaurant western = Shown(scene);
+        Assert.Equal("Western", western.CurrentData.RestaurantType);
+        Assert.Equal("Plant1", western.GetDecorationSpace(1).DecorationOnSpace.DecorationID);
+        Assert.True(scene.Controller.RestaurantItems.SwitchButton.activeSelf);
+        Assert.True(scene.Controller.RestaurantItems.IsActiveObj.activeSelf);
+        Assert.False(scene.Controller.RestaurantItems.ButtonActive.interactable);
+
+        scene.Controller.SwitchRestaurant(1);
+        Host.Frame();
+        Assert.Equal("Japanese", Shown(scene).CurrentData.RestaurantType);
+        Assert.False(western.gameObject.activeSelf);
+        Assert.True(scene.Controller.RestaurantItems.ButtonActive.interactable);
+
+        scene.Controller.SetRestaurantActiveAsync();
+        Press(Hints().Single(), "Yes");
+        Host.Frames(3);
+        Assert.Contains("\"RestaurantIndex\":2", Sent("SetRestaurantActive").Single());
+        Assert.True(scene.Controller.GetCurrentRestaurantData().IsUsing);
+        Assert.True(scene.Controller.RestaurantItems.IsActiveObj.activeSelf);
+        Assert.False(scene.Controller.RestaurantItems.ButtonActive.interactable);
+
+        scene.Controller.RestaurantItems.BTN_Inside.onClick.Invoke();
+        Host.Frames(2);
+        Assert.Equal("Loading", Host.SceneName);
+        Assert.Equal("MyRestaurant Inner", Loading.NextScene);
+        Assert.Empty(Host.Errors);
+    }
+
+    // ---------- J50 ----------
+
+    [Fact]
+    public void J50_BuyingABuildingRefreshesTheRestaurantsAndTheInsideButtonActsOnce()
+    {
+        UseRestaurants(recipeCount: 0);
+        Scene scene = BuildScene();
+        Wake();
+        Host.Frames(5);
+
+        scene.Build.OpenBuildPanel();
+        Host.Frames(3);
+        Assert.True(scene.Build.Items.Panel.activeSelf);
+        Assert.Equal("$:1500", scene.Build.Items.UpgradePrice.text);
+        Assert.Equal("Western2", scene.Build.Items.AfterUpgrade.sprite.name);
+
+        scene.Build.TurnOnBuy(true);
+        scene.Build.SwitchBuilding(1);
+        Assert.Equal("$:2000", scene.Build.Items.BuyPrice.text);
+        Assert.Equal("Japanese", scene.Build.Items.BuildingTypeName.text);
+
+        int loads = Sent("GetMyRestaurantData").Count;
+        scene.Build.BuyNewBuildingAsync();
+        Press(Hints().Single(), "Yes");
+        Host.Frames(5);
+        Assert.Contains("\"TypeID\":\"Japanese\"", Sent("BuyRestaurant").Single());
+        Assert.Equal(HintText("TM_BuySuccess"), Content(Hints().Single()));
+        Assert.False(scene.Build.Items.Panel.activeSelf);
+        Assert.True(Sent("GetMyRestaurantData").Count > loads);
+        Press(Hints().Single(), "OK");
+        Host.Frame();
+
+        // after the refresh the inside button still acts once: one hint, as the player has no restaurant recipe
+        scene.Controller.RestaurantItems.BTN_Inside.onClick.Invoke();
+        Host.Frame();
+        Assert.Equal(HintText("TM_DontHaveRecipe"), Content(Hints().Single()));
+        Assert.Empty(Host.Errors);
+    }
+
+    // ---------- J51 ----------
+
+    private static GameObject RankingItemPrefab()
+    {
+        GameObject go = Make("RankingItem");
+        RankingItem item = go.AddComponent<RankingItem>();
+        ScrollText name = Add<ScrollText>("Name", go.transform);
+        name.TextPro = Tmp("Text", name.transform);
+        name.TextPro.text = string.Empty;
+        name.ScrollBar = Add<Scrollbar>("Bar", name.transform);
+        item.Name = name;
+        item.GoodNumText = Tmp("Good", go.transform);
+        item.OrderNumText = Tmp("Order", go.transform);
+        item.TotalScoreText = Tmp("Score", go.transform);
+        item.RankingText = Tmp("Rank", go.transform);
+        item.PlayerPhoto = Add<Image>("Photo", go.transform);
+        item.MeItem = Make("Me", go.transform);
+        Host.RegisterAsset("Test/RankingItem", go);
+        return go;
+    }
+
+    private static void RegisterRewardPanel()
+    {
+        GameObject item = Make("RewardItem");
+        RewardItem reward = item.AddComponent<RewardItem>();
+        reward.RewardImage = Add<Image>("Image", item.transform);
+        reward.RewardQty = Tmp("Qty", item.transform);
+        Host.RegisterAsset("Test/RewardItem", item);
+        GameObject panel = Make("Canvas_RewardPanel");
+        RewardInfo info = panel.AddComponent<RewardInfo>();
+        info.RewardPanel = Make("Panel", panel.transform);
+        info.RewardItemPrefab = item;
+        Host.RegisterAsset("Common/Prefab/UI/Canvas_RewardPanel", panel);
+    }
+
+    [Fact]
+    public void J51_RankingListsThePlayersAndTheRankRewardIsReceivedOnce()
+    {
+        RegisterRewardPanel();
+        MyRestaurantRanking ranking = TopAdd<MyRestaurantRanking>("Ranking");
+        ranking.Scoreitem = RankingItemPrefab();
+        ranking.ItemCollecion = Make("Items", ranking.transform);
+        ranking.DownCountTime = Tmp("DownCount", ranking.transform);
+        ranking.GetButton = Add<Button>("GetButton", ranking.transform);
+        Wake();
+        Host.Run(1.1f);
+
+        RankingItem[] rows = ranking.ItemCollecion.GetComponentsInChildren<RankingItem>();
+        Assert.Equal(new[] { "Kiki", "Bear", "Momo" }, rows.Select(r => r.Name.TextDetail));
+        Assert.Equal(new[] { "1", "2", "3" }, rows.Select(r => r.RankingText.text));
+        Assert.Equal("340", rows[1].OrderNumText.text);
+        Assert.Equal(new[] { false, true, false }, rows.Select(r => r.MeItem.activeSelf));
+        int days = (new DateTime(2030, 1, 7) - DateTime.UtcNow.AddHours(8)).Days;
+        Assert.StartsWith(days + ":", ranking.DownCountTime.text);
+        Assert.True(ranking.GetButton.interactable);
+
+        ranking.GetGiftAsync();
+        Host.Frame();
+        Assert.Contains("\"ActivityID\":200", Sent("ReceiveRestaurantRankReward").Single());
+        RewardItem[] rewards = Host.AllObjects.Where(o => o != null && o.name == "RewardItem(Clone)").Select(o => o.GetComponent<RewardItem>()).ToArray();
+        Assert.Equal(new[] { "20", "5" }, rewards.Select(r => r.RewardQty.text));
+        Assert.False(ranking.GetButton.interactable);
+        Assert.Empty(Host.Errors);
+    }
+
+    // ---------- J49 ----------
+
+    // The panel items of the decoration scroll panel: "CurrentItem", "BagItem" or "SellItem", by sprite name.
+    private static DecorationPanelItem PanelItem(Scene scene, string kind, string id)
+    {
+        return scene.Shop.Items.ItemCollection.GetComponentsInChildren<DecorationPanelItem>()
+            .Single(i => i.name == kind + "(Clone)" && i.DecoImage.sprite.name == id);
+    }
+
+    private static void Click(DecorationPanelItem item)
+    {
+        item.ButtonImage.onClick.Invoke();
+        Host.Frame();
+    }
+
+    private static void OpenSpace(Restaurant restaurant, int index)
+    {
+        Toggle toggle = restaurant.GetDecorationSpace(index).GetComponent<Toggle>();
+        toggle.isOn = false;
+        toggle.isOn = true;
+        Host.Frame();
+    }
+
+    [Fact]
+    public void J49_DecorationsAreTriedOnEquippedAndBoughtThroughTheCartWithTheCoupon()
+    {
+        UseRestaurants();
+        string all = File.ReadAllText(Path.Combine(Server.DataFolder, "GetAllDecorationData.json"));
+        Server.SetResponse("GetAllDecorationData", all.Replace("\"OuterDecorations\": [",
+            "\"OuterDecorations\": [ { \"DecorationID\": \"Statue1\", \"Type\": 1, \"Slot\": 1, \"Index\": -1, \"Price\": 5000 },"));
+        Scene scene = BuildScene();
+        Wake();
+        Host.Frames(5);
+        scene.Controller.UI_DecorationMode();
+        Host.Frame();
+        Restaurant restaurant = Shown(scene);
+
+        // try on the statue where the plant stands: the plant goes back to the bag
+        OpenSpace(restaurant, 1);
+        Assert.NotNull(PanelItem(scene, "CurrentItem", "Plant1"));
+        Click(PanelItem(scene, "SellItem", "Statue1"));
+        Assert.Equal("Statue1", restaurant.GetDecorationSpace(1).DecorationOnSpace.DecorationID);
+        Assert.Equal(1, scene.Shop.Dic_ItemNum["Plant1"]);
+        Assert.True(scene.Shop.ShoppingCart.ShoppingButton.gameObject.activeSelf);
+
+        // equip the lamp from the bag on the empty space
+        OpenSpace(restaurant, 2);
+        Click(PanelItem(scene, "BagItem", "Lamp1"));
+        Assert.Equal("Lamp1", restaurant.GetDecorationSpace(2).DecorationOnSpace.DecorationID);
+
+        // the cart holds the statue only; 5000 earns the coupon: 5 % off
+        scene.Shop.ShoppingCart.ShoppingButton.onClick.Invoke();
+        Assert.True(scene.Shop.ShoppingCart.Obj.activeSelf);
+        Assert.Equal("1", scene.Shop.ShoppingCart.ItemCountText.text);
+        Assert.True(scene.Shop.ShoppingCart.CouponObjs[0].activeSelf);
+        Assert.True(scene.Shop.ShoppingCart.PayButton.interactable);
+        scene.Shop.ShoppingCart.CouponObjs[0].GetComponent<Button>().onClick.Invoke();
+        Assert.Equal("250", scene.Shop.ShoppingCart.DiscountText.text);
+        Assert.Equal("4750", scene.Shop.ShoppingCart.TotalPriceText.text);
+
+        scene.Shop.ShoppingCart.PayButton.onClick.Invoke();
+        Host.Frames(5);
+        string sent = Sent("SetRestaurantDecoration").Single();
+        Assert.Contains("\"WatchTimes\":1", sent);
+        Assert.Contains("\"DecorationID\":\"Statue1\"", sent);
+        Assert.Contains("\"DecorationID\":\"Lamp1\"", sent);
+        Assert.Contains(Hints(), h => Content(h) == HintText("TM_DecorateSuccess"));
+
+        // the cart closes, the restaurant is shown again and keeps what was bought
+        Assert.False(scene.Shop.ShoppingCart.Obj.activeSelf);
+        Assert.Equal(RestaurantState.Show, restaurant.State);
+        Assert.Equal(new[] { "Statue1", "Lamp1" }, scene.Controller.GetCurrentRestaurantData().Dic_PositionItem.OrderBy(p => p.Key).Select(p => p.Value.DecorationID));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J49_TriedOnItemsLeaveTheBagsTheSpacesAndTheFloorAsTheyWere()
+    {
+        UseRestaurants();
+        Scene scene = BuildScene();
+        Wake();
+        Host.Frames(5);
+        scene.Controller.UI_DecorationMode();
+        Host.Frame();
+        Restaurant restaurant = Shown(scene);
+        MyRestaurantShopList shop = scene.Shop;
+        int Count(List<DecorationData> bag, string id) => bag.Count(d => d.DecorationID == id);
+
+        // a removed try-on leaves its space empty
+        OpenSpace(restaurant, 1);
+        Click(PanelItem(scene, "SellItem", "Lamp1"));
+        PanelItem(scene, "CurrentItem", "Lamp1").ButtonUnassign.onClick.Invoke();
+        Host.Frame();
+        Assert.Null(restaurant.GetDecorationSpace(1).GetCurrentObj());
+        Assert.Null(restaurant.GetDecorationSpace(1).DecorationOnSpace);
+
+        // walls: the wall in use goes to the bag once, an unpaid try-on never
+        scene.Controller.RestaurantItems.ButtonMateria.onClick.Invoke();
+        Host.Frame();
+        Click(PanelItem(scene, "SellItem", "Wall2"));
+        Click(PanelItem(scene, "SellItem", "Wall2"));
+        Assert.Equal(1, Count(shop.MyDecorationDataClone, "Wall1"));
+        Assert.Equal(0, Count(shop.MyDecorationDataClone, "Wall2"));
+
+        // inner items: the cashier in use goes to the inner bag only
+        shop.ShowScrollPanel_Cashier(12);
+        Host.Frame();
+        Click(PanelItem(scene, "SellItem", "Cashier2"));
+        Assert.Equal(1, Count(shop.MyInnerDecorationDataClone, "Cashier1_1"));
+        Assert.Equal(0, Count(shop.MyDecorationDataClone, "Cashier1_1"));
+
+        // a floor taken out of the cart is no longer shown
+        shop.ShowScrollPanel_Floor(11);
+        Host.Frame();
+        Click(PanelItem(scene, "SellItem", "Floor2"));
+        Assert.Equal("Floor2", shop.Items.FloorMateria.GetComponent<Image>().sprite.name);
+        shop.ShoppingCart.ShoppingButton.onClick.Invoke();
+        shop.ShoppingCart.ItemCollection.GetComponentsInChildren<MyRestaurantShopItem>()
+            .Single(i => i.ItemIMG.sprite.name == "Floor2").TrashBTN.onClick.Invoke();
+        Host.Frame();
+        Assert.Equal("Floor1", shop.Items.FloorMateria.GetComponent<Image>().sprite.name);
+        Assert.Equal("Floor1", shop.Items.FloorFrameImage.sprite.name);
+        Assert.Empty(Host.Errors);
+    }
+}
