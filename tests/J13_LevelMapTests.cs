@@ -9,6 +9,8 @@ public class J13_LevelMapTests : GameTest
     public override void Dispose()
     {
         Server.SetResponse("GetIngredientData", null);
+        Server.SetResponse("GetAssistantData", null);
+        Server.SetResponse("CheckIfFridgeOverflow", null);
         base.Dispose();
     }
 
@@ -37,8 +39,8 @@ public class J13_LevelMapTests : GameTest
         root.SetActive(false);
         Add<UIManager>("UIManager", root.transform);
         GameObject canvas = Make("Canvas_UI", root.transform);
+        // Active in the scene: LevelManager finds it by path when stock is missing.
         map.BadBusinessPanel = Make("Info_BadBusiness", canvas.transform);
-        map.BadBusinessPanel.SetActive(false);
         var bad = map.BadBusinessPanel.AddComponent<BadBusinessmanManager>();
 
         GameObject button = Prefab("LevelButton");
@@ -121,6 +123,253 @@ public class J13_LevelMapTests : GameTest
         mark1.GetComponent<Button>().onClick.Invoke();
         Assert.True(map.Manager.landMarkInfo.TourMask.activeSelf);
         Assert.Equal(GameData.LandMarkDictionary[1].Name, map.Manager.landMarkInfo.Name.text);
+        Assert.Empty(Host.Errors);
+    }
+
+    private static List<string> Needs(int level)
+    {
+        return GameData.StagesDictionary[level].StageFoodMenuItemList
+            .SelectMany(food => GameData.MenuIngredientDictionary[food.FoodMenuItemID].IngredientList)
+            .Select(ing => ing.IngredientID).Distinct().ToList();
+    }
+
+    [Fact]
+    public void J14_EnterAStageWithStockOrThroughTheBlackMarket()
+    {
+        Map map = BuildMap();
+        Level(map, 1).GetComponent<Button>().onClick.Invoke();
+        Assert.True(map.Manager.ManagerObj.InfoCheck.activeSelf);
+        map.Manager.ManagerObj.BtnOk.onClick.Invoke();
+        Host.Run(1);
+        // In stock: the ingredients are deducted on the server, 12 energy, then Loading → Cooking.
+        Assert.Contains(Needs(1)[0], Sent("SubPlayerIngredients").Single());
+        Assert.Contains("12", Sent("SubPlayerEnergy").Single());
+        Assert.Equal("Loading", Host.SceneName);
+        Assert.Equal("Cooking", Loading.NextScene);
+
+        // Nothing in stock: the black-market merchant lists what is missing; going on with him costs 6 energy.
+        Host.Reset();
+        Server.ClearRequests();
+        Server.SetResponse("GetIngredientData", @"{ ""IngredientList"": [] }");
+        map = BuildMap();
+        Level(map, 1).GetComponent<Button>().onClick.Invoke();
+        map.Manager.ManagerObj.BtnOk.onClick.Invoke();
+        Host.Run(1);
+        Assert.Empty(Sent("SubPlayerIngredients"));
+        Assert.True(map.BadBusinessPanel.activeInHierarchy);
+        Assert.Equal(Needs(1), map.Manager.BadBusiness.ItemList);
+        Assert.True(map.Manager.BadBusiness.OriginCount > 0);
+        map.Manager.TempGoNextForBadBusiness();
+        Host.Run(4);
+        Assert.Contains("6", Sent("SubPlayerEnergy").Single());
+        Assert.Equal("Loading", Host.SceneName);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J15_MissionBoardShowsTheStageDishesStarsAndFriendScore()
+    {
+        Map map = BuildMap();
+        Level(map, 1).GetComponent<Button>().onClick.Invoke();
+
+        // The board in the LevelMap scene: dish rows from a prefab, an adjusting grid, the chopping board, a friend's score.
+        GameObject row = Prefab("MissionItem");
+        var dish = row.AddComponent<DishInfoDisplay>();
+        dish.dishImage = Add<Image>("Image", row.transform);
+        dish.dishName = Add<TextMeshProUGUI>("Name", row.transform);
+        dish.dishDemand = Add<Text>("Demand", row.transform);
+        dish.dishPrice = Add<Text>("Price", row.transform);
+        dish.New = Make("New", row.transform);
+        GameObject board = Make("Info_MissionBoard");
+        board.SetActive(false);
+        var display = board.AddComponent<MissionMenuDisplay>();
+        display.MissionItem = row;
+        display.dishesCollection = Make("Dishes", board.transform);
+        display.dishesCollection.AddComponent<Image>();
+        var grid = display.dishesCollection.AddComponent<GridLayoutGroup>();
+        grid.cellSize = new Vector2(100, 80);
+        grid.spacing = new Vector2(0, 10);
+        grid.constraintCount = 2;
+        var scroll = display.dishesCollection.AddComponent<AdjustScrollPanel>();
+        display.stars = new[] { Make("S1", board.transform), Make("S2", board.transform), Make("S3", board.transform) };
+        display.guestCount = Add<TextMeshProUGUI>("Guests", board.transform);
+        display.gainMoney = Add<TextMeshProUGUI>("Money", board.transform);
+        display.currentLevel = Add<TextMeshProUGUI>("Level", board.transform);
+        display.AssistantHead = Add<Image>("Assistant", board.transform);
+        display.choppingBoard = Add<ChoppingManager>("Chopping", board.transform);
+        display.choppingBoard.IngredientImages = new[] { Add<Image>("I1", board.transform), Add<Image>("I2", board.transform) };
+        var friend = Add<FriendScoreDisplay>("Friend", board.transform);
+        friend.friendPhoto = Add<Image>("Photo", friend.transform);
+        friend.friendName = Add<Text>("Name", friend.transform);
+        friend.stars = new[] { Make("F1", friend.transform), Make("F2", friend.transform), Make("F3", friend.transform) };
+        friend.numberDisplay = new[] { Add<Image>("D0", friend.transform), Add<Image>("D1", friend.transform) };
+        friend.numberSprite = Enumerable.Range(0, 10).Select(i => Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero)).ToArray();
+        friend.friend = new FriendScoreInfo { friendScore = 47, starCount = 2, friendName = "Lerme" };
+        foreach (GameObject star in friend.stars) star.SetActive(false);
+
+        board.SetActive(true);
+        Host.Frames(3);
+
+        var foods = GameData.StagesDictionary[1].StageFoodMenuItemList;
+        DishInfoDisplay[] rows = display.dishesCollection.GetComponentsInChildren<DishInfoDisplay>();
+        Assert.Equal(foods.Count, rows.Length);
+        Assert.Equal(GameData.MenuIngredientDictionary[foods[0].FoodMenuItemID].FoodMenuItemName, rows[0].dishName.text);
+        Assert.Equal("x" + foods[0].Count.Value, rows[0].dishDemand.text);
+        Assert.Equal("$" + foods[0].Price.Value, rows[0].dishPrice.text);
+        Assert.Equal("1", display.currentLevel.text);
+        Assert.Equal(GameData.StagesDictionary[1].PersonCount.ToString(), display.guestCount.text);
+        Assert.Equal(3, display.stars.Count(s => s.activeSelf));
+        Assert.Equal(new[] { friend.numberSprite[7], friend.numberSprite[4] }, friend.numberDisplay.Select(d => d.sprite));
+        Assert.Equal(2, friend.stars.Count(s => s.activeSelf));
+        rows[0].SetChoppingBoard();
+        Assert.Same(GameData.MenuIngredientDictionary[foods[0].FoodMenuItemID], display.choppingBoard.CurrentMenu);
+        // The grid panel grows with its rows when shown again.
+        display.dishesCollection.SetActive(false);
+        display.dishesCollection.SetActive(true);
+        int lines = (foods.Count + 1) / 2;
+        Assert.Equal(80 * lines + 10 * (lines - 1), scroll.GetPanelHeight());
+        Assert.Empty(Host.Errors);
+    }
+
+    // The Info_Assistant_<ID> prefab that AssistantManager loads from Resources, one per assistant.
+    private static void RegisterAssistantInfo(string id)
+    {
+        GameObject go = Prefab("Info_Assistant_" + id);
+        var info = go.AddComponent<AssistantInfo>();
+        var c = info.component;
+        c.Mask = Make("Mask", go.transform);
+        c.MainInfo = Make("MainInfo", go.transform);
+        c.AssistantSprite = Add<Image>("Sprite", go.transform);
+        c.AssistantLevelBtn = Add<Button>("LevelUp", go.transform);
+        c.LevelText = Add<Text>("Level", go.transform);
+        c.LevelNickText = Add<Text>("Nick", go.transform);
+        c.LevelSlider = Add<Slider>("LevelSlider", go.transform);
+        c.ExpText = Add<Text>("Exp", go.transform);
+        c.ExpMaxText = Add<Text>("ExpMax", go.transform);
+        c.ExpSlider = Add<Slider>("ExpSlider", go.transform);
+        c.WorkText = Add<Text>("Work", go.transform);
+        c.FriendText = Add<Text>("Friend", go.transform);
+        c.StatusLight = Add<Image>("Light", go.transform);
+        c.Light = new[] { Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero), Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero) };
+        c.VIPMealLVText = Add<TextMeshProUGUI>("VIPLV", go.transform);
+        c.VIPMealSellText = Add<TextMeshProUGUI>("VIPSell", go.transform);
+        c.TeaLVText = Add<TextMeshProUGUI>("TeaLV", go.transform);
+        info.setting.ScaleMax = Vector3.one;
+        info.setting.ScaleSpeed = 0.1f;
+        Host.RegisterAsset("LevelMap/Prefab/Info_Assistant_" + id, go);
+    }
+
+    [Fact]
+    public void J16_AssistantBoardLevelsUpAndSendsOutAnAssistant()
+    {
+        // Lerme has more EXP than its level holds: it may level up, and shows the level's maximum.
+        string data = File.ReadAllText(Path.Combine(Server.DataFolder, "GetAssistantData.json"));
+        var json = Newtonsoft.Json.Linq.JObject.Parse(data);
+        json["AssistantList"][1]["Exp"] = 130;
+        Server.SetResponse("GetAssistantData", json.ToString());
+        string[] ids = json["AssistantList"].Select(a => (string)a["AssistantID"]).ToArray();
+        foreach (string id in ids) RegisterAssistantInfo(id);
+        Map map = BuildMap();
+        var manager = Add<AssistantManager>("AssistantManager", map.Manager.transform);
+        manager.component.TargetLayer = Make("Layer", manager.transform);
+        manager.setting.Spacing = 300;
+        GameObject window = Make("Info_Assistant", manager.transform);
+        Host.Frame();
+
+        AssistantInfo[] infos = manager.component.TargetLayer.GetComponentsInChildren<AssistantInfo>();
+        Assert.Equal(ids, infos.Select(i => i.component.AssistantID));
+        Assert.Equal(new Vector3(300, 0, 0), infos[1].transform.localPosition);
+        manager.InfoOpen(window);
+        Host.Run(0.5f);
+        AssistantInfo lerme = infos[1];
+        Assert.True(lerme.component.Mask.activeSelf);
+        Assert.Equal("100", lerme.component.ExpText.text);
+        Assert.Equal(1f, lerme.component.ExpSlider.value);
+        Assert.True(lerme.component.AssistantLevelBtn.interactable);
+        Assert.False(infos[0].component.AssistantLevelBtn.interactable);
+
+        int upTimes = UnitySingleton<PlayerData>.Instance.PlayerAchievementData.AssistantLVUpTimes;
+        lerme.EXPUp();
+        Assert.Contains("\"ConfigAssistantExpID\":2", Sent("UpgradeAssistant").Single().Replace(" ", ""));
+        Assert.Equal(upTimes + 1, UnitySingleton<PlayerData>.Instance.PlayerAchievementData.AssistantLVUpTimes);
+        lerme.Equip_Assistant();
+        Assert.Contains("\"ConfigAssistantExpID\":2", Sent("SetAssistantActive").Single().Replace(" ", ""));
+        Assert.NotNull(Host.Find("HintFrame"));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J17_LuggageCaseMovesCardsBetweenStorageAndEquippedSlots()
+    {
+        // The luggage case: one storage button per card kind and two equipped slots (tag "LuggageManager").
+        GameObject root = Make("LuggageCase");
+        root.SetActive(false);
+        root.tag = "LuggageManager";
+        var luggage = root.AddComponent<LuggageManager>();
+        Sprite empty = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
+        var card = new EffectCard { CardID = "Card_Time", Count = 2, CardSprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero) };
+        GameObject stored = Make("Card", root.transform);
+        stored.AddComponent<Image>();
+        stored.AddComponent<Button>();
+        stored.AddComponent<Animator>();
+        var storage = stored.AddComponent<Button_CardInLuggageCase>();
+        storage.buttonImage = stored.GetComponent<Image>();
+        storage.text_CardCount = Add<Text>("Count", stored.transform);
+        luggage.StorageCardList = new List<Button_CardInLuggageCase> { storage };
+        luggage.EquippedCardList = new List<Button_EquippedCard>();
+        for (int i = 0; i < 2; i++)
+        {
+            GameObject slotObj = Make("Slot" + i, root.transform);
+            slotObj.AddComponent<Animator>();
+            var slot = slotObj.AddComponent<Button_EquippedCard>();
+            slot.BTN = slotObj.AddComponent<Button>();
+            slot.cardImg = Add<Image>("Image", slotObj.transform);
+            slot.sellMachineSprite = empty;
+            luggage.EquippedCardList.Add(slot);
+        }
+        root.SetActive(true);
+        storage.InitCurrentCardInfo(card);
+        Host.Frame();
+
+        Button_EquippedCard first = luggage.EquippedCardList[0], second = luggage.EquippedCardList[1];
+        storage.BTN.onClick.Invoke();
+        storage.BTN.onClick.Invoke();
+        Assert.Same(card, first.GetCurrentCard());
+        Assert.Same(card, second.GetCurrentCard());
+        Assert.Equal(0, card.Count);
+        Assert.False(stored.activeSelf);
+
+        first.BTN.onClick.Invoke();
+        Assert.Null(first.GetCurrentCard());
+        Assert.Same(empty, first.cardImg.sprite);
+        Assert.True(stored.activeSelf);
+        Assert.Equal(1, storage.Count);
+        Assert.Equal("1", storage.text_CardCount.text);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J13_ALandMarkBeyondTheCountrysStagesStaysAsPlaced()
+    {
+        int twStages = GameData.StagesDictionary.Values.Count(s => s.Area == "TW");
+        Map map = BuildMap(twStages + 1);
+        Transform mark = map.Parent.transform.Find("LandMark" + (twStages + 1));
+        Assert.Equal(Vector3.zero, mark.localPosition);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J14_AnOverflowingFridgeKeepsThePlayerOnTheMap()
+    {
+        Server.SetResponse("CheckIfFridgeOverflow", @"{ ""IsOverflow"": true }");
+        Map map = BuildMap();
+        Level(map, 1).GetComponent<Button>().onClick.Invoke();
+        map.Manager.ManagerObj.BtnOk.onClick.Invoke();
+        Host.Run(1);
+        Assert.Equal(GameData.GameTextList["TM_IngredientOverflow"].Text, Host.Find("HintFrameLong/Content").GetComponent<Text>().text);
+        Assert.Empty(Sent("SubPlayerIngredients"));
+        Assert.Empty(Sent("SubPlayerEnergy"));
+        Assert.NotEqual("Loading", Host.SceneName);
         Assert.Empty(Host.Errors);
     }
 }

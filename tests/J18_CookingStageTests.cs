@@ -47,4 +47,175 @@ public class J18_CookingStageTests : GameTest
         Assert.False(stage.Manager.IsMoveing);
         Assert.Empty(Host.Errors);
     }
+
+    // ---- J19 customers ----
+
+    // Plays the stage until customer 0 sits on its chair and waits for its dish.
+    private static RoleControl SeatedCustomer(CookingStage stage)
+    {
+        for (int i = 0; i < 1000; i++)
+        {
+            Host.Frame();
+            RoleControl role = stage.Customer(0);
+            if (role != null && role.StepData.Step == Step_Type.WaitTime_Order)
+            {
+                return role;
+            }
+        }
+        throw new Xunit.Sdk.XunitException("customer 0 never sat down");
+    }
+
+    [Fact]
+    public void J19_ACustomerSitsOrdersAndLeavesWhenNotServedCostingTenSeconds()
+    {
+        var stage = CookingStage.Build(1, CountryCategory.TW).Open();
+        RoleControl role = SeatedCustomer(stage);
+
+        Assert.Equal(CookingStage.Chairs[role.StepData.Key], role.transform.position);
+        Assert.True(role.FoodTipsSprite.gameObject.activeSelf);
+        Assert.Equal("Hamburger", role.FoodData.Food_Name);
+        Assert.Equal(50, role.FoodData.Price);
+        Assert.Same(role.FoodData.Food_Sprite, role.FoodTipsSprite.sprite);
+
+        int lostBefore = CookingManager.AC_LostCustomer;
+        Host.Run(role.DataCtrl.WaitTime_Order + 3f);
+        Assert.True(stage.Customer(0) == null);
+        Assert.True(CookingManager.AC_LostCustomer > lostBefore);
+        Assert.Equal("-10", stage.Timer.TextCtrl.text);
+        Assert.Empty(Host.Errors);
+    }
+
+    // ---- J20 start a dish ----
+
+    [Fact]
+    public void J20_TappingTheOrderPutsTheDishIntoTheKitchenInFront()
+    {
+        var stage = CookingStage.Build(1, CountryCategory.TW).Open();
+        RoleControl role = SeatedCustomer(stage);
+        int kitchen = CookingManager.KitchenNum;
+
+        role.OnMouseDown();
+        Host.Frame();
+
+        Assert.True(stage.Manager.Kitchen[kitchen].IsUse);
+        Food food = stage.Manager.Kitchen[kitchen].Kitchen_Pot.GetComponentInChildren<Food>();
+        Assert.NotNull(food);
+        Assert.Equal(role.FoodData.Food_Type, food.FoodType);
+        Assert.True(stage.Buttons[kitchen].TableType.Tables[0].activeSelf);
+
+        // the first step (open) is done at once; Food_Action hands the dish on to its serving step
+        Host.Run(1.5f);
+        Assert.Equal(1f, food.FoodStep.CurrentStep);
+        Assert.False(food.steps[0].activeSelf);
+        Assert.True(food.steps[1].activeSelf);
+        Assert.Equal(1f, stage.Buttons[kitchen].CurrentStep);
+        Assert.Equal(1f, stage.Buttons[kitchen].SetButton.MaxStep_image.fillAmount, 2);
+
+        // a second tap while the kitchen is busy puts no second dish in
+        role.OnMouseDown();
+        Host.Frame();
+        Assert.Single(stage.Manager.Kitchen[kitchen].Kitchen_Pot.GetComponentsInChildren<Food>());
+        Assert.Empty(Host.Errors);
+    }
+
+    // ---- J36 serve ----
+
+    private static Food CookedDish(CookingStage stage, RoleControl role)
+    {
+        role.OnMouseDown();
+        Host.Run(1.5f);
+        return stage.Manager.Kitchen[CookingManager.KitchenNum].Kitchen_Pot.GetComponentInChildren<Food>();
+    }
+
+    private static void DragDish(Food food, Vector3 to, bool release = true)
+    {
+        GameObject pressed = CookingScene.Press(food.steps[1].transform.position);
+        Assert.Same(food.steps[1], pressed);
+        for (int i = 0; i < 6; i++)
+        {
+            CookingScene.Drag(pressed, to);
+        }
+        if (release)
+        {
+            CookingScene.Release(pressed, to);
+        }
+    }
+
+    [Fact]
+    public void J36_TheDishDraggedToItsCustomerIsEatenAndPaidIntoTheBill()
+    {
+        var stage = CookingStage.Build(1, CountryCategory.TW).Open();
+        RoleControl role = SeatedCustomer(stage);
+        Food food = CookedDish(stage, role);
+
+        DragDish(food, role.transform.position + new Vector3(0f, 0.5f, 0f));
+        Host.Frame();
+        Assert.True(food == null);
+        Assert.False(stage.Manager.Kitchen[CookingManager.KitchenNum].IsUse);
+        Assert.False(role.FoodTipsSprite.gameObject.activeSelf);
+        Assert.Equal(Step_Type.Eating, role.StepData.Step);
+
+        for (int i = 0; i < 1000 && stage.Customer(0) != null; i++)
+        {
+            Host.Frame();
+        }
+        Assert.True(stage.Customer(0) == null);
+        Assert.Equal(1, (int)CookingManager.BillInfo[0].Num);
+        Assert.Equal(50f, (float)CookingManager.BillScore);
+        Assert.Equal("1/" + GameData.StagesDictionary[1].PersonCount, stage.Manager.GameInfo.GuestText.text);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J36_ADishKeptInTheLockerComesBackIntoTheFreeKitchen()
+    {
+        var stage = CookingStage.Build(1, CountryCategory.TW).Open();
+        RoleControl role = SeatedCustomer(stage);
+        Food food = CookedDish(stage, role);
+        int kitchen = CookingManager.KitchenNum;
+        UI_Lockers locker = stage.Lockers[0];
+
+        // while the dish is dragged the lockers light up; dropping it on one keeps it there
+        DragDish(food, new Vector3(-1f, -1f, 0f), release: false);
+        Assert.True(locker.Enable);
+        locker.SaveFood();
+        Host.Frame();
+        Assert.True(food == null);
+        Assert.False(stage.Manager.Kitchen[kitchen].IsUse);
+        Assert.Same(role.FoodData.Food_Sprite, locker.Imager_Child.sprite);
+
+        // a tap on the locker puts the dish back into the kitchen, ready to serve
+        Host.SendMouse(locker.gameObject, "OnMouseDown");
+        Host.Frame();
+        Food back = stage.Manager.Kitchen[kitchen].Kitchen_Pot.GetComponentInChildren<Food>();
+        Assert.NotNull(back);
+        Assert.True(stage.Manager.Kitchen[kitchen].IsUse);
+        Assert.True(back.steps[1].activeSelf);
+        Assert.False(locker.Enable);
+        Assert.Empty(Host.Errors);
+    }
+
+    // A picky customer, once served, either runs off without paying (leaving the chair to the assistant) or pays.
+    [Fact]
+    public void J19_AServedPickyCustomerSometimesPaysAndSometimesRunsOff()
+    {
+        var outcomes = new HashSet<string>();
+        for (int seed = 1; seed <= 8; seed++)
+        {
+            Host.Reset();
+            UnityEngine.Random.InitState(seed);
+            var stage = CookingStage.Build(1, CountryCategory.TW, "Role_Picky", Role_Type.PICKY_CUSTOMER).Open();
+            bool ranOff = false;
+            stage.Roles.Send_SomeOneOrder += (sender, e) => ranOff |= e.OrderType == Order_Type.Picky;
+            RoleControl role = SeatedCustomer(stage);
+            DragDish(CookedDish(stage, role), role.transform.position + new Vector3(0f, 0.5f, 0f));
+            for (int i = 0; i < 1000 && !ranOff && CookingManager.BillInfo[0].Num == 0; i++)
+            {
+                Host.Frame();
+            }
+            outcomes.Add(ranOff ? "ran off" : CookingManager.BillInfo[0].Num == 1 ? "paid" : "none");
+            Assert.Empty(Host.Errors);
+        }
+        Assert.Equal(new[] { "paid", "ran off" }, outcomes.OrderBy(o => o));
+    }
 }

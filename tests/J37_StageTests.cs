@@ -60,13 +60,14 @@ public class J37_StageTests : GameTest
         Host.Frame();
         var assistant = stage.Assistant;
         var touch = assistant.GetComponent<TouchOnAssistant>();
-        foreach (var role in new[] { SeatedCustomer(stage), SeatedCustomer(stage) })
+        for (int i = 0; i < 2; i++)
         {
+            var role = SeatedCustomer(stage);
             // What a picky customer sends when it runs off without paying (RoleControl.Checkout_Event_PickyCustomer).
             role.Send_OrderEvent(100, Order_Type.Picky);
             Assert.True(StageScene.Until(() => role == null, 30));
-            Assert.False(stage.BlackMask.activeSelf);
             Assert.True(StageScene.Until(() => touch.enabled, 20));
+            Assert.True(StageScene.Until(() => !stage.BlackMask.activeSelf, 8));
             Assert.Equal(0, assistant.assistantControl.GetAssistantEnergyValue());
             Host.Frame();
             Host.SendMouse(assistant.gameObject, "OnMouseDown");
@@ -89,9 +90,11 @@ public class J37_StageTests : GameTest
 
         Host.Frame();
         Host.SendMouse(assistant.gameObject, "OnMouseDown");
-        Assert.True(StageScene.Until(() => (int)CookingManager.AC_ServeTeaCount == 1, 20));
-
-        Assert.Equal(9, assistant.assistantControl.GetAssistantEnergyValue());
-        Assert.Empty(Host.Errors);
+        Assert.True(StageScene.Until(() => assistant.effect_Heart.activeSelf, 2));
+        Assert.Equal(10, assistant.assistantControl.GetAssistantEnergyValue());
+        // After the heart, the assistant takes missions again.
+        Assert.True(StageScene.Until(() => !assistant.effect_Heart.activeSelf, 4));
+        Assert.True(StageScene.Until(() => assistant.currentMissionEvent != null, 2));
+        Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
     }
 }

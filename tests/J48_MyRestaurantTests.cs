@@ -29,6 +29,9 @@ public class J48_MyRestaurantTests : GameTest
     public override void Dispose()
     {
         Server.SetResponse("GetAllDecorationData", null);
+        Server.SetResponse("GetRestaurantTableFood", null);
+        Server.SetResponse("SubPlayerIngredients", null);
+        RecipeNotepadController._CurrentRecipeIDList = new List<string>();
         Server.SetResponse("GetMyRestaurantData", null);
         base.Dispose();
     }
@@ -264,6 +267,45 @@ public class J48_MyRestaurantTests : GameTest
         build.Items.BuyPanel = Make("BuyPanel", build.Items.Panel.transform);
         build.Items.UpgradePanel = Make("UpgradePanel", build.Items.Panel.transform);
         build.Items.Panel.SetActive(false);
+
+        // Friends' and recommended restaurants: a panel with an infinite scroll of rows each
+        FriendRestaurantController friends = Make("FriendRestaurant", ui).AddComponent<FriendRestaurantController>();
+        scene.Friends = friends;
+        controller.FriendRestaurantController = friends;
+        GameObject row = Make("FriendRow");
+        row.AddComponent<RectTransform>();
+        var rowItem = row.AddComponent<Assets.Resource.MyRestaurant.FriendRestaurantItem>();
+        rowItem.Main.FriendPhotoImage = Add<Image>("Photo", row.transform);
+        rowItem.Main.FriendNicknameText = Tmp("Nickname", row.transform);
+        rowItem.Main.PrestigeLvText = Tmp("Prestige", row.transform);
+        rowItem.Main.LikeCountText = Tmp("Likes", row.transform);
+        rowItem.Main.MakeFoodCountText = Tmp("Foods", row.transform);
+        rowItem.Main.SelectImage = Add<Image>("Select", row.transform);
+        rowItem.Main.SendInvitationBtn = Add<Button>("Invite", row.transform);
+        Host.RegisterAsset("Test/FriendRow", row);
+        friends.PanelObjArray = new GameObject[2];
+        friends.Main.ScrollPanelObj = new GameObject[2];
+        friends.Main.RestaurantPos = new GameObject[2];
+        friends.Main.LikeBtn = new Button[2];
+        friends.ItemControllerLimitedArray = new ItemControllerLimited[2];
+        for (int i = 0; i < 2; i++)
+        {
+            friends.PanelObjArray[i] = Make("Panel" + i, friends.transform);
+            friends.Main.ScrollPanelObj[i] = Make("Scroll" + i, friends.PanelObjArray[i].transform);
+            friends.Main.ScrollPanelObj[i].AddComponent<EasingFunc>();
+            GameObject content = Make("Content", friends.Main.ScrollPanelObj[i].transform);
+            content.AddComponent<RectTransform>();
+            InfiniteScroll scroll = content.AddComponent<InfiniteScroll>();
+            scroll.ItemPrototype = row;
+            scroll.InstantiateItemCount = 4;
+            friends.ItemControllerLimitedArray[i] = content.AddComponent<ItemControllerLimited>();
+            friends.Main.RestaurantPos[i] = Make("RestaurantPos", friends.PanelObjArray[i].transform);
+            friends.Main.LikeBtn[i] = Add<Button>("Like", friends.PanelObjArray[i].transform);
+            friends.PanelObjArray[i].SetActive(false);
+        }
+        friends.Main.NoFriendsImage = Add<Image>("NoFriends", friends.transform);
+        friends.Main.NoFriendsImage.gameObject.SetActive(false);
+        friends.BlurImageObj = Make("Blur", friends.transform);
         return scene;
     }
 
@@ -551,11 +593,359 @@ public class J48_MyRestaurantTests : GameTest
         Click(PanelItem(scene, "SellItem", "Floor2"));
         Assert.Equal("Floor2", shop.Items.FloorMateria.GetComponent<Image>().sprite.name);
         shop.ShoppingCart.ShoppingButton.onClick.Invoke();
+        Host.Frame();
         shop.ShoppingCart.ItemCollection.GetComponentsInChildren<MyRestaurantShopItem>()
             .Single(i => i.ItemIMG.sprite.name == "Floor2").TrashBTN.onClick.Invoke();
         Host.Frame();
         Assert.Equal("Floor1", shop.Items.FloorMateria.GetComponent<Image>().sprite.name);
         Assert.Equal("Floor1", shop.Items.FloorFrameImage.sprite.name);
         Assert.Empty(Host.Errors);
+    }
+
+    // ---------- J52 ----------
+
+    [Fact]
+    public void J52_FriendsRestaurantsAreVisitedAndLiked()
+    {
+        GameObject icon = Make("RewardIcon");
+        icon.AddComponent<RewardIcon>().RewardText = Tmp("Text", icon.transform);
+        Host.RegisterAsset("Common/Prefab/UI/RewardIcon", icon);
+        UseRestaurants();
+        Scene scene = BuildScene();
+        Wake();
+        Host.Frames(5);
+        FriendRestaurantController friends = scene.Friends;
+
+        friends.InitFriendRestaurant((int)FriendRestaurantController.SocialRestaurantCategory.FriendRestaurant);
+        Host.Frames(2);
+        Restaurant visited = friends.Main.RestaurantObj.GetComponent<Restaurant>();
+        Assert.Equal("Western", visited.CurrentData.RestaurantType);
+        Assert.Equal("Lulu", visited.Items.RestaurantName.TextDetail);
+        Assert.True(friends.Main.LikeBtn[0].gameObject.activeSelf);
+        var rows = friends.ItemControllerLimitedArray[0].GetComponentsInChildren<Assets.Resource.MyRestaurant.FriendRestaurantItem>();
+        Assert.Equal(new[] { "Lulu#2001", "Momo#2002" }, rows.Select(r => r.Main.FriendNicknameText.text));
+
+        // visit Momo, who was liked today already, then go back to Lulu and like her restaurant
+        rows[1].ShowPlayerRestaurant();
+        Host.Frame();
+        Assert.Equal("Momo", friends.Main.RestaurantObj.GetComponent<Restaurant>().Items.RestaurantName.TextDetail);
+        Assert.False(friends.Main.LikeBtn[0].gameObject.activeSelf);
+        rows[0].ShowPlayerRestaurant();
+        Host.Frame();
+        friends.LikeFriendRestaurant();
+        Host.Frames(15);
+        Assert.Contains("8a3e51c4-2d6f-4b7a-9c10-3f5e6d7a8b21", Sent("LikeFriendRestaurant").Single());
+        Assert.False(friends.Main.LikeBtn[0].gameObject.activeSelf);
+        Assert.Equal("13", rows[0].Main.LikeCountText.text);
+        Assert.Contains(Host.AllObjects, o => o != null && o.name == "RewardIcon(Clone)");
+
+        // the recommended restaurants
+        friends.InitFriendRestaurant((int)FriendRestaurantController.SocialRestaurantCategory.RecommendRestaurant);
+        Host.Frames(2);
+        Assert.Equal("Chinese", friends.Main.RestaurantObj.GetComponent<Restaurant>().CurrentData.RestaurantType);
+        Assert.Empty(Host.Errors);
+    }
+
+    // ---------- J53 ----------
+
+    private class Inner
+    {
+        public MyRestaurantInnerManager Manager;
+        public RoleManager_MRI Roles;
+        public MyRestaurantInnerFoodPlate[] Plates;
+    }
+
+    private static GameObject Point(Transform parent, string name, float x, float y)
+    {
+        GameObject go = Make(name, parent);
+        go.transform.position = new Vector3(x, y, 0);
+        return go;
+    }
+
+    private static GameObject Prefab(string key, GameObject go)
+    {
+        Host.RegisterAsset(key, go);
+        return go;
+    }
+
+    private static FoodStepButton StepButton(GameObject go)
+    {
+        go.AddComponent<Animator>();
+        FoodStepButton button = go.AddComponent<FoodStepButton>();
+        GameObject left = Make("L", go.transform);
+        left.AddComponent<Animator>();
+        GameObject right = Make("R", go.transform);
+        right.AddComponent<Animator>();
+        button.SetButton = new FoodStepButton.Set_Food_Btn
+        {
+            FoodBtn = go.AddComponent<Button>(),
+            FoodBtn_L = Add<Image>("Fill", left.transform),
+            FoodBtn_R = Add<Image>("Fill", right.transform),
+            Action_Image = Add<Image>("Action", go.transform),
+            MaskAction_image = Add<Image>("Mask", go.transform),
+            MaxStep_image = Add<Image>("MaxStep", go.transform)
+        };
+        button.FrameImage = new FoodStepButton.Frame_Circle
+        {
+            Circle_White = new Sprite(), Circle_Greed = new Sprite(), Circle_Red = new Sprite(), Circle_Yellow = new Sprite()
+        };
+        button.TableType = new FoodStepButton.Table_Type { Tables = new[] { Make("T0", go.transform), Make("T1", go.transform), Make("T2", go.transform) } };
+        return button;
+    }
+
+    private static void RegisterInnerPrefabs()
+    {
+        GameObject chair = Make("Chair1");
+        Furniture furniture = chair.AddComponent<Furniture>();
+        furniture.animator = chair.AddComponent<Animator>();
+        furniture.UseDistance = 0.5f;
+        Prefab("MyRestaurant Inner/Prefab/Chair/Chair1", chair);
+
+        GameObject assistant = Make("SimpleAssistant_Telly");
+        AssistantSimple simple = assistant.AddComponent<AssistantSimple>();
+        simple.CurrentAnimator = assistant.AddComponent<Animator>();
+        simple.Assistant = assistant;
+        simple.TargetLeft = new Vector2(-2, 3.6f);
+        simple.TargetRight = new Vector2(2, 3.6f);
+        Prefab("MyRestaurant/Prefab/Assistant/SimpleAssistant_Telly", assistant);
+
+        GameObject stand = Make("AlertStand");
+        AlertStand alert = stand.AddComponent<AlertStand>();
+        alert.StandAnimator = stand.AddComponent<Animator>();
+        alert.Target = new Vector3(0, 2, 0);
+        Prefab("MyRestaurant/Prefab/Assistant/AlertStand", stand);
+
+        Prefab("Common/Prefab/Effect/Money_CoinFX", Make("Money_CoinFX"));
+
+        GameObject dish = Make("Sushi");
+        Food food = dish.AddComponent<Food>();
+        GameObject serve = Make("Serve", dish.transform);
+        serve.AddComponent<BoxCollider2D>();
+        serve.AddComponent<Rigidbody2D>().isKinematic = true;
+        Serve_Action action = serve.AddComponent<Serve_Action>();
+        action.FoodSprite = Make("FoodSprite", serve.transform);
+        action.FoodSprite.AddComponent<SpriteRenderer>();
+        action.FoodSprite.AddComponent<Animator>();
+        food.steps = new[] { serve };
+        Prefab(GameConfig.FoodResource + "/Sushi", dish);
+    }
+
+    private static GameObject RolePrefab()
+    {
+        GameObject role = Make("Role_MRI");
+        role.AddComponent<Animator>();
+        RoleActionData data = role.AddComponent<RoleActionData>();
+        data.RoleSprite = Add<SpriteRenderer>("Sprite", role.transform);
+        RoleControl_MRI control = role.AddComponent<RoleControl_MRI>();
+        control.ActionData = data;
+        control.Speed = 0.1f;
+        control.ActionStage = Enumerable.Range(0, 5).Select(i => new UnityEngine.Events.UnityEvent()).ToArray();
+        role.AddComponent<RoleStageCalls>();
+        Host.RegisterAsset("Test/Role_MRI", role);
+        return role;
+    }
+
+    private static Inner BuildInner()
+    {
+        // the restaurant data the outer scene loaded
+        UnitySingleton<MyRestaurantDataLoader>.Instance.SortData(null);
+        Host.Frames(2);
+        RegisterInnerPrefabs();
+        var inner = new Inner();
+        GameObject camera = Top("Main Camera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        UIManager ui = TopAdd<UIManager>("UIManager");
+        ui.UiInfo.Money = Tmp("Money", ui.transform);
+
+        RoleManager_MRI roles = TopAdd<RoleManager_MRI>("RoleManager");
+        inner.Roles = roles;
+        roles.RoleList = new List<GameObject> { RolePrefab() };
+        roles.RoleBusList = roles.RoleList;
+        roles.RolePathCreatePos = new List<GameObject> { Point(roles.transform, "CreateL", -6, -1), Point(roles.transform, "CreateR", 6, -1) };
+        roles.RolePath_StageOutDoor = new List<GameObject> { Point(roles.transform, "Out0", -3, -1), Point(roles.transform, "Out1", -2, -1), Point(roles.transform, "Out2", 2, -1), Point(roles.transform, "Out3", 3, -1) };
+        roles.RolePath_StageDoor = new List<GameObject> { Point(roles.transform, "Door", 0, -1) };
+        roles.RolePath_StageInDoor = new List<GameObject> { Point(roles.transform, "InDoor", 0, 0) };
+        GameObject bus = Make("Bus");
+        Add<Animator>("Body", bus.transform);
+        Host.RegisterAsset("Test/Bus", bus);
+        roles.Bus = bus;
+
+        GameObject root = Top("MRI");
+        root.AddComponent<ButtonTools>();
+        MyRestaurantInnerManager manager = root.AddComponent<MyRestaurantInnerManager>();
+        inner.Manager = manager;
+        manager.BGM = Resources.Load<AudioClip>("Test/BGM");
+        manager.UiObj.UI_BG = Make("UI_BG", root.transform);
+        manager.UiObj.UI_FoodMenu = Make("UI_FoodMenu", root.transform);
+        manager.UiObj.UI_Income = Tmp("Income", root.transform);
+        manager.UiObj.StoreOpen = Add<Toggle>("StoreOpen", root.transform);
+        manager.UiObj.StoreOff = Add<Toggle>("StoreOff", root.transform);
+        manager.UiObj.StoreOpen.onValueChanged.AddListener(on => manager.Toggle_For_OpenStore());
+        manager.UiObj.StoreOff.onValueChanged.AddListener(on => manager.Toggle_For_Kitchen());
+        manager.restaurantObj.Floor = Add<SpriteRenderer>("Floor", root.transform);
+        manager.restaurantObj.Cashier = Add<Image>("Cashier", root.transform);
+        SpriteLayoutTools chairs = Add<SpriteLayoutTools>("Chairs", root.transform);
+        chairs.SidePos_Left = new Vector3(-3, 1, 0);
+        chairs.SidePos_Right = new Vector3(3, 1, 0);
+        manager.targetLayout.ChairGroups = chairs;
+        manager.kitchen.Kitchen_Main = Make("Kitchen", root.transform);
+        manager.kitchen.Create_Pos = Make("CreatePos", manager.kitchen.Kitchen_Main.transform);
+        manager.kitchen.FoodStep_Btn = StepButton(Make("StepButton", manager.kitchen.Kitchen_Main.transform));
+        manager.Init_Furniture.AddListener(manager.Create_Chair);
+        manager.Init_Furniture.AddListener(manager.Create_Floor);
+        manager.Init_Furniture.AddListener(manager.Create_Cashier);
+        inner.Plates = new MyRestaurantInnerFoodPlate[3];
+        for (int i = 0; i < 3; i++)
+        {
+            MyRestaurantInnerFoodPlate plate = Add<MyRestaurantInnerFoodPlate>("Plate" + i, root.transform);
+            plate.transform.position = new Vector3(-2 + 2 * i, -3, 0);
+            plate.PlateFood = Add<SpriteRenderer>("Food", plate.transform);
+            plate.PlateFoodBtn = Add<Button>("FoodBtn", plate.transform);
+            plate.PlateAdd = Make("Add", plate.transform);
+            plate.PlateTimeMain = Add<Image>("Time", plate.transform);
+            Tmp("Text", plate.PlateTimeMain.transform);
+            plate.PlateMoneyBtn = Add<Button>("MoneyBtn", plate.transform);
+            Tmp("Text", plate.PlateMoneyBtn.transform);
+            plate.PlateNumText = Tmp("Num", plate.transform);
+            int table = i;
+            plate.customUnityEvent.PlateFoodCreate.AddListener(() => manager.Call_FoodMenu(table));
+            plate.customUnityEvent.PlateMoneyGet.AddListener(plate.Get_FoodMoney);
+            inner.Plates[i] = plate;
+        }
+        manager.FoodPlate = inner.Plates;
+        return inner;
+    }
+
+    private static string Table(int table, string recipe, int qty, DateTime sellOut)
+    {
+        return "{ \"TableID\": " + table + ", \"RecipeID\": \"" + recipe + "\", \"Qty\": " + qty + ", \"SellOutTime\": \"" + sellOut.ToString("yyyy-MM-ddTHH:mm:ss") + "\" }";
+    }
+
+    [Fact]
+    public void J53_InnerRestaurantRestoresCooksOpensAndCollects()
+    {
+        Inner inner = BuildInner();
+        Wake();
+        Host.Frames(3);
+        MyRestaurantInnerManager manager = inner.Manager;
+        MyRestaurantInnerFoodPlate[] plates = inner.Plates;
+
+        // the plates come back from the server: the hamburger still sells, the store is open
+        Assert.Equal("Hamburger", plates[0].PlateInfo.RecipeID);
+        Assert.Equal("X3", plates[0].PlateNumText.text);
+        Assert.Equal(3, plates[0].UIStage);
+        Assert.Matches(@"^\d\d:\d\d:\d\d$", plates[0].PlateTimeMain.GetComponentInChildren<TextMeshProUGUI>().text);
+        Assert.True(manager.UiObj.StoreOpen.isOn);
+        Assert.Contains("2.5", manager.UiObj.UI_Income.text);
+        Assert.Equal(4, manager.AllFurniture.Length);
+
+        // customers come by bus and take seats
+        for (int i = 0; i < 1500 && !inner.Roles.RolePath_Stage_Chair.Any(c => c.IsUse); i++)
+        {
+            Host.Frame();
+        }
+        Assert.Contains(inner.Roles.RolePath_Stage_Chair, c => c.IsUse);
+        Assert.NotEmpty(inner.Roles.RoleLogs);
+
+        // the kitchen: customers leave, the assistant puts up the alert stand
+        manager.UiObj.StoreOpen.isOn = false;
+        manager.UiObj.StoreOff.isOn = true;
+        Host.Frame();
+        Assert.Empty(inner.Roles.RoleLogs);
+        AssistantSimple assistant = UnityEngine.Object.FindObjectsOfType<AssistantSimple>().Single();
+        Assert.Contains("Throw", Get<HashSet<string>>(assistant.CurrentAnimator, "triggers"));
+        assistant.InstantiateBoard();
+        Host.Run(2f);
+        AlertStand stand = UnityEngine.Object.FindObjectsOfType<AlertStand>().Single();
+        Assert.False(stand.CanMove);
+
+        // cook sushi for the empty plate: the ingredients are deducted on the server
+        plates[1].PlateFoodBtn.onClick.Invoke();
+        Assert.True(manager.UiObj.UI_BG.activeSelf);
+        RecipeNotepadController._CurrentRecipeIDList = new List<string> { "Sushi" };
+        manager.Close_FoodMenu();
+        Host.Frame();
+        string deducted = Sent("SubPlayerIngredients").Single();
+        Assert.Contains("\"DemandIngredientIDs\":[\"Rice\",\"Fish\"]", deducted);
+        Serve_Action dish = manager.kitchen.Create_Pos.GetComponentInChildren<Serve_Action>();
+        Assert.True(manager.kitchen.IsUse);
+
+        // serve it onto the plate
+        for (int i = 0; i < 10; i++)
+        {
+            Host.SetMouse(plates[1].transform.position + new Vector3(0, 0.3f, 0), true);
+            Host.SendMouse(dish.gameObject, "OnMouseDrag");
+            Host.Frame();
+        }
+        Host.SetMouse(plates[1].transform.position + new Vector3(0, 0.3f, 0), false);
+        Host.SendMouse(dish.gameObject, "OnMouseUp");
+        Host.Frame();
+        Assert.Equal("Sushi", plates[1].PlateInfo.RecipeID);
+        Assert.Equal(1, plates[1].UIStage);
+        Assert.False(manager.kitchen.IsUse);
+
+        // open the store: the plate is uploaded and counts down to its sell-out time; the stand is taken in
+        DateTime sellOut = DateTime.Now.AddSeconds(1.5);
+        Server.SetResponse("GetRestaurantTableFood", "{ \"RestaurantTableFoodList\": [ " + Table(0, "Hamburger", 3, new DateTime(2030, 1, 1)) + ", " + Table(1, "Sushi", 1, sellOut) + " ] }");
+        manager.UiObj.StoreOff.isOn = false;
+        manager.UiObj.StoreOpen.isOn = true;
+        Host.Frame();
+        string uploaded = Sent("AddFoodToRestaurantTable").Last();
+        Assert.Contains("\"TableIDList\":[1]", uploaded);
+        Assert.Contains("\"RecipeIDList\":[\"Sushi\"]", uploaded);
+        Assert.Equal(3, plates[1].UIStage);
+        Assert.Empty(UnityEngine.Object.FindObjectsOfType<AlertStand>());
+
+        // sold out: the plate waits to be collected, then is empty again
+        Thread.Sleep(Math.Max(0, (int)(sellOut - DateTime.Now).TotalMilliseconds) + 100);
+        Host.Frame();
+        Assert.Equal(2, plates[1].UIStage);
+        plates[1].PlateMoneyBtn.onClick.Invoke();
+        Assert.Equal(0, plates[1].UIStage);
+        Assert.Null(plates[1].PlateInfo.RecipeID);
+
+        // the cashier collects the revenue
+        manager.Call_Cashier(false);
+        Assert.Single(Sent("CheckRestaurantRevenue"));
+        Assert.Single(Sent("ReceiveRestaurantRevenue"));
+        Assert.Contains(Host.AllObjects, o => o != null && o.name == "Money_CoinFX(Clone)");
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J53_NoDishIsCookedWhenTheServerRefusesTheIngredients()
+    {
+        Server.SetResponse("SubPlayerIngredients", "{ \"IsSuccess\": false }");
+        Inner inner = BuildInner();
+        Wake();
+        Host.Frames(3);
+        MyRestaurantInnerManager manager = inner.Manager;
+        manager.UiObj.StoreOpen.isOn = false;
+        manager.UiObj.StoreOff.isOn = true;
+        Host.Frame();
+
+        inner.Plates[1].PlateFoodBtn.onClick.Invoke();
+        RecipeNotepadController._CurrentRecipeIDList = new List<string> { "Sushi" };
+        manager.Close_FoodMenu();
+        Host.Frame();
+        Assert.Single(Sent("SubPlayerIngredients"));
+        Assert.Null(manager.kitchen.Create_Pos.GetComponentInChildren<Food>());
+        Assert.False(manager.kitchen.IsUse);
+        Assert.Empty(Host.Errors);
+    }
+}
+
+// The persistent calls of a restaurant customer's stages, as its prefab holds them.
+public class RoleStageCalls : MonoBehaviour
+{
+    private void Awake()
+    {
+        RoleControl_MRI role = GetComponent<RoleControl_MRI>();
+        role.ActionStage[0].AddListener(role.Stage_OutDoor_Noraml);
+        role.ActionStage[1].AddListener(role.Stage_Door_Normal);
+        role.ActionStage[2].AddListener(role.Stage_InDoor_Normal);
+        role.ActionStage[3].AddListener(role.Stage_Chair_Normal);
+        role.ActionStage[4].AddListener(role.Stage_ExitStore_Normal);
     }
 }

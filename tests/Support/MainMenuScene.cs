@@ -1,4 +1,5 @@
 using Assets.Resource.Common;
+using Assets.Resource.Common.Script.DataAccess.AD_Log;
 using Assets.Resource.MainMenu;
 using Assets.Resource.UserInfo;
 using TMPro;
@@ -17,7 +18,7 @@ public class MainMenuScene
     public HotAirBalloonController Balloons;
     public Sprite[] Roads = { new Sprite { name = "RoadRight" }, new Sprite { name = "RoadLeft" } };
 
-    public static MainMenuScene Build(bool withRewardSystem = false)
+    public static MainMenuScene Build(bool withRewardSystem = true)
     {
         var s = new MainMenuScene();
         root = new GameObject("MainMenu").transform;
@@ -133,7 +134,15 @@ public class MainMenuScene
             foreach (TransportationItem car in country.SourceTransportationObjStrList.Where(c => names.Add(c.TransportationItemStr)))
             {
                 var prefab = Prefab(car.TransportationItemStr);
-                Child<SpriteRenderer>("Body", prefab.transform);
+                var self = prefab.AddComponent<TransportationSelf>();
+                self.TransportationSprite = Child<SpriteRenderer>("Body", prefab.transform);
+                self.ExceptionSprite = new Sprite { name = car.TransportationItemStr + "_Right" };
+                self.AdSprite = Child<SpriteRenderer>("Ad", prefab.transform);
+                self.AdDataList = new List<TransportationSelf.AD_DataModel>
+                {
+                    new TransportationSelf.AD_DataModel { AD_ID = "AD_Tea", AdSprite = new Sprite { name = "AD_Tea" } },
+                };
+                prefab.AddComponent<AD_Log>().enabled = false;
                 Host.RegisterAsset("MainMenu/Prefab/Transportation/" + car.TransportationItemStr, prefab);
             }
             foreach (HotAirBalloonItem balloon in country.SourceHotAirBalloonObjStrList.Where(b => names.Add(b.HotAirBalloonItemStr)))

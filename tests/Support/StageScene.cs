@@ -46,8 +46,6 @@ public static class StageScene
     {
         LevelManager.PlayerSelectLevel = level;
         RegisterAssistant();
-        RegisterCustomer();
-        RegisterFood();
 
         var scene = new Stage();
         var root = new GameObject("Scene");
@@ -133,6 +131,9 @@ public static class StageScene
         scene.BlackMask.AddComponent<SpriteRenderer>();
 
         root.SetActive(true);
+        // Registered once CookingManager is up: a prefab taken out of its holder is woken by the stand-in.
+        RegisterCustomer();
+        RegisterFood();
         cm.assistantMissionManager = scene.Assistant;
         return scene;
     }

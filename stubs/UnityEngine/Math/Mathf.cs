@@ -51,7 +51,7 @@ namespace UnityEngine
             {
                 return target;
             }
-            return current + Math.Sign(target - current) * maxDelta;
+            return current + (target - current >= 0f ? 1f : -1f) * maxDelta; // Unity's sign: NaN counts as -1, never throws
         }
 
         // Critically damped spring as Unity's SmoothDamp, using the engine's deltaTime.

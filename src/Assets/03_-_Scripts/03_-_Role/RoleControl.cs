@@ -600,7 +600,7 @@ public class RoleControl : MonoBehaviour
     #region [PickyCustomer]
     public void Checkout_Event_PickyCustomer()
     {
-        if (UnityEngine.Random.Range(1, 2).Equals(1))
+        if (UnityEngine.Random.Range(0, 2).Equals(1))
         {
             RoleManager.instance.Point_Chair[this.StepData.Key].Warning = true;
             this.StepData.Step = Step_Type.EXIT;

@@ -326,6 +326,7 @@ public class MyRestaurantShopList : MonoBehaviour {
                     Floor.Price);
             tempItem.GetComponent<MyRestaurantShopItem>().TrashBTN.onClick.AddListener(() => {
                 Floor = UnitySingleton<MyRestaurantDataLoader>.Instance.FloorMaterial;
+                SetFloor(Floor.DecorationID);
                 Destroy(tempItem);
                 CheckNeedBuy();
             });

@@ -214,7 +214,7 @@ namespace Assets.Resource.Common
                 Main.StageLVText.text = "" + data.Stage;
             }
 
-            Main.FriendNicknameText.text = data.Nickname + data.HashTag;
+            Main.FriendNicknameText.text = data.Nickname + "#" + data.HashTag;
 
             DateTime lastLogin = data.LastLogin != null ? (DateTime)data.LastLogin : DateTime.Now;
             DateTime localLogin = UnitySingleton<PlayerData>.Instance.FriendData.TimeNow;

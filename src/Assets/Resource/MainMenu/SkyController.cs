@@ -92,7 +92,7 @@ namespace Assets.Resource.MainMenu{
             while (Sky.SkyObj.transform.localPosition != targetPostemp)
             {
                 Sky.SkyObj.transform.localPosition = Vector3.MoveTowards(
-                    Sky.SkyObj.transform.position,
+                    Sky.SkyObj.transform.localPosition,
                     targetPostemp,
                     2.0f * Time.deltaTime);
                 yield return null;

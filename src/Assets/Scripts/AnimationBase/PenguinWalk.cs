@@ -169,7 +169,7 @@ public class PenguinWalk : MonoBehaviour
         {
             if (this.gameObject.transform.rotation.z > 0f || this.gameObject.transform.rotation.z < 0f)
             {
-                this.gameObject.transform.rotation = new Quaternion(0, 0, 0, 0);
+                this.gameObject.transform.rotation = Quaternion.identity;
             }
         }
     }

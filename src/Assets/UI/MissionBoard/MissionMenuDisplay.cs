@@ -88,7 +88,6 @@ public class MissionMenuDisplay : MonoBehaviour
         foreach (var food in GameData.StagesDictionary[stageIndex].StageFoodMenuItemList)
         {
             MenuFoods newMenu = new MenuFoods();
-            newMenu.menuIngredient = GameData.MenuIngredientDictionary[food.FoodMenuItemID];
             newMenu.price = food.Price.Value;
             if (food.Rank == "NEW")
             {
@@ -100,6 +99,7 @@ public class MissionMenuDisplay : MonoBehaviour
             }
             if (GameData.MenuIngredientDictionary.ContainsKey(food.FoodMenuItemID))
             {
+                newMenu.menuIngredient = GameData.MenuIngredientDictionary[food.FoodMenuItemID];
                 newMenu.foodSprite = ResourcesLoadingManager.Instance().LoadingDynaGameObject<Sprite>(GameConfig.FoofSpriteResource, GameData.MenuIngredientDictionary[food.FoodMenuItemID].FoodMenuItemID);
                 newMenu.foodName = GameData.MenuIngredientDictionary[food.FoodMenuItemID].FoodMenuItemName;
                 newMenu.FoodDemand = food.Count.Value;

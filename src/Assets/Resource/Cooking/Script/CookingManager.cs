@@ -425,7 +425,7 @@ public class CookingManager : MonoBehaviour {
 
     public void Load_Kuso_GO(int Select)
     {
-        GameObject TempObj = new GameObject();
+        GameObject TempObj = null;
         switch (Select)
         {
             case 10001:

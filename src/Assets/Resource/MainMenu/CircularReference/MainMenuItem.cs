@@ -14,6 +14,7 @@ public class MainMenuItem : MonoBehaviour {
     public GameObject CountryMarkObj;
     public Image CountryMark;
     public List<Sprite> CountryMarkList;
+    Coroutine markCoroutine;
 
     void Awake()
     {
@@ -31,7 +32,7 @@ public class MainMenuItem : MonoBehaviour {
         LandMarkAutoScroll.ResetLandMark();
         LandMarkAutoScroll.CanMove = true;
 
-        StartCoroutine(SetCountryMarkStatus(false));
+        markCoroutine = StartCoroutine(SetCountryMarkStatus(false));
     }
 
     public void SetContentAnimationStop()
@@ -40,7 +41,7 @@ public class MainMenuItem : MonoBehaviour {
         MountainAni.SetTrigger("TriggerStop");
         LandMarkAutoScroll.CanMove = false;
 
-        StopCoroutine(SetCountryMarkStatus(false));
+        if (markCoroutine != null) StopCoroutine(markCoroutine);
     }
 
     public void SetContentAnimationPause()

@@ -260,6 +260,7 @@ public class AssistantInfo : MonoBehaviour
             {
                 request = new GetAssistantDataRequest();
                 response = BearClient.POST<GetAssistantDataRequest, GetAssistantDataResponse>(request);
+                AssistantDic = response.AssistantList.ToDictionary(p => p.AssistantID);
                 CookingScoreManager.AssistantTempEXP = 0; //臨時EXP歸0
             }
         }
@@ -286,7 +287,7 @@ public class AssistantInfo : MonoBehaviour
         levelInfo.Level = AssistantDic[target].LV;
         levelInfo.LevelNick = AssistantDic[target].LVName;
 
-        expInfo.Exp = (int)AssistantDic[target].Exp;
+        expInfo.Exp = Exp;
         expInfo.ExpMax = AssistantDic[target].LVMaxExp;
 
         component.LevelText.text = levelInfo.Level.ToString();

@@ -39,6 +39,7 @@ public class AnimalSpawnController : MonoBehaviour
     void Start()
     {
         _HuntedAnimalsDictionary.Clear();
+        _totalAnimalType.Clear();
         
         nameNotRare = new string[2];
         nameNotRare[0] = "Animal_Chicken";

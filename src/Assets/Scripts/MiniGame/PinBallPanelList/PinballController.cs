@@ -708,9 +708,9 @@ public class PinballController : MonoBehaviour
             FireGeneralBallCandidateList.Add(BallCategory.BallActivity);
             BallDataRecordDictionary.Add(BallCategory.BallActivity, new BallData() { CreateProbability = 35f });
         }
-        foreach (KeyValuePair<BallCategory, BallData> t in BallDataRecordDictionary)
+        foreach (BallCategory t in FireGeneralBallCandidateList)
         {
-            ballsCreateProb.Add(t.Value.CreateProbability);
+            ballsCreateProb.Add(BallDataRecordDictionary[t].CreateProbability);
         }
     }
     /// <summary>

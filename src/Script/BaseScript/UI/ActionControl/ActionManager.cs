@@ -796,7 +796,6 @@ public class ActionManager : MonoBehaviour
          */
         UnityAction Get = new UnityAction(delegate
         {
-            HintFrame.InstantiateFrame(HintFrameType.Normal, "TM_Hint", "TM_CheckGet", "TM_OK");
             ReceiveActivityFriendshipRewardRequest Send =
                 new ReceiveActivityFriendshipRewardRequest();
 
@@ -804,6 +803,15 @@ public class ActionManager : MonoBehaviour
 
             ReceiveActivityFriendshipRewardResponse OutPut =
                 BearClient.POST<ReceiveActivityFriendshipRewardRequest, ReceiveActivityFriendshipRewardResponse>(Send);
+            if (OutPut.IsSuccess)
+            {
+                HintFrame.InstantiateFrame(HintFrameType.Normal, "TM_Hint", "TM_CheckGet", "TM_OK");
+                Out.FriendQuest.button.interactable = false;
+            }
+            else
+            {
+                HintFrame.InstantiateFrame(HintFrameType.Normal, "TM_Hint", "TM_CheckGet_Fail", "TM_OK");
+            }
         });
 
         Out.FriendQuest.button.onClick.RemoveAllListeners();
@@ -882,7 +890,7 @@ public class ActionManager : MonoBehaviour
             string.Format("已連續儲值{0}天", tempOut.ActivityRewardList[Count - 1].CurrentValue);
 
 
-        for (int j = 0; j < 3; j++)
+        for (int j = 0; j < 3 && j < tempOut.ActivityRewardList[Count - 1].RewardList.Count; j++)
         {
             var Path = tempOut.ActivityRewardList[Count - 1].RewardList[j].ItemID;
             if (Resources.Load<Sprite>(path(Path)))
@@ -947,7 +955,7 @@ public class ActionManager : MonoBehaviour
 
 
             CS.AddVaule.MissionInfo.text = tempOut.ActivityRewardList[i].ActivityTitle;
-            for (int j = 0; j < 3; j++)
+            for (int j = 0; j < 3 && j < tempOut.ActivityRewardList[i].RewardList.Count; j++)
             {
                 var Path = tempOut.ActivityRewardList[i].RewardList[j].ItemID;
                 if (Resources.Load<Sprite>(path(Path)))

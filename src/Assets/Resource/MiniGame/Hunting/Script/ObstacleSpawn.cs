@@ -266,7 +266,7 @@ public class ObstacleSpawn : MonoBehaviour
                     //判一下兩個出生landpos是否一致
                     if (pos2.Equals(pos))
                     {
-                        while (!pos2.Equals(pos))
+                        while (pos2.Equals(pos))
                         {
                             ChooseRandomPosition();
 

@@ -407,7 +407,7 @@ public class MyRestaurantInnerManager : MonoBehaviour
                 {
                     HintFrame.InstantiateFrame(HintFrameType.Normal, "TM_Alert", "TM_PlateWarning");
                     return;
-                }else if (FoodPlate[CurrentCallTableID].PlateInfo.Qty > 5)
+                }else if (FoodPlate[CurrentCallTableID].PlateInfo.Qty >= 5)
                 {
                     //是否已經到達上限?
                     HintFrame.InstantiateFrame(HintFrameType.Normal, "TM_Alert", "TM_IsMax");
@@ -454,7 +454,12 @@ public class MyRestaurantInnerManager : MonoBehaviour
             var DynReq = new SubPlayerIngredientsRequest();
             DynReq.DemandIngredientIDs = foodlist;
             DynReq.DemandQuantities = countlist;
-            var DynRsp = BearClient.POST<SubPlayerIngredientsRequest, SubPlayerEnergyResponse>(DynReq);  
+            var DynRsp = BearClient.POST<SubPlayerIngredientsRequest, SubPlayerIngredientsResponse>(DynReq);  
+            if (DynRsp == null || !DynRsp.IsSuccess)
+            {
+                HintFrame.InstantiateFrame(HintFrameType.Normal, "TM_Alert", "TM_LoseIngredients");
+                return;
+            }
         }
 
         //廚房特效
