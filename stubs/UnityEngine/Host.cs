@@ -82,12 +82,12 @@ namespace UnityEngine
         {
             if (asset is GameObject go)
             {
+                bool wasActive = go.activeInHierarchy;
+                EngineCore.SetAssetTree(go, true);
                 if (!ReferenceEquals(go.m_transform.m_parent, null))
                 {
                     go.m_transform.SetParent(null, true);
                 }
-                bool wasActive = go.activeInHierarchy;
-                EngineCore.SetAssetTree(go, true);
                 EngineCore.ActiveChanged(go, wasActive);
             }
             EngineCore.assets[key] = asset;

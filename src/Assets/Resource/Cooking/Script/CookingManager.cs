@@ -176,6 +176,7 @@ public class CookingManager : MonoBehaviour {
     {
         GameObject Assistant = Instantiate(Resources.Load("Cooking/Prefab/Assistant/" + PlayerData.Instance.Data_Assistant.ActiveAssistant.AssistantID), new Vector3(3.81f, 2.46f, 0f), Quaternion.identity) as GameObject;
         AssistantControl AssistantCtrl = Assistant.GetComponent<AssistantControl>();
+        assistantMissionManager = Assistant.GetComponent<AssistantMissionManager>();
         AssistantCtrl.EnergyValue = PlayerData.Instance.Data_Assistant.ActiveAssistant.Energy;
         AssistantCtrl.SpeedBonus = PlayerData.Instance.Data_Assistant.ActiveAssistant.StepSpeed / 60f;
     }
