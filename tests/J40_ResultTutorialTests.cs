@@ -1,6 +1,7 @@
 using Newtonsoft.Json.Linq;
 using TMPro;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -130,5 +131,87 @@ public class J40_ResultTutorialTests : GameTest
         {
             Server.SetResponse("UpdatePlayerStageData", null);
         }
+    }
+
+    // No guest served: only the one star every stage gives, and the bill says disqualified.
+    [Fact]
+    public void J40_AnEmptyBillIsDisqualifiedWithOneStar()
+    {
+        StageScene.Build(1);
+        Host.Frame();
+        CookingManager.BillScore = 0;
+        var r = BuildResult();
+        Host.Run(8);
+
+        Assert.Equal(1, (int)JObject.Parse(Sent("UpdatePlayerStageData").Single())["Star"]);
+        Assert.Equal(1, r.Stars.Count(s => s.activeSelf));
+        Assert.True(r.Disqualified.activeSelf);
+        Assert.False(r.Show.Gift.gameObject.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
+    // "Retry" on the result: back on the level map, the stage's mission board opens again.
+    [Fact]
+    public void J40_RetryOpensTheMissionBoardOnTheLevelMap()
+    {
+        var retry = new GameObject("RetryStage").AddComponent<RetryStage>();
+        retry.SetBlackBoardOn();
+        SceneManager.LoadScene("LevelMap");
+        Host.Frame();
+        var levelManager = new GameObject("LevelManager");
+        levelManager.AddComponent<UIManager>();
+        var board = Child(Child(levelManager, "Canvas_UI"), "Info_MissionBoard");
+        Host.Frames(2);
+
+        Assert.Contains(board, UIManager.instance.UIListLog);
+        Assert.True(retry == null);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J41_OrderTutorialIsShownOnceAndTheLearnedListGoesBackAtTimeUp()
+    {
+        PlayerPrefs.DeleteKey("Tutorial_Order");
+        Server.SetResponse("GetLearnedData", "{\"LearnedIDList\": [{\"LearnedID\": 1}]}");
+        try
+        {
+            SceneManager.LoadScene("Cooking");
+            Host.Frame();
+            var stage = StageScene.Build(1);
+            var manager = new GameObject("CookingTutorialManager").AddComponent<CookingTutorialManager>();
+            manager.Tutorial_Order = new GameObject("Tutorial_Order");
+            Host.RegisterAsset("Test/Tutorial_Order", manager.Tutorial_Order);
+            manager.Tutorial_VIP = new GameObject("Tutorial_VIP");
+            Host.RegisterAsset("Test/Tutorial_VIP", manager.Tutorial_VIP);
+            Host.Frame();
+            Assert.Equal(new[] { 1 }, CookingTutorialManager.LearnedTutorialList);
+
+            // The first customer coming in shows the order tutorial and holds the game for 4 real seconds.
+            stage.Roles.Create_Role();
+            Assert.True(StageScene.Until(() => Tutorials().Length == 1, 30));
+            Assert.Equal(0, Time.timeScale);
+            Assert.True(StageScene.Until(() => Tutorials().Length == 0, 6));
+            Assert.Equal(1, Time.timeScale);
+            Assert.True(PlayerPrefs.HasKey("Tutorial_Order"));
+            manager.InstantiateTutorial_Order(stage.Roles, EventArgs.Empty);
+            Host.Frame();
+            Assert.Empty(Tutorials());
+
+            // At time-up the learned list goes back to the server.
+            stage.Timer.StartCoroutine((System.Collections.IEnumerator)Call(stage.Timer, "TimeIsUp_Common"));
+            Host.Run(0.5f);
+            Assert.Equal(1, (int)JObject.Parse(Sent("InsertLearnedData").Single())["LearnedID"]);
+            Assert.Empty(Host.Errors);
+        }
+        finally
+        {
+            Server.SetResponse("GetLearnedData", null);
+            PlayerPrefs.DeleteKey("Tutorial_Order");
+        }
+    }
+
+    static GameObject[] Tutorials()
+    {
+        return Host.AllObjects.Where(g => g.name == "Tutorial_Order(Clone)" && g.activeInHierarchy).ToArray();
     }
 }

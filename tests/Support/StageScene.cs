@@ -134,7 +134,6 @@ public static class StageScene
         // Registered once CookingManager is up: a prefab taken out of its holder is woken by the stand-in.
         RegisterCustomer();
         RegisterFood();
-        cm.assistantMissionManager = scene.Assistant;
         return scene;
     }
 

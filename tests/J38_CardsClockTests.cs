@@ -1,0 +1,163 @@
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class J38_CardsClockTests : GameTest
+{
+    // The prefab "Cooking/Prefab/Kuso/Tank_Full": the tank's control on a child, as GetComponentInChildren finds it.
+    static void RegisterTank()
+    {
+        var holder = new GameObject("Prefab");
+        holder.SetActive(false);
+        var tank = new GameObject("Tank_Full");
+        tank.transform.SetParent(holder.transform, false);
+        var body = new GameObject("Tank");
+        body.transform.SetParent(tank.transform, false);
+        body.AddComponent<Kuso_TankControl>();
+        Host.RegisterAsset("Cooking/Prefab/Kuso/Tank_Full", tank);
+    }
+
+    // Canvas_UI_Gift: CardManager's countdown over two cards, each with a CardControl whose one effect always wins.
+    static CardManager GiftCanvas(string effect)
+    {
+        var root = new GameObject("Canvas_UI_Gift");
+        root.SetActive(false);
+        var manager = root.AddComponent<CardManager>();
+        var timer = new GameObject("Timer");
+        timer.transform.SetParent(root.transform, false);
+        manager.Timer = timer.AddComponent<TextMeshProUGUI>();
+        manager.Card_All = root.AddComponent<AnimatorImageTools>();
+        manager.Cards = new Button[2];
+        for (int i = 0; i < 2; i++)
+        {
+            var card = new GameObject("Card_" + i);
+            card.transform.SetParent(root.transform, false);
+            manager.Cards[i] = card.AddComponent<Button>();
+            card.AddComponent<Image>();
+            card.AddComponent<AnimatorImageTools>();
+            var control = card.AddComponent<CardControl>();
+            control.Canvas_UI_Gift = root;
+            var face = new GameObject("Face");
+            face.transform.SetParent(card.transform, false);
+            control.CardImage = face.AddComponent<Image>();
+            var text = new GameObject("Text");
+            text.transform.SetParent(card.transform, false);
+            control.CardIText = text.AddComponent<TextMeshProUGUI>();
+            var data = new CardControl.CardEventData { CardChance = 100, CardFunction = new UnityEngine.Events.UnityEvent() };
+            data.CardFunction.AddListener(() => typeof(CardControl).GetMethod(effect).Invoke(control, null));
+            control.CardEffect = new[] { data };
+        }
+        root.SetActive(true);
+        return manager;
+    }
+
+    [Fact]
+    public void J38_UnchosenCardIsPickedAtTheEndOfTheCountdownAndAddsTime()
+    {
+        var stage = StageScene.Build();
+        Host.Frame();
+        var cards = GiftCanvas("Fade_AddTime20");
+        Host.Frame();
+        // The cards' animation pauses the game and then starts the countdown.
+        cards.Card_All.TimeScaleCtrl(0);
+        cards.Card_All.AnimeatorHandler();
+        int before = stage.Timer.TimeNow;
+
+        Assert.True(StageScene.Until(() => !cards.Timer.gameObject.activeSelf, 8));
+
+        Assert.Equal(before + 20, stage.Timer.TimeNow);
+        Assert.Equal("+20", stage.Timer.TextCtrl.text);
+        Assert.Contains(cards.Cards, c => c.GetComponent<CardControl>().CardIText.text == GameData.GameTextList["TM_Fate_1"].Text);
+        Assert.Empty(Host.Errors);
+    }
+
+    // The player's own pick stops the countdown; the chance card pays 2000 into the bill.
+    [Fact]
+    public void J38_ChosenCardStopsTheCountdownAndPaysIntoTheBill()
+    {
+        StageScene.Build();
+        Host.Frame();
+        var cards = GiftCanvas("Chance_AddMoney2000");
+        Host.Frame();
+        cards.Card_All.AnimeatorHandler();
+        cards.Cards[1].onClick.Invoke();
+        Host.Run(8);
+
+        Assert.False(cards.Timer.gameObject.activeSelf);
+        Assert.Equal(2000, (int)(float)CookingManager.BillScore);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J39_ClockBringsTheTankPaidOffAndEndsTheStageAtTimeUp()
+    {
+        RegisterTank();
+        var stage = StageScene.Build(1, 100);
+        stage.Timer.gameObject.AddComponent<TestTimeUp>();
+        Host.Frame();
+        Assert.Same(stage.Assistant, stage.Manager.assistantMissionManager);
+
+        Kuso_TankControl tank = null;
+        Assert.True(StageScene.Until(() => (tank = UnityEngine.Object.FindObjectOfType<Kuso_TankControl>()) != null, 65));
+        Assert.InRange(stage.Timer.TimeNow, 120 - 61, 120 - 29);
+        // The tank asks for money: the game stops until the player answers.
+        Assert.True(StageScene.Until(() => Time.timeScale == 0, 5));
+        Assert.True(stage.Manager.UICtrl.Tips.activeSelf);
+        stage.Manager.Kuso_Ask_Y();
+        Host.Frame();
+
+        Assert.Equal(-200, (int)(float)CookingManager.BillScore);
+        Assert.Null(UnityEngine.Object.FindObjectOfType<Kuso_TankControl>());
+        Assert.True(StageScene.Until(() => Host.SceneName == "Loading", 100));
+        Assert.Equal("MainMenu", Loading.NextScene);
+        Assert.Empty(Host.Errors);
+    }
+
+    // The speed button steps x1 → x1.5 → x2 → x4 → pause: the clock runs four times as fast, then stands still.
+    [Fact]
+    public void J39_SpeedButtonSpeedsUpAndPausesTheClock()
+    {
+        var stage = StageScene.Build();
+        var button = new GameObject("Speed");
+        var speed = button.AddComponent<Set_Project_Time>();
+        var label = new GameObject("Text");
+        label.transform.SetParent(button.transform, false);
+        label.AddComponent<Text>();
+        Host.Frame();
+        Assert.Equal("X1", label.GetComponent<Text>().text);
+        for (int i = 0; i < 3; i++)
+        {
+            speed.Set_Time_Scale();
+        }
+        int before = stage.Timer.TimeNow;
+        Host.Run(5);
+        Assert.InRange(before - stage.Timer.TimeNow, 19, 21);
+
+        speed.Set_Time_Scale();
+        before = stage.Timer.TimeNow;
+        Host.Run(3);
+
+        Assert.Equal("||", label.GetComponent<Text>().text);
+        Assert.Equal(before, stage.Timer.TimeNow);
+        Assert.Empty(Host.Errors);
+    }
+
+    // A tapped tip coin pays 5% of its money into the bill and is gone.
+    [Fact]
+    public void J39_TappedTipCoinPaysIntoTheBill()
+    {
+        StageScene.Build();
+        Host.Frame();
+        var coin = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Test/Money"));
+        coin.GetComponent<MoneyControl>().Money = 300;
+        Host.Frame();
+        Host.SendMouse(coin, "OnMouseDown");
+        Host.Frame();
+
+        Assert.Equal(15, (int)(float)CookingManager.BillScore);
+        Assert.Equal(1, (int)CookingManager.AC_GetTipCount);
+        Assert.True(coin == null);
+        Assert.Empty(Host.Errors);
+    }
+}
