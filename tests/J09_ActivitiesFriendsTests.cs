@@ -274,4 +274,149 @@ public class J09_ActivitiesFriendsTests : GameTest
         Assert.Equal(HintText("TM_IsAlreadySendInvitation"), LastHintFrame().transform.Find("Content").GetComponent<Text>().text);
         Assert.Empty(Host.Errors);
     }
+
+    // The other J9 pages: weekly bag, VIP card and daily bonus list the server's rows; a claim sends its activity.
+    [Theory]
+    [InlineData(ActionManager_Type.Lottery, "Clear 5 stages|Serve 20 customers", "True|True", 120)]
+    [InlineData(ActionManager_Type.VIPCard, "30|30", "True|True", 160)]
+    [InlineData(ActionManager_Type.BounsPoints, "Login|Invite a friend|Clear a stage|Achievement", "True|True|False|True", 164)]
+    public void J09_WeeklyBagVipCardAndDailyBonusClaimTheirRewards(ActionManager_Type type, string titles, string claimable, int firstId)
+    {
+        Func<ActionControl, TextMeshProUGUI> title = r => type == ActionManager_Type.Lottery ? r.Lottery.MissionInfo
+            : type == ActionManager_Type.VIPCard ? r.VIPcard.TextContent[0] : r.Daily.InfoContent;
+        Func<ActionControl, Button> button = r => type == ActionManager_Type.Lottery ? r.Lottery.button
+            : type == ActionManager_Type.VIPCard ? r.VIPcard.button : r.Daily.button;
+        GameObject content = null;
+        Page(type, (m, t) =>
+        {
+            content = Make("Content", t);
+            var row = Add<ActionControl>("Mission", t);
+            row.Lottery.MissionInfo = Text("Info", row.transform);
+            row.Lottery.MissionNum = Text("Num", row.transform);
+            row.Lottery.MissionType = Images("Type", 3, row.transform);
+            row.Lottery.MissionBouns = Texts("Bouns", 3, row.transform);
+            row.Lottery.button = ClaimButton(row.transform);
+            row.VIPcard.MissionInfo = Text("Level", row.transform);
+            row.VIPcard.TextContent = Texts("Content", 1, row.transform);
+            row.VIPcard.button = row.Lottery.button;
+            row.Daily.InfoName = Text("Name", row.transform);
+            row.Daily.InfoContent = Text("DailyContent", row.transform);
+            row.Daily.button = row.Lottery.button;
+            m.lottery.Content = m.vipCard.Content = m.bounsPoints.Content_Daily = content;
+            m.lottery.Mission = m.vipCard.Mission = m.bounsPoints.Missison_Daily = row;
+        }, m => type == ActionManager_Type.Lottery ? m.Init_Lottery : type == ActionManager_Type.VIPCard ? m.Init_VIPCard : m.Init_BounsPoints_Daily);
+        Host.Frame();
+
+        var rows = content.GetComponentsInChildren<ActionControl>();
+        Assert.Equal(titles, string.Join("|", rows.Select(r => title(r).text)));
+        Assert.Equal(claimable, string.Join("|", rows.Select(r => button(r).interactable)));
+        if (type == ActionManager_Type.VIPCard)
+        {
+            Assert.Equal(HintText("TM_VipCard_LV1"), rows[0].VIPcard.MissionInfo.text);
+        }
+
+        button(rows[0]).onClick.Invoke();
+
+        Assert.Contains("\"ActivityID\":" + firstId, Assert.Single(Sent("ReceiveActivityReward")));
+        Assert.False(button(rows[0]).interactable);
+        Assert.Equal(HintText("TM_Received"), button(rows[0]).transform.GetChild(0).GetComponent<TextMeshProUGUI>().text);
+        Assert.Equal(HintText("TM_CheckGet"), LastHintFrame().transform.Find("Content").GetComponent<Text>().text);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J11_CouponsShowTheirRedeemCodeAndARedeemCodeGivesItsRewards()
+    {
+        var tips = Make("BounsLog_Tips");
+        tips.SetActive(false);
+        var page = Page(ActionManager_Type.BounsPoints, (m, t) =>
+        {
+            m.bounsPoints.Content_BounsLog = Make("Content_BounsLog", t);
+            m.bounsPoints.BounsLog_Tips = tips;
+            var row = Add<ActionControl>("Mission_BounsLog", t);
+            row.Bounslog.image_Type = Add<Image>("Image", row.transform);
+            row.Bounslog.InfoName = Text("Name", row.transform);
+            row.Bounslog.InfoContent = Text("Content", row.transform);
+            row.Bounslog.InfoDate = Text("Date", row.transform);
+            row.Bounslog.button = Add<Button>("Button", row.transform);
+            row.Bounslog.button_TM = Text("Label", row.Bounslog.button.transform);
+            m.bounsPoints.Missison_BounsLog = row;
+        }, m => m.Init_BounsPoints_BounsLog);
+        Host.Run(0.5f);
+
+        var coupon = Assert.Single(page.bounsPoints.Content_BounsLog.GetComponentsInChildren<ActionControl>());
+        Assert.Equal("Free drink", coupon.Bounslog.InfoName.text);
+        Assert.EndsWith("DRINK-0001", coupon.Bounslog.button_TM.text);
+        Assert.EndsWith("2030/12/31", coupon.Bounslog.InfoDate.text);
+        coupon.Bounslog.button.onClick.Invoke();
+        Assert.True(tips.activeSelf);
+
+        var item = Make("RewardItem");
+        var reward = item.AddComponent<RewardItem>();
+        reward.RewardImage = Add<Image>("Image", item.transform);
+        reward.RewardQty = Text("Qty", item.transform);
+        var panel = Make("Canvas_RewardPanel");
+        var info = panel.AddComponent<RewardInfo>();
+        info.RewardPanel = Make("Panel", panel.transform);
+        info.RewardItemPrefab = item;
+        Host.RegisterAsset("Common/Prefab/UI/Canvas_RewardPanel", panel);
+        var code = Add<InputField>("GiftCode");
+        code.text = "GIFT2024";
+        page.InputGiftCode(code);
+
+        Assert.Contains("GIFT2024", Assert.Single(Sent("InputRedeemCode")));
+        var shown = UnityEngine.Object.FindObjectOfType<RewardInfo>();
+        Assert.Equal(new[] { "10", "5" }, shown.RewardPanel.GetComponentsInChildren<RewardItem>().Select(r => r.RewardQty.text));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J12_FriendsPanelSendsAnInvitationAndDeletesAFriend()
+    {
+        var system = Add<FriendSystemController>("FriendSystem");
+        system.ItemControllerLimitedArray = new ItemControllerLimited[0];
+        system.PanelObjArray = new[] { Make("Friends", system.transform), Make("Invitations", system.transform), Make("Search", system.transform) };
+        system.SearchInputField = Add<InputField>("SearchInput", system.transform);
+        system.SearchInputField.text = "Kiki#2003";
+        var item = Add<FriendItem>("FriendItem", system.transform);
+        item.Main = new FriendItem.MainComponent
+        {
+            FriendPhotoImage = Add<Image>("Photo", item.transform),
+            LocalMapImage = Add<Image>("Map", item.transform),
+            LocalMapSpriteList = Enum.GetNames(typeof(CountryCategory)).Select(n => new Sprite { name = n }).ToList(),
+            LocalMapText = Text("MapText", item.transform),
+            StageLVText = Text("Stage", item.transform),
+            FriendNicknameText = Text("Nickname", item.transform),
+            LastLoginTimeText = Text("LastLogin", item.transform),
+            LastLoginTimeUnitText = Text("LastLoginUnit", item.transform),
+            JoinBtn = Add<Button>("Join", item.transform),
+        };
+
+        // A search result: its invitation is sent once the player says yes, and the search is shown again.
+        system.RefreshFriendSystemData(2);
+        Host.Run(0.5f);
+        item.UpdateItem(0);
+        Assert.Equal("Kiki#2003", item.Main.FriendNicknameText.text);
+        Assert.Contains("\"SearchName\":\"Kiki\",\"HashTag\":2003", Sent("SearchFriendByNickname").Last());
+        item.JoinFriend("Search");
+        LastHintFrame().transform.Find("Yes").GetComponent<Button>().onClick.Invoke();
+        Host.Run(0.5f);
+        Assert.Contains("0c5a73e6-4f81-4d9c-9e32-5b7a8f9c0d43", Assert.Single(Sent("SendFriendInvitation")));
+        Assert.True(system.PanelObjArray[2].activeSelf);
+
+        // A friend: deleted once the player says yes; the friend count is the server's, the friends tab shows.
+        system.RefreshFriendSystemData(0);
+        Host.Run(0.5f);
+        item.UpdateItem(1);
+        Assert.Equal("Momo#2002", item.Main.FriendNicknameText.text);
+        item.DeleteFriend("Friend");
+        Assert.Empty(Sent("DeleteFriend"));
+        LastHintFrame().transform.Find("Yes").GetComponent<Button>().onClick.Invoke();
+        Assert.Contains("9b4f62d5-3e70-4c8b-8d21-4a6f7e8b9c32", Assert.Single(Sent("DeleteFriend")));
+        Assert.Equal(1, (int)PlayerData.Instance.FriendData.FriendCount);
+        Host.Run(0.5f);
+        Assert.Equal(2, Sent("GetFriendData").Count);
+        Assert.True(system.PanelObjArray[0].activeSelf);
+        Assert.Empty(Host.Errors);
+    }
 }
