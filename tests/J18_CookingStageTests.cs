@@ -218,4 +218,53 @@ public class J18_CookingStageTests : GameTest
         }
         Assert.Equal(new[] { "paid", "ran off" }, outcomes.OrderBy(o => o));
     }
+
+    // A served cheapskate may run off without paying (a MoneyBack order) and pays only once tapped; an angry
+    // customer left unserved throws its plate, breaking the glass, and then leaves costing 10 s.
+    [Theory]
+    [InlineData(Role_Type.CHEAPSKATE)]
+    [InlineData(Role_Type.ANGRY_CUSTOMER)]
+    public void J19_ACheapskateRunsOffUntilTappedAndAnAngryCustomerThrowsItsPlate(Role_Type kind)
+    {
+        for (int seed = 1; seed <= 8; seed++)
+        {
+            Host.Reset();
+            UnityEngine.Random.InitState(seed);
+            var stage = CookingStage.Build(1, CountryCategory.TW, "Role_" + kind, kind).Open();
+            var orders = new List<Order_Type>();
+            stage.Roles.Send_SomeOneOrder += (sender, e) => orders.Add(e.OrderType);
+            RoleControl role = SeatedCustomer(stage);
+            if (kind == Role_Type.ANGRY_CUSTOMER)
+            {
+                for (int i = 0; i < 2000 && !stage.Manager.ScenesCtrl.Glass.activeSelf; i++)
+                {
+                    Host.Frame();
+                }
+                Assert.True(stage.Manager.ScenesCtrl.Glass.activeSelf);
+                Host.Run(5f);
+                Assert.True(stage.Customer(0) == null);
+                Assert.False(stage.Manager.ScenesCtrl.Glass.activeSelf);
+                Assert.Equal("-10", stage.Timer.TextCtrl.text);
+                Assert.Empty(Host.Errors);
+                return;
+            }
+            DragDish(CookedDish(stage, role), role.transform.position + new Vector3(0f, 0.5f, 0f));
+            for (int i = 0; i < 1000 && !orders.Contains(Order_Type.MoneyBack) && CookingManager.BillInfo[0].Num == 0; i++)
+            {
+                Host.Frame();
+            }
+            if (orders.Contains(Order_Type.MoneyBack))
+            {
+                Assert.Equal(Step_Type.RunAwake, role.StepData.Step);
+                Assert.Equal(0, (int)CookingManager.BillInfo[0].Num);
+                role.OnMouseDown();
+                Host.Run(2.5f);
+                Assert.True(stage.Customer(0) == null);
+                Assert.Equal(1, (int)CookingManager.BillInfo[0].Num);
+                Assert.Empty(Host.Errors);
+                return;
+            }
+        }
+        Assert.Fail("the cheapskate never ran off");
+    }
 }

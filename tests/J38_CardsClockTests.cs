@@ -52,6 +52,16 @@ public class J38_CardsClockTests : GameTest
         return manager;
     }
 
+    // An object kept the way a prefab is: under an inactive holder, so nothing wakes before it is instantiated.
+    static GameObject Kept(string name)
+    {
+        var holder = new GameObject("Prefab");
+        holder.SetActive(false);
+        var go = new GameObject(name);
+        go.transform.SetParent(holder.transform, false);
+        return go;
+    }
+
     [Fact]
     public void J38_UnchosenCardIsPickedAtTheEndOfTheCountdownAndAddsTime()
     {
@@ -158,6 +168,76 @@ public class J38_CardsClockTests : GameTest
         Assert.Equal(15, (int)(float)CookingManager.BillScore);
         Assert.Equal(1, (int)CookingManager.AC_GetTipCount);
         Assert.True(coin == null);
+        Assert.Empty(Host.Errors);
+    }
+
+    // The stage's Kuso event on the clock: the two singing parrots ask for money (the game stops), unpaid they
+    // leave after their show; the forklift sets down a gift that opens by itself into the card canvas.
+    [Theory]
+    [InlineData(10002)]
+    [InlineData(10003)]
+    public void J39_ClockBringsTheParrotsOrTheGiftStacker(int kuso)
+    {
+        foreach (var name in new[] { "Parrot_A", "Parrot_B" })
+        {
+            var parrot = Kept(name);
+            new GameObject("Parrot").AddComponent<Kuso_ParrotControl>().transform.SetParent(parrot.transform, false);
+            Host.RegisterAsset("Cooking/Prefab/Kuso/" + name, parrot);
+        }
+        var sc = Kept("Gift_Stacker").AddComponent<StackerControl>();
+        sc.AnimCtrl = sc.gameObject.AddComponent<Animator>();
+        sc.Body = new SpriteRenderer[6];
+        for (int i = 0; i < 6; i++)
+        {
+            sc.Body[i] = new GameObject("Body_" + i).AddComponent<SpriteRenderer>();
+            sc.Body[i].transform.SetParent(sc.transform, false);
+        }
+        sc.MovePos = new[] { new Vector3(3, 0), Vector3.zero };
+        sc.GiftBox = Kept("GiftBox");
+        sc.GiftBox.AddComponent<SpriteRenderer>();
+        sc.GiftBox.AddComponent<Assets.Resource.UserInfo.GiftControl>();
+        Host.RegisterAsset("MainMenu/Prefab/Transportation/Gift_Stacker", sc.gameObject);
+        Host.RegisterAsset("Common/Prefab/UI/Canvas_UI_Gift", Kept("Canvas_UI_Gift"));
+        var stage = StageScene.Build(1, 100);
+        stage.Loader.kusoTypeIndex = kuso;
+        Host.Frame();
+
+        if (kuso == 10002)
+        {
+            Assert.True(StageScene.Until(() => Time.timeScale == 0, 70));
+            Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<Kuso_ParrotControl>().Length);
+            stage.Manager.Kuso_Ask_N();
+            Assert.True(StageScene.Until(() => UnityEngine.Object.FindObjectOfType<Kuso_ParrotControl>() == null, 6));
+            Assert.Equal(0, (int)(float)CookingManager.BillScore);
+        }
+        else
+        {
+            Assert.True(StageScene.Until(() => Host.Find("Canvas_UI_Gift(Clone)") != null, 90));
+            Assert.Null(UnityEngine.Object.FindObjectOfType<Assets.Resource.UserInfo.GiftControl>());
+        }
+        Assert.Empty(Host.Errors);
+    }
+
+    // The pause button (CookingTimePause) stops the clock; play lets it run again.
+    [Fact]
+    public void J39_PauseButtonStopsTheClock()
+    {
+        var stage = StageScene.Build();
+        var pause = new GameObject("Pause").AddComponent<Button>();
+        var control = pause.gameObject.AddComponent<CookingTimePause>();
+        pause.onClick.AddListener(control.PauseTime);
+        var play = new GameObject("Play").AddComponent<Button>();
+        play.onClick.AddListener(control.ReturnPlay);
+        Host.Frame();
+        pause.onClick.Invoke();
+        int before = stage.Timer.TimeNow;
+        Host.Run(3);
+        Assert.Equal(before, stage.Timer.TimeNow);
+
+        play.onClick.Invoke();
+        Host.Run(3);
+
+        Assert.InRange(before - stage.Timer.TimeNow, 2, 4);
         Assert.Empty(Host.Errors);
     }
 }

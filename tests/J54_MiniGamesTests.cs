@@ -360,35 +360,7 @@ public class J54_MiniGamesTests : GameTest
     [Fact]
     public void J57_AHookedFishIsPulledUpAndCountedForItsKind()
     {
-        foreach (FishCategory each in Enum.GetValues(typeof(FishCategory)))
-        {
-            Prefab("MiniGame/FishingGame/Fish/" + each, fish => Trigger(fish, new Vector2(1f, 0.6f), true));
-        }
-        Prefab("MiniGame/FishingGame/Effects/GetFish");
-        Prefab("MiniGame/FishingGame/Effects/Explosion");
-        Prefab("MiniGame/FishingGame/Effects/GetScore", effect => Child<TextMeshPro>(effect, "Number"));
-
-        var root = Root();
-        var camera = MainCamera(root);
-        var move = camera.AddComponent<CameraMove>();
-        move.fishPanel = Child<SpriteRenderer>(root, "FishPanel").transform;
-        move.fishPanel.GetComponent<SpriteRenderer>().sprite = Sprite.Create(new Texture2D(1200, 600), new Rect(0, 0, 1200, 600), new Vector2(0.5f, 0.5f));
-        var timer = GameTimer(root, 20);
-        timer.GetComponent<TimerController>().IsEnabled = true;
-        var spawn = Child(root, "SpawnPoint");
-        spawn.transform.position = new Vector3(-3f, -1.5f, 0);
-        var controller = Child<FishingController>(root, "FishingController");
-        controller.SpawnPointArray = new[] { spawn.transform };
-        controller.MaxFishCount = 1;
-        controller.ScoreText = Child<TextMeshProUGUI>(root, "Score");
-        var hook = Child<Hook>(root, "Hook");
-        hook.transform.position = new Vector3(-3f, 2.5f, 0);
-        Trigger(hook.gameObject, new Vector2(1f, 0.5f), true);
-        var scoreArea = Child(root, "ScoreArea");
-        scoreArea.tag = "ScoreArea";
-        scoreArea.transform.position = new Vector3(-3f, 3f, 0);
-        Trigger(scoreArea, new Vector2(3f, 1.5f));
-        root.SetActive(true);
+        var controller = FishPond(true);
         Host.Frame();
 
         var fish = UnityEngine.Object.FindObjectOfType<Fish>();
@@ -413,6 +385,70 @@ public class J54_MiniGamesTests : GameTest
         Assert.Equal("MiniGameScore", Loading.NextScene);
         Assert.Equal("Loading", Host.SceneName);
         Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J57_AHookedFishThatEscapesIsNotCountedAndFreesTheHook()
+    {
+        var controller = FishPond(false);
+        controller.FishDataList.ForEach(data => data.EscapeProbability = 1);
+        Host.Frame();
+
+        var fish = UnityEngine.Object.FindObjectOfType<Fish>();
+        var hook = UnityEngine.Object.FindObjectOfType<Hook>();
+        var start = hook.transform.position;
+        Host.SetMouse(Vector3.zero, true);
+        Host.Frame();
+        Host.SetMouse(Vector3.zero, false);
+        Assert.True(Until(() => fish.CatchStatus, 2));
+        Assert.True(Until(() => fish == null, 4));
+
+        Assert.False(Hook.HookStatus);
+        Assert.NotNull(Host.Find("Explosion(Clone)"));
+        Assert.Equal(0, FishingController.GetFishCount);
+        Assert.All(FishingController.FishTotalCountRecordDictionary.Values, count => Assert.Equal(0, count));
+        Assert.Equal(0, controller.PlayerScore);
+        Assert.Equal("0", controller.ScoreText.text);
+        Assert.True(Until(() => hook.transform.position == start && UnityEngine.Object.FindObjectOfType<Fish>() != null, 3));
+        Assert.Empty(Host.Errors);
+    }
+
+    // The fishing scene: one spawn point, a pond of one fish, the hook above it; the score area if asked.
+    static FishingController FishPond(bool withScoreArea)
+    {
+        foreach (FishCategory each in Enum.GetValues(typeof(FishCategory)))
+        {
+            Prefab("MiniGame/FishingGame/Fish/" + each, fish => Trigger(fish, new Vector2(1f, 0.6f), true));
+        }
+        Prefab("MiniGame/FishingGame/Effects/GetFish");
+        Prefab("MiniGame/FishingGame/Effects/Explosion");
+        Prefab("MiniGame/FishingGame/Effects/GetScore", effect => Child<TextMeshPro>(effect, "Number"));
+
+        var root = Root();
+        var camera = MainCamera(root);
+        var move = camera.AddComponent<CameraMove>();
+        move.fishPanel = Child<SpriteRenderer>(root, "FishPanel").transform;
+        move.fishPanel.GetComponent<SpriteRenderer>().sprite = Sprite.Create(new Texture2D(1200, 600), new Rect(0, 0, 1200, 600), new Vector2(0.5f, 0.5f));
+        var timer = GameTimer(root, 20);
+        timer.GetComponent<TimerController>().IsEnabled = true;
+        var spawn = Child(root, "SpawnPoint");
+        spawn.transform.position = new Vector3(-3f, -1.5f, 0);
+        var controller = Child<FishingController>(root, "FishingController");
+        controller.SpawnPointArray = new[] { spawn.transform };
+        controller.MaxFishCount = 1;
+        controller.ScoreText = Child<TextMeshProUGUI>(root, "Score");
+        var hook = Child<Hook>(root, "Hook");
+        hook.transform.position = new Vector3(-3f, 2.5f, 0);
+        Trigger(hook.gameObject, new Vector2(1f, 0.5f), true);
+        if (withScoreArea)
+        {
+            var scoreArea = Child(root, "ScoreArea");
+            scoreArea.tag = "ScoreArea";
+            scoreArea.transform.position = new Vector3(-3f, 3f, 0);
+            Trigger(scoreArea, new Vector2(3f, 1.5f));
+        }
+        root.SetActive(true);
+        return controller;
     }
 
     static bool Until(Func<bool> done, float seconds)
