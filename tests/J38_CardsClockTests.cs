@@ -99,6 +99,54 @@ public class J38_CardsClockTests : GameTest
         Assert.Empty(Host.Errors);
     }
 
+    // The chosen card's other effects: half the income again as a bonus, a faster assistant, the kitchenware at
+    // its next level's speed, and more patience in the customers who come after it.
+    [Theory]
+    [InlineData("Fade_AddExp50", "Fate_4")]
+    [InlineData("Chance_UpAssistanSp", "Chance_3")]
+    [InlineData("Chance_UpFoodSp", "Chance_7")]
+    [InlineData("Chance_AddRoleWaitTime8", "Chance_8")]
+    public void J38_ChosenCardTakesItsEffectOnTheStage(string effect, string face)
+    {
+        var stage = StageScene.Build();
+        Host.Frame();
+        var cards = GiftCanvas(effect);
+        Host.Frame();
+        float pace = stage.Assistant.assistantControl.moveSpeed;
+        cards.Card_All.AnimeatorHandler();
+        cards.Cards[1].onClick.Invoke();
+        Host.Frame();
+
+        Assert.Equal(GameData.GameTextList["TM_" + face].Text, cards.Cards[1].GetComponent<CardControl>().CardIText.text);
+        switch (effect)
+        {
+            case "Fade_AddExp50":
+                Assert.Equal(0.5f, (float)CardControl.BonusScore);
+                break;
+            case "Chance_UpAssistanSp":
+                Assert.Equal(1.5f, stage.Assistant.assistantControl.EventSpeedBonus);
+                Assert.Equal(pace * 1.5f, stage.Assistant.assistantControl.moveSpeed);
+                break;
+            case "Chance_UpFoodSp":
+                Assert.NotEmpty(stage.Manager.KitchenwareDataList);
+                Assert.All(stage.Manager.KitchenwareDataList.Where(k => k.IsHasNextLV), k =>
+                {
+                    Assert.Equal(k.NextLVSubCount, k.SubCount);
+                    Assert.Equal(k.NextLVSubTime, k.SubTime);
+                });
+                break;
+            default:
+                // Customers start coming only now (RoleManager's Auto setting), all after the card.
+                stage.Roles.Setting.Auto = true;
+                RoleControl role = null;
+                Assert.True(StageScene.Until(() => (role = UnityEngine.Object.FindObjectOfType<RoleControl>()) != null, 30));
+                Assert.Equal(60 + 8, role.DataCtrl.WaitTime_Order);
+                Assert.Equal(60 + 8, role.DataCtrl.WaitTime_OutDoor);
+                break;
+        }
+        Assert.Empty(Host.Errors);
+    }
+
     [Fact]
     public void J39_ClockBringsTheTankPaidOffAndEndsTheStageAtTimeUp()
     {
