@@ -11,7 +11,7 @@ namespace UnityEngine.Networking
 
         public string text
         {
-            get { return WebTransfer.Text(data); }
+            get { return System.Text.Encoding.UTF8.GetString(data); }
         }
     }
 }

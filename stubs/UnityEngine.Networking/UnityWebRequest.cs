@@ -22,8 +22,6 @@ namespace UnityEngine.Networking
 
         public DownloadHandler downloadHandler { get; } = new DownloadHandler();
 
-        internal string error { get; private set; }
-
         public static UnityWebRequest Get(string uri)
         {
             return new UnityWebRequest("GET", uri, null);
@@ -45,9 +43,7 @@ namespace UnityEngine.Networking
 
         public AsyncOperation Send()
         {
-            WebResult result = WebTransfer.Perform(method, url, body, headers);
-            downloadHandler.data = result.body;
-            error = result.error;
+            downloadHandler.data = WebTransfer.Perform(method, url, body, headers);
             AsyncOperation operation = new AsyncOperation();
             operation.isDone = true;
             return operation;

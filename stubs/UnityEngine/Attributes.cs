@@ -1,4 +1,5 @@
-// Stand-in for the UnityEngine inspector and component attributes: markers only, nothing reads them here.
+// Stand-in for the UnityEngine inspector and component attributes: markers only; GameObject.AddComponent reads
+// RequireComponent.
 using System;
 
 namespace UnityEngine
@@ -18,10 +19,8 @@ namespace UnityEngine
     {
         public HeaderAttribute(string header)
         {
-            this.header = header;
         }
 
-        public string header { get; }
         public int order { get; set; }
     }
 
@@ -30,10 +29,7 @@ namespace UnityEngine
     {
         public TooltipAttribute(string tooltip)
         {
-            this.tooltip = tooltip;
         }
-
-        public string tooltip { get; }
     }
 
     [AttributeUsage(AttributeTargets.All)]
@@ -41,12 +37,7 @@ namespace UnityEngine
     {
         public RangeAttribute(float min, float max)
         {
-            this.min = min;
-            this.max = max;
         }
-
-        public float min { get; }
-        public float max { get; }
     }
 
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
@@ -54,15 +45,11 @@ namespace UnityEngine
     {
         public SpaceAttribute()
         {
-            height = 8f;
         }
 
         public SpaceAttribute(float height)
         {
-            this.height = height;
         }
-
-        public float height { get; }
     }
 
     [AttributeUsage(AttributeTargets.All)]
@@ -75,10 +62,7 @@ namespace UnityEngine
     {
         public ContextMenu(string itemName)
         {
-            menuItem = itemName;
         }
-
-        public string menuItem { get; }
     }
 
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]

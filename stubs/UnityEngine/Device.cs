@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.AndroidJavaClass and UnityEngine.Handheld: no Android runtime; static calls are recorded and
-// vibrations counted so that a host or test can see them. Host reset clears both.
+// Stand-in for UnityEngine.AndroidJavaClass and UnityEngine.Handheld: no Android runtime; static calls are recorded so
+// that a host or test can see them (host reset clears them); a vibration does nothing.
 using System;
 using System.Collections.Generic;
 
@@ -36,16 +36,8 @@ namespace UnityEngine
 
     public static class Handheld
     {
-        static Handheld()
-        {
-            Host.ResetHooks += () => VibrateCount = 0;
-        }
-
-        public static int VibrateCount { get; private set; }
-
         public static void Vibrate()
         {
-            VibrateCount++;
         }
     }
 }

@@ -138,16 +138,7 @@ namespace UnityEngine
             Collider2D ca = a.GetComponent<Collider2D>();
             Collider2D cb = b.GetComponent<Collider2D>();
             bool trigger = ca == null || cb == null || ca.isTrigger || cb.isTrigger;
-            if (trigger)
-            {
-                EngineCore.SendToObject(a, "OnTriggerEnter2D", cb);
-                EngineCore.SendToObject(b, "OnTriggerEnter2D", ca);
-            }
-            else
-            {
-                EngineCore.SendToObject(a, "OnCollisionEnter2D", new Collision2D(b, cb));
-                EngineCore.SendToObject(b, "OnCollisionEnter2D", new Collision2D(a, ca));
-            }
+            Physics2D.SendPair(a, ca, b, cb, trigger, trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D");
         }
 
         public static GameObject Find(string path)

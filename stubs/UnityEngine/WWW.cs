@@ -9,11 +9,11 @@ namespace UnityEngine
 {
     public class WWW : CustomYieldInstruction, IDisposable
     {
-        private readonly WebResult result;
+        private readonly byte[] body;
 
         public WWW(string url)
         {
-            result = WebTransfer.Perform("GET", url, null, new List<KeyValuePair<string, string>>());
+            body = WebTransfer.Perform("GET", url, null, new List<KeyValuePair<string, string>>());
         }
 
         public override bool keepWaiting
@@ -28,7 +28,7 @@ namespace UnityEngine
 
         public byte[] bytes
         {
-            get { return result.body; }
+            get { return body; }
         }
 
         public Texture2D texture
@@ -37,7 +37,7 @@ namespace UnityEngine
             {
                 int width = 8;
                 int height = 8;
-                ImageSize(result.body, ref width, ref height);
+                ImageSize(body, ref width, ref height);
                 return new Texture2D(width, height);
             }
         }

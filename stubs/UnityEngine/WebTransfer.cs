@@ -5,31 +5,21 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using System.Text;
 
 namespace UnityEngine
 {
-    internal sealed class WebResult
-    {
-        public long status;
-        public byte[] body = new byte[0];
-        public string error;
-    }
-
     internal static class WebTransfer
     {
         private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 
-        public static WebResult Perform(string method, string url, byte[] body, IList<KeyValuePair<string, string>> headers)
+        // The body received (empty when the request failed).
+        public static byte[] Perform(string method, string url, byte[] body, IList<KeyValuePair<string, string>> headers)
         {
-            WebResult result = new WebResult();
             try
             {
                 if (url != null && url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
                 {
-                    result.body = File.ReadAllBytes(Uri.UnescapeDataString(url.Substring("file://".Length)));
-                    result.status = 200;
-                    return result;
+                    return File.ReadAllBytes(Uri.UnescapeDataString(url.Substring("file://".Length)));
                 }
                 using (HttpRequestMessage request = new HttpRequestMessage(new HttpMethod(method), url))
                 {
@@ -55,25 +45,14 @@ namespace UnityEngine
                     using (MemoryStream data = new MemoryStream())
                     {
                         response.Content.ReadAsStream().CopyTo(data);
-                        result.body = data.ToArray();
-                        result.status = (long)response.StatusCode;
-                        if (!response.IsSuccessStatusCode)
-                        {
-                            result.error = "HTTP/1.1 " + result.status + " " + response.ReasonPhrase;
-                        }
+                        return data.ToArray();
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                result.error = e.Message;
+                return new byte[0];
             }
-            return result;
-        }
-
-        public static string Text(byte[] body)
-        {
-            return Encoding.UTF8.GetString(body);
         }
     }
 }

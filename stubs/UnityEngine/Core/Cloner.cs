@@ -155,12 +155,12 @@ namespace UnityEngine
                     {
                         value = Array.CreateInstance(t.GetElementType(), 0);
                     }
-                    else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+                    else if (IsList(t))
                     {
                         value = Activator.CreateInstance(t);
                     }
                     else if (t.IsClass && depth < DefaultsDepth && IsSerializedComposite(t)
-                        && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                        && HasParameterlessConstructor(t))
                     {
                         value = Activator.CreateInstance(t, true);
                     }
@@ -181,7 +181,7 @@ namespace UnityEngine
         private static bool IsSerializedComposite(Type t)
         {
             return !t.IsPrimitive && !t.IsEnum && !t.IsArray && !t.IsAbstract && !typeof(Object).IsAssignableFrom(t)
-                && (t.Namespace == null || !t.Namespace.StartsWith("System")) && t.IsDefined(typeof(SerializableAttribute), false);
+                && !InSystem(t) && t.IsDefined(typeof(SerializableAttribute), false);
         }
 
         private static FieldInfo[] CopiedFields(Type type)
@@ -268,7 +268,7 @@ namespace UnityEngine
             {
                 return t.GetArrayRank() == 1 && IsSerializableElement(t.GetElementType());
             }
-            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+            if (IsList(t))
             {
                 return IsSerializableElement(t.GetGenericArguments()[0]);
             }
@@ -276,7 +276,7 @@ namespace UnityEngine
             {
                 return true;
             }
-            if (t.IsAbstract || t.IsInterface || t.IsPointer || (t.Namespace != null && t.Namespace.StartsWith("System")))
+            if (t.IsAbstract || t.IsInterface || t.IsPointer || InSystem(t))
             {
                 return false;
             }
@@ -285,8 +285,23 @@ namespace UnityEngine
 
         private static bool IsSerializableElement(Type t)
         {
-            bool collection = t.IsArray || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>));
+            bool collection = t.IsArray || IsList(t);
             return !collection && IsSerializableType(t);
+        }
+
+        private static bool IsList(Type t)
+        {
+            return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
+        }
+
+        private static bool InSystem(Type t)
+        {
+            return t.Namespace != null && t.Namespace.StartsWith("System");
+        }
+
+        private static bool HasParameterlessConstructor(Type t)
+        {
+            return t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
         }
 
         private static object CopyValue(object value, Dictionary<object, object> map, int depth)
@@ -313,7 +328,7 @@ namespace UnityEngine
                 }
                 return result;
             }
-            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+            if (IsList(t))
             {
                 IList result = (IList)Activator.CreateInstance(t);
                 foreach (object item in (IList)value)
@@ -331,7 +346,7 @@ namespace UnityEngine
                 }
                 return result;
             }
-            if (t.Namespace != null && t.Namespace.StartsWith("System"))
+            if (InSystem(t))
             {
                 if (value is IEnumerable && t.IsGenericType)
                 {
@@ -355,7 +370,7 @@ namespace UnityEngine
             }
             if (t.Assembly == StandIns || t.IsDefined(typeof(SerializableAttribute), false))
             {
-                object result = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                object result = HasParameterlessConstructor(t)
                     ? Activator.CreateInstance(t, true)
                     : RuntimeHelpers.GetUninitializedObject(t);
                 CopyFields(value, result, map, depth);

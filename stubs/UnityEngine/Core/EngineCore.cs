@@ -124,24 +124,30 @@ namespace UnityEngine
 
         private static void RunStarts()
         {
-            foreach (GameObject go in objects.ToArray())
+            foreach (MonoBehaviour mb in LiveBehaviours())
             {
-                if (!go.activeInHierarchy)
+                if (mb.awoken && !mb.started && mb.enableCalled)
                 {
-                    continue;
-                }
-                foreach (Component c in go.components.ToArray())
-                {
-                    if (c is MonoBehaviour mb && mb.awoken && !mb.started && mb.enableCalled && !mb.destroyed && go.activeInHierarchy)
-                    {
-                        mb.started = true;
-                        Send(mb, "Start");
-                    }
+                    mb.started = true;
+                    Send(mb, "Start");
                 }
             }
         }
 
         private static void CallAll(string message)
+        {
+            foreach (MonoBehaviour mb in LiveBehaviours())
+            {
+                if (mb.started && mb.RawEnabled)
+                {
+                    Send(mb, message);
+                }
+            }
+        }
+
+        // The behaviours of active objects, each checked as it comes: a message may add, destroy or deactivate others,
+        // so the lists are copied and objects made during the pass wait for the next one.
+        private static IEnumerable<MonoBehaviour> LiveBehaviours()
         {
             foreach (GameObject go in objects.ToArray())
             {
@@ -151,9 +157,9 @@ namespace UnityEngine
                 }
                 foreach (Component c in go.components.ToArray())
                 {
-                    if (c is MonoBehaviour mb && mb.started && mb.RawEnabled && !mb.destroyed && go.activeInHierarchy)
+                    if (c is MonoBehaviour mb && !mb.destroyed && go.activeInHierarchy)
                     {
-                        Send(mb, message);
+                        yield return mb;
                     }
                 }
             }
@@ -247,7 +253,7 @@ namespace UnityEngine
         {
             try
             {
-                return m.Invoke(mb, m.GetParameters().Length == 0 ? null : args);
+                return m.Invoke(mb, args.Length == 0 || m.GetParameters().Length == 0 ? null : args);
             }
             catch (TargetInvocationException e)
             {
@@ -337,12 +343,7 @@ namespace UnityEngine
             {
                 if (c is MonoBehaviour mb)
                 {
-                    if (mb.enableCalled)
-                    {
-                        mb.enableCalled = false;
-                        Send(mb, "OnDisable");
-                    }
-                    Coroutines.StopWhere(co => ReferenceEquals(co.owner, mb));
+                    DisableAndStop(mb);
                 }
             }
             foreach (Transform child in go.m_transform.children.ToArray())
@@ -352,6 +353,17 @@ namespace UnityEngine
                     Deactivate(child.m_gameObject);
                 }
             }
+        }
+
+        // OnDisable (if OnEnable ran) and the end of the behaviour's coroutines, as deactivation and destruction do.
+        private static void DisableAndStop(MonoBehaviour mb)
+        {
+            if (mb.enableCalled)
+            {
+                mb.enableCalled = false;
+                Send(mb, "OnDisable");
+            }
+            Coroutines.StopWhere(co => ReferenceEquals(co.owner, mb));
         }
 
         internal static void EnabledChanged(MonoBehaviour mb)
@@ -511,12 +523,7 @@ namespace UnityEngine
         {
             if (component is MonoBehaviour mb)
             {
-                if (mb.enableCalled)
-                {
-                    mb.enableCalled = false;
-                    Send(mb, "OnDisable");
-                }
-                Coroutines.StopWhere(co => ReferenceEquals(co.owner, mb));
+                DisableAndStop(mb);
                 if (mb.awoken)
                 {
                     Send(mb, "OnDestroy");

@@ -4,7 +4,6 @@
 // A new component's null serialized fields get their defaults before Awake (Cloner.FillDefaults).
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -180,16 +179,6 @@ namespace UnityEngine
         // Awake and OnEnable run before this returns when the object is active (quirk 8).
         public Component AddComponent(Type componentType)
         {
-            Component component = AddComponentRaw(componentType);
-            if (component is MonoBehaviour behaviour && activeInHierarchy)
-            {
-                EngineCore.AwakeAndEnable(behaviour);
-            }
-            return component;
-        }
-
-        internal Component AddComponentRaw(Type componentType)
-        {
             if (typeof(Transform).IsAssignableFrom(componentType))
             {
                 return m_transform;
@@ -198,9 +187,10 @@ namespace UnityEngine
             {
                 throw new ArgumentException("AddComponent: " + componentType.FullName + " is not a concrete component type.");
             }
-            foreach (Type required in RequiredComponents(componentType))
+            foreach (RequireComponent attribute in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                if (GetComponent(required) == null && !required.IsAbstract)
+                Type required = attribute.m_Type0;
+                if (required != null && GetComponent(required) == null && !required.IsAbstract)
                 {
                     AddComponent(required);
                 }
@@ -209,33 +199,11 @@ namespace UnityEngine
             component.m_gameObject = this;
             Cloner.FillDefaults(component, 0);
             components.Add(component);
-            return component;
-        }
-
-        // The types named by [RequireComponent] on the type or its bases, read by reflection.
-        private static IEnumerable<Type> RequiredComponents(Type type)
-        {
-            foreach (object attribute in type.GetCustomAttributes(true))
+            if (component is MonoBehaviour behaviour && activeInHierarchy)
             {
-                if (attribute.GetType().Name != "RequireComponent")
-                {
-                    continue;
-                }
-                foreach (PropertyInfo p in attribute.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                {
-                    if (p.PropertyType == typeof(Type) && p.GetIndexParameters().Length == 0 && p.GetValue(attribute) is Type t)
-                    {
-                        yield return t;
-                    }
-                }
-                foreach (FieldInfo f in attribute.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                {
-                    if (f.FieldType == typeof(Type) && !f.Name.Contains("k__BackingField") && f.GetValue(attribute) is Type t)
-                    {
-                        yield return t;
-                    }
-                }
+                EngineCore.AwakeAndEnable(behaviour);
             }
+            return component;
         }
 
         // Active objects only; "A/B/C" matches an object C whose parent is B, whose parent is A.

@@ -63,6 +63,11 @@ namespace UnityEngine
             get { return ReferenceEquals(m_parent, null) ? m_localScale : TransformMath.Scale(m_parent.lossyScale, m_localScale); }
         }
 
+        public Transform root
+        {
+            get { return ReferenceEquals(m_parent, null) ? this : m_parent.root; }
+        }
+
         public Transform parent
         {
             get { return m_parent; }

@@ -58,28 +58,41 @@ namespace UnityEngine
             return point.x >= c.x - h.x && point.x <= c.x + h.x && point.y >= c.y - h.y && point.y <= c.y + h.y;
         }
 
-        internal bool Overlaps(Collider2D other)
+        // The world shape, worked out once per physics step for the pair checks (half.x is a circle's radius).
+        internal readonly struct Shape
         {
-            Vector2 a = Center();
-            Vector2 b = other.Center();
-            if (IsCircle && other.IsCircle)
+            private readonly Vector2 center;
+            private readonly Vector2 half;
+            private readonly bool circle;
+
+            internal Shape(Collider2D collider)
             {
-                float r = Radius + other.Radius;
-                return (a - b).sqrMagnitude < r * r;
+                center = collider.Center();
+                half = collider.HalfExtents();
+                circle = collider.IsCircle;
             }
-            if (!IsCircle && !other.IsCircle)
+
+            internal bool Overlaps(Shape other)
             {
-                Vector2 ha = HalfExtents();
-                Vector2 hb = other.HalfExtents();
-                return System.Math.Abs(a.x - b.x) < ha.x + hb.x && System.Math.Abs(a.y - b.y) < ha.y + hb.y;
+                Vector2 a = center;
+                Vector2 b = other.center;
+                if (circle && other.circle)
+                {
+                    float r = half.x + other.half.x;
+                    return (a - b).sqrMagnitude < r * r;
+                }
+                if (!circle && !other.circle)
+                {
+                    return System.Math.Abs(a.x - b.x) < half.x + other.half.x && System.Math.Abs(a.y - b.y) < half.y + other.half.y;
+                }
+                Shape box = circle ? other : this;
+                Shape round = circle ? this : other;
+                Vector2 bc = box.center;
+                Vector2 bh = box.half;
+                Vector2 cc = round.center;
+                Vector2 nearest = new Vector2(Mathf.Clamp(cc.x, bc.x - bh.x, bc.x + bh.x), Mathf.Clamp(cc.y, bc.y - bh.y, bc.y + bh.y));
+                return (cc - nearest).sqrMagnitude < round.half.x * round.half.x;
             }
-            Collider2D box = IsCircle ? other : this;
-            Collider2D circle = IsCircle ? this : other;
-            Vector2 bc = box.Center();
-            Vector2 bh = box.HalfExtents();
-            Vector2 cc = circle.Center();
-            Vector2 nearest = new Vector2(Mathf.Clamp(cc.x, bc.x - bh.x, bc.x + bh.x), Mathf.Clamp(cc.y, bc.y - bh.y, bc.y + bh.y));
-            return (cc - nearest).sqrMagnitude < circle.Radius * circle.Radius;
         }
 
         // Distance along a unit direction to where the ray enters the shape (0 when it starts inside), or -1.

@@ -95,6 +95,7 @@ namespace UnityEngine
 
             List<Collider2D> colliders = ActiveColliders();
             List<Rigidbody2D> bodies = colliders.ConvertAll(c => c.attachedBody);
+            List<Collider2D.Shape> shapes = colliders.ConvertAll(c => new Collider2D.Shape(c));
             Dictionary<(int, int), Contact> now = new Dictionary<(int, int), Contact>();
             List<Contact> began = new List<Contact>();
             List<Contact> stayed = new List<Contact>();
@@ -108,12 +109,12 @@ namespace UnityEngine
                     {
                         continue;
                     }
-                    Collider2D a = colliders[i];
-                    Collider2D b = colliders[j];
-                    if (!a.Overlaps(b))
+                    if (!shapes[i].Overlaps(shapes[j]))
                     {
                         continue;
                     }
+                    Collider2D a = colliders[i];
+                    Collider2D b = colliders[j];
                     var key = (a.instanceId, b.instanceId);
                     if (contacts.TryGetValue(key, out Contact existing))
                     {
@@ -157,24 +158,24 @@ namespace UnityEngine
 
         private static void Send(Contact c, string message)
         {
-            SendPair(c.a, c.b, c.trigger, message);
+            SendPair(c.a.gameObject, c.a, c.b.gameObject, c.b, c.trigger, message);
         }
 
-        // Both sides get the message with the other side's collider (or Collision2D); destroyed sides are skipped.
-        internal static void SendPair(Collider2D a, Collider2D b, bool trigger, string message)
+        // Both objects get the message with the other side's collider (or Collision2D); a destroyed side is skipped.
+        internal static void SendPair(GameObject a, Collider2D ca, GameObject b, Collider2D cb, bool trigger, string message)
         {
-            SendOne(a, b, trigger, message);
-            SendOne(b, a, trigger, message);
+            SendOne(a, ca, b, cb, trigger, message);
+            SendOne(b, cb, a, ca, trigger, message);
         }
 
-        private static void SendOne(Collider2D self, Collider2D other, bool trigger, string message)
+        private static void SendOne(GameObject self, Collider2D selfCollider, GameObject other, Collider2D otherCollider, bool trigger, string message)
         {
-            if (Object.IsNull(self) || Object.IsNull(self.gameObject))
+            if (Object.IsNull(self) || (!ReferenceEquals(selfCollider, null) && selfCollider.destroyed))
             {
                 return;
             }
-            object argument = trigger ? (object)other : new Collision2D(other?.gameObject, other);
-            EngineCore.SendToObject(self.gameObject, message, argument);
+            object argument = trigger ? (object)otherCollider : new Collision2D(other, otherCollider);
+            EngineCore.SendToObject(self, message, argument);
         }
 
         internal static void Reset()

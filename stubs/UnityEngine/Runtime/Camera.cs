@@ -4,8 +4,6 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        private Matrix4x4? projection;
-
         public static Camera main
         {
             get
@@ -33,15 +31,7 @@ namespace UnityEngine
 
         public float farClipPlane { get; set; } = 1000f;
 
-        public Matrix4x4 projectionMatrix
-        {
-            get
-            {
-                return projection ?? Matrix4x4.Ortho(-orthographicSize * aspect, orthographicSize * aspect,
-                    -orthographicSize, orthographicSize, nearClipPlane, farClipPlane);
-            }
-            set { projection = value; }
-        }
+        public Matrix4x4 projectionMatrix { get; set; }
 
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
@@ -49,11 +39,6 @@ namespace UnityEngine
         }
 
         public Vector3 ViewportToWorldPoint(Vector3 position)
-        {
-            return position;
-        }
-
-        public Vector3 WorldToScreenPoint(Vector3 position)
         {
             return position;
         }

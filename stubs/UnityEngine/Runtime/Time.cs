@@ -30,11 +30,6 @@ namespace UnityEngine
             get { return (float)scaled; }
         }
 
-        public static float unscaledTime
-        {
-            get { return (float)unscaled; }
-        }
-
         public static float realtimeSinceStartup
         {
             get { return (float)unscaled; }

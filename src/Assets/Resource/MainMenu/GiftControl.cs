@@ -47,10 +47,7 @@ namespace Assets.Resource.UserInfo
                 OnGiftFinish(this, EventArgs.Empty);
 
             //銷毀整個禮物盒
-            Transform box = transform;
-            while (box.parent != null)
-                box = box.parent;
-            Destroy(box.gameObject);
+            Destroy(transform.root.gameObject);
         }
     }
 }

@@ -46,11 +46,6 @@ public abstract class Kuso_EventControl : MonoBehaviour
         {
             Kuso_End_Event(this, EventArgs.Empty);
         }
-        Transform top = transform;
-        while (top.parent != null)
-        {
-            top = top.parent;
-        }
-        Destroy(top.gameObject);
+        Destroy(transform.root.gameObject);
     }
 }
