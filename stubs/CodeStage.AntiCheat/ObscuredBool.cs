@@ -1,21 +1,19 @@
-// Stand-in for CodeStage.AntiCheat.ObscuredTypes.ObscuredBool: a bool kept xor-encrypted with a per-instance key,
-// converting implicitly to and from bool (so !, && and SetActive(x) go through bool).
+// Stand-in for CodeStage.AntiCheat.ObscuredTypes.ObscuredBool: a bool kept as 0 or 1 in an ObscuredInt (xor-encrypted
+// with a per-instance key), converting implicitly to and from bool (so !, && and SetActive(x) go through bool).
 using System;
 
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
     public struct ObscuredBool : IEquatable<ObscuredBool>
     {
-        private readonly int cryptoKey;
-        private readonly int hiddenValue;
+        private readonly ObscuredInt bit;
 
         private ObscuredBool(bool value)
         {
-            cryptoKey = ObscuredKey.Next();
-            hiddenValue = (value ? 1 : 0) ^ cryptoKey;
+            bit = value ? 1 : 0;
         }
 
-        private bool Decrypted => (hiddenValue ^ cryptoKey) != 0;
+        private bool Decrypted => bit != 0;
 
         public static implicit operator ObscuredBool(bool value) => new ObscuredBool(value);
         public static implicit operator bool(ObscuredBool value) => value.Decrypted;

@@ -1,21 +1,19 @@
-// Stand-in for CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat: a float whose bits are kept xor-encrypted with a
-// per-instance key, converting implicitly to and from float.
+// Stand-in for CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat: a float whose bits are kept in an ObscuredInt
+// (xor-encrypted with a per-instance key), converting implicitly to and from float.
 using System;
 
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
     public struct ObscuredFloat : IEquatable<ObscuredFloat>
     {
-        private readonly int cryptoKey;
-        private readonly int hiddenValue;
+        private readonly ObscuredInt bits;
 
         private ObscuredFloat(float value)
         {
-            cryptoKey = ObscuredKey.Next();
-            hiddenValue = BitConverter.SingleToInt32Bits(value) ^ cryptoKey;
+            bits = BitConverter.SingleToInt32Bits(value);
         }
 
-        private float Decrypted => BitConverter.Int32BitsToSingle(hiddenValue ^ cryptoKey);
+        private float Decrypted => BitConverter.Int32BitsToSingle(bits);
 
         public static implicit operator ObscuredFloat(float value) => new ObscuredFloat(value);
         public static implicit operator float(ObscuredFloat value) => value.Decrypted;

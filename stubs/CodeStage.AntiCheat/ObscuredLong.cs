@@ -24,6 +24,5 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public override bool Equals(object obj) => obj is ObscuredLong other && Equals(other);
         public override int GetHashCode() => Decrypted.GetHashCode();
         public override string ToString() => Decrypted.ToString();
-        public string ToString(string format) => Decrypted.ToString(format);
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Facebook SDK for Unity (Facebook.Unity.FB): a plain local sign-in. Init succeeds at once, a log-in
-// answers with a made-up, fixed token for a local test user, FB.API answers that user's fields. A test may set
-// FB.NextLoginCancelled to make the next log-in come back cancelled. Host reset clears everything.
+// answers with a made-up, fixed token for a local test user, FB.API answers that user's fields. Host reset clears
+// everything.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,13 +30,9 @@ namespace Facebook.Unity
         public static bool IsLoggedIn => AccessToken.CurrentAccessToken != null;
         public static string ClientToken => "test-client-token";
 
-        // Set by a test: the next log-in is cancelled by the user (cleared after that log-in).
-        public static bool NextLoginCancelled { get; set; }
-
-        public static void Reset()
+        private static void Reset()
         {
             IsInitialized = false;
-            NextLoginCancelled = false;
             AccessToken.CurrentAccessToken = null;
         }
 
@@ -48,20 +44,9 @@ namespace Facebook.Unity
 
         public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
         {
-            LoginResult result;
-            if (NextLoginCancelled)
-            {
-                NextLoginCancelled = false;
-                AccessToken.CurrentAccessToken = null;
-                result = new LoginResult(null, true, "{\"cancelled\":true}");
-            }
-            else
-            {
-                AccessToken.CurrentAccessToken = new AccessToken(TestUserToken, TestUserId);
-                result = new LoginResult(AccessToken.CurrentAccessToken, false,
-                    "{\"access_token\":\"" + TestUserToken + "\",\"user_id\":\"" + TestUserId + "\"}");
-            }
-            callback?.Invoke(result);
+            AccessToken.CurrentAccessToken = new AccessToken(TestUserToken, TestUserId);
+            callback?.Invoke(new LoginResult(AccessToken.CurrentAccessToken,
+                "{\"access_token\":\"" + TestUserToken + "\",\"user_id\":\"" + TestUserId + "\"}"));
         }
 
         // Answers "/me?fields=a,b,c" with the requested fields of the test user; friends is an empty list.
@@ -126,21 +111,19 @@ namespace Facebook.Unity
 
         private sealed class LoginResult : ILoginResult
         {
-            public LoginResult(AccessToken token, bool cancelled, string raw)
+            public LoginResult(AccessToken token, string raw)
             {
                 AccessToken = token;
-                Cancelled = cancelled;
                 RawResult = raw;
-                ResultDictionary = new Dictionary<string, object>();
-                if (token != null)
+                ResultDictionary = new Dictionary<string, object>
                 {
-                    ResultDictionary["access_token"] = token.TokenString;
-                    ResultDictionary["user_id"] = token.UserId;
-                }
+                    ["access_token"] = token.TokenString,
+                    ["user_id"] = token.UserId,
+                };
             }
 
             public AccessToken AccessToken { get; }
-            public bool Cancelled { get; }
+            public bool Cancelled => false;
             public string Error => null;
             public IDictionary<string, object> ResultDictionary { get; }
             public string RawResult { get; }

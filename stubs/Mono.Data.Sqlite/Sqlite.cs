@@ -15,30 +15,13 @@ namespace Mono.Data.Sqlite
             Inner = new Ms.SqliteConnection(Translate(connectionString));
         }
 
+        // "URI=file:<path>", the form the game uses; Pooling off lets the file go when the connection is disposed.
         internal static string Translate(string monoConnectionString)
         {
-            var builder = new Ms.SqliteConnectionStringBuilder();
-            foreach (string part in monoConnectionString.Split(';'))
-            {
-                string item = part.Trim();
-                int eq = item.IndexOf('=');
-                if (eq < 0)
-                {
-                    continue;
-                }
-                string key = item.Substring(0, eq).Trim();
-                string value = item.Substring(eq + 1).Trim();
-                if (key.Equals("URI", StringComparison.OrdinalIgnoreCase))
-                {
-                    builder.DataSource = value.StartsWith("file:", StringComparison.OrdinalIgnoreCase) ? value.Substring(5) : value;
-                }
-                else if (key.Equals("Data Source", StringComparison.OrdinalIgnoreCase))
-                {
-                    builder.DataSource = value;
-                }
-            }
-            builder.Pooling = false;
-            return builder.ToString();
+            const string uri = "URI=file:";
+            string path = monoConnectionString.StartsWith(uri, StringComparison.OrdinalIgnoreCase)
+                ? monoConnectionString.Substring(uri.Length) : monoConnectionString;
+            return new Ms.SqliteConnectionStringBuilder { DataSource = path, Pooling = false }.ToString();
         }
 
         public void Open()

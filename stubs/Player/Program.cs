@@ -98,7 +98,7 @@ namespace PlayerHost
                     break;
                 case "add":
                     Need(w, 3, 3);
-                    Add(Values.Find(w[1]), Values.FindType(w[2]));
+                    Values.Find(w[1]).AddComponent(Values.FindType(w[2]));
                     break;
                 case "set":
                     Need(w, 4, int.MaxValue);
@@ -232,15 +232,6 @@ namespace PlayerHost
             }
         }
 
-        private static void Add(GameObject go, Type type)
-        {
-            if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)
-            {
-                throw new CommandException(type.FullName + " is not a component type that can be added");
-            }
-            go.AddComponent(type);
-        }
-
         // The prefab leaves the scene without coming alive; its objects keep the active state they were given.
         private static void Prefab(string key, GameObject go)
         {
@@ -315,27 +306,18 @@ namespace PlayerHost
 
         private static void Click(GameObject go, string path)
         {
-            Button button = go.GetComponent<Button>();
-            Toggle toggle = go.GetComponent<Toggle>();
-            Selectable selectable = (Selectable)button ?? toggle;
+            Selectable selectable = (Selectable)go.GetComponent<Button>() ?? go.GetComponent<Toggle>();
             if (selectable == null)
             {
                 throw new CommandException(path + " has no Button or Toggle");
             }
-            if (!selectable.interactable || !selectable.isActiveAndEnabled)
+            if (!selectable.IsClickable())
             {
                 throw new CommandException(path + "'s " + selectable.GetType().Name + " is not interactable or not active");
             }
             try
             {
-                if (button != null)
-                {
-                    button.onClick.Invoke();
-                }
-                else
-                {
-                    toggle.isOn = !toggle.isOn;
-                }
+                ((IPointerClickHandler)selectable).OnPointerClick(new PointerEventData { position = go.transform.position });
             }
             catch (Exception e)
             {

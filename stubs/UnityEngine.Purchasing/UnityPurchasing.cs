@@ -53,7 +53,7 @@ namespace UnityEngine.Purchasing
                 ProductDefinition definition = products.Find(p => p.id == productId);
                 if (definition == null)
                 {
-                    listener.OnPurchaseFailed(new Product(new ProductDefinition(productId, ProductType.Consumable), null, null),
+                    listener.OnPurchaseFailed(new Product(new ProductDefinition(productId), null, null),
                         PurchaseFailureReason.ProductUnavailable);
                     return;
                 }

@@ -4,14 +4,10 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public abstract class LoopScrollRect : UIBehaviour
+    public class LoopVerticalScrollRect : UIBehaviour
     {
         public RectTransform content { get; set; }
 
         public Vector2 velocity { get; set; }
-    }
-
-    public class LoopVerticalScrollRect : LoopScrollRect
-    {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.UI.Text: keeps its string and size settings; nothing is drawn.
 namespace UnityEngine.UI
 {
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         public string text { get; set; } = "";
 
