@@ -11,10 +11,11 @@ using UnityEngine.SceneManagement;
 public class SQLDAO : MonoBehaviour
 {
 	// Connection URl
-	private string GetResultPath = (Environment.GetEnvironmentVariable("CHEFBEAR_SQLAPI") ?? "http://api.service.example") + "/Common/GetResult";
-	private string GetStringPath = (Environment.GetEnvironmentVariable("CHEFBEAR_SQLAPI") ?? "http://api.service.example") + "/Common/GetString";
-	private string ExecutePath = (Environment.GetEnvironmentVariable("CHEFBEAR_SQLAPI") ?? "http://api.service.example") + "/Common/Execute";
-	private string GetDecryptDataPath = (Environment.GetEnvironmentVariable("CHEFBEAR_SQLAPI") ?? "http://api.service.example") + "/Common/GetDecryptData";
+	private static readonly string ApiPath = Environment.GetEnvironmentVariable("CHEFBEAR_SQLAPI") ?? "http://api.service.example";
+	private string GetResultPath = ApiPath + "/Common/GetResult";
+	private string GetStringPath = ApiPath + "/Common/GetString";
+	private string ExecutePath = ApiPath + "/Common/Execute";
+	private string GetDecryptDataPath = ApiPath + "/Common/GetDecryptData";
 
 	private static SQLDAO mdao;
 	private ResponseMessage Res;

@@ -18,7 +18,6 @@ public class HotAirBalloon : MonoBehaviour
     /// 紅利中(特寫): 可以點擊領獎
     /// </summary>
     public bool IsReward;
-    public CameraLensCategory CameraLens = CameraLensCategory.MediumShot;
     public bool CanMove;
 
     private Vector3 originScale;
@@ -35,7 +34,7 @@ public class HotAirBalloon : MonoBehaviour
         return hotAirBalloon;
     }
 
-    public void Init(TransportationStatus status, WeeklyActivityRewardData rewardData, bool isVideo)
+    private void Init(TransportationStatus status, WeeklyActivityRewardData rewardData, bool isVideo)
     {
         HotAirBalloonAbilityValue = status;
         HotAirBalloonRewardData = rewardData;
@@ -79,9 +78,8 @@ public class HotAirBalloon : MonoBehaviour
     public void OnHotAirBalloonChanged(object sender, HotAirBalloonChangeEventArgs e)
     {
         IsReward = e.isBonus;
-        CameraLens = e.CameraLens;
         float lensScale = 1f;
-        switch (CameraLens)
+        switch (e.CameraLens)
         {
             case CameraLensCategory.CloseUp:
                 lensScale = 1.5f;

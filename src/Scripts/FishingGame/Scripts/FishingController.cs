@@ -39,12 +39,18 @@ namespace Stores.CommonData
 
         void Awake()
         {
-            ResetCountRecord();
+            FishTotalCountRecordDictionary = NewCountRecord();
+            GetFishCount = 0;
+            Hook.HookStatus = false;
             playerScore = 0;
 
-            if (CountDownTimer == null && GameObject.Find("GameTimer") != null)
+            if (CountDownTimer == null)
             {
-                CountDownTimer = GameObject.Find("GameTimer").GetComponent<TimerFunc>();
+                GameObject gameTimer = GameObject.Find("GameTimer");
+                if (gameTimer != null)
+                {
+                    CountDownTimer = gameTimer.GetComponent<TimerFunc>();
+                }
             }
             if (CountDownTimer != null)
             {
@@ -58,13 +64,6 @@ namespace Stores.CommonData
             while (fishInPond < MaxFishCount && SpawnFish())
             {
             }
-        }
-
-        public static void ResetCountRecord()
-        {
-            FishTotalCountRecordDictionary = NewCountRecord();
-            GetFishCount = 0;
-            Hook.HookStatus = false;
         }
 
         static Dictionary<FishCategory, int> NewCountRecord()

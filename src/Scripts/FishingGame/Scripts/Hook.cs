@@ -28,9 +28,9 @@ namespace Stores.CommonData
 
         void Update()
         {
-            if (Input.GetMouseButtonDown(0))
+            if (Input.GetMouseButtonDown(0) && !HookStatus)
             {
-                Drop();
+                dropping = true;
             }
 
             Vector3 target = dropping ? new Vector3(startPosition.x, BottomY, startPosition.z) : startPosition;
@@ -49,14 +49,6 @@ namespace Stores.CommonData
             else if (caughtFish != null)
             {
                 caughtFish.transform.position = transform.position;
-            }
-        }
-
-        public void Drop()
-        {
-            if (!dropping && !HookStatus)
-            {
-                dropping = true;
             }
         }
 

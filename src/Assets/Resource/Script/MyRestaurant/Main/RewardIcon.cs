@@ -37,11 +37,6 @@ public class RewardIcon : MonoBehaviour
     private IEnumerator FlyToTarget(Vector3 target)
     {
         yield return new WaitForSeconds(ShowTime);
-        while (Vector3.Distance(transform.position, target) > 0.1f)
-        {
-            transform.position = Vector3.MoveTowards(transform.position, target, MoveSpeed);
-            yield return null;
-        }
-        Destroy(gameObject);
+        Item.RoleMove(this, gameObject, target, MoveSpeed, 0.1f, () => Destroy(gameObject));
     }
 }
