@@ -146,7 +146,7 @@ public class J01_StartupAccountTests : GameTest
     // A guest who has played before: the kept guest login, answered as registered, shows the bind panel.
     private static LoginController StartAsRegisteredGuest()
     {
-        Server.SetResponse("TempAccountLogin", "{\"IsRegistered\": 1, \"MemberID\": \"5f0c3d2a-1b7e-4c8d-9a61-2e4b7c9d0a11\"}");
+        Answer("TempAccountLogin", "{\"IsRegistered\": 1, \"MemberID\": \"5f0c3d2a-1b7e-4c8d-9a61-2e4b7c9d0a11\"}");
         try
         {
             (_, LoginController login) = MakeChooseScene();
@@ -252,18 +252,11 @@ public class J01_StartupAccountTests : GameTest
     public void J03_AFailedThirdPartyLoginOnFocusGoesBackToUpdateAsset()
     {
         LocalBearClient.Write(new LocalBearClientLoginData { LoginType = 1, Token = "expired" });
-        Server.SetResponse("GoogleLogin", "{\"IsSuccess\": false}");
-        try
-        {
-            Add<CommonAppController>("CommonAppController");
-            Host.Frame();
-            Host.SendMessageToAll("OnApplicationFocus", true);
-            Host.Frames(2);
-        }
-        finally
-        {
-            Server.SetResponse("GoogleLogin", null);
-        }
+        Answer("GoogleLogin", "{\"IsSuccess\": false}");
+        Add<CommonAppController>("CommonAppController");
+        Host.Frame();
+        Host.SendMessageToAll("OnApplicationFocus", true);
+        Host.Frames(2);
 
         Assert.Equal("expired", (string)LastSent("GoogleLogin")["providerToken"]);
         Assert.Equal("Loading", Host.SceneName);

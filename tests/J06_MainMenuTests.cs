@@ -69,7 +69,7 @@ public class J06_MainMenuTests : GameTest
     public void J07_CarsKeepTheCountrysDriveSideAndBalloonsCarryWeeklyPrizes()
     {
         // No daily prize today: the gift stacker does not hold the street.
-        Server.SetResponse("CheckDailyPrize", "{\"ActivityReward\": null}");
+        Answer("CheckDailyPrize", "{\"ActivityReward\": null}");
         UnityEngine.Random.InitState(7);
         var scene = MainMenuScene.Build();
         Host.Run(6f);

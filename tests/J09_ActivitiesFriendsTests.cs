@@ -42,9 +42,32 @@ public class J09_ActivitiesFriendsTests : GameTest
         return manager;
     }
 
-    static GameObject LastHintFrame()
+    // The friends panel: its three pages (friends, invitations, search).
+    static FriendSystemController FriendSystem()
     {
-        return Host.AllObjects.Last(o => o != null && o.name == "HintFrame");
+        var system = Add<FriendSystemController>("FriendSystem");
+        system.ItemControllerLimitedArray = new ItemControllerLimited[0];
+        system.PanelObjArray = new[] { Make("Friends", system.transform), Make("Invitations", system.transform), Make("Search", system.transform) };
+        return system;
+    }
+
+    // A row of the friends panel (FriendItem) with its photo, map, texts and join button.
+    static FriendItem FriendRow(Transform parent)
+    {
+        var item = Add<FriendItem>("FriendItem", parent);
+        item.Main = new FriendItem.MainComponent
+        {
+            FriendPhotoImage = Add<Image>("Photo", item.transform),
+            LocalMapImage = Add<Image>("Map", item.transform),
+            LocalMapSpriteList = Enum.GetNames(typeof(CountryCategory)).Select(n => new Sprite { name = n }).ToList(),
+            LocalMapText = Text("MapText", item.transform),
+            StageLVText = Text("Stage", item.transform),
+            FriendNicknameText = Text("Nickname", item.transform),
+            LastLoginTimeText = Text("LastLogin", item.transform),
+            LastLoginTimeUnitText = Text("LastLoginUnit", item.transform),
+            JoinBtn = Add<Button>("Join", item.transform),
+        };
+        return item;
     }
 
     static string HintText(string key)
@@ -79,7 +102,7 @@ public class J09_ActivitiesFriendsTests : GameTest
 
         var claimed = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(Path.Combine(Server.DataFolder, "CheckMonthlyActivityReward.json")));
         claimed["ReceiveStatus"] = 1;
-        Server.SetResponse("CheckMonthlyActivityReward", claimed.ToString());
+        Answer("CheckMonthlyActivityReward", claimed.ToString());
         rows[1].CheckList.button.onClick.Invoke();
         Server.SetResponse("CheckMonthlyActivityReward", null);
 
@@ -148,7 +171,7 @@ public class J09_ActivitiesFriendsTests : GameTest
         Assert.Equal(new[] { true, false }, quest.MissionList.Select(r => r.FriendQuest.button.interactable));
 
         // A refused claim says so and leaves the button to try again; an accepted one closes it.
-        Server.SetResponse("ReceiveActivityFriendshipReward", "{\"IsSuccess\": false}");
+        Answer("ReceiveActivityFriendshipReward", "{\"IsSuccess\": false}");
         quest.MissionList[0].FriendQuest.button.onClick.Invoke();
         Server.SetResponse("ReceiveActivityFriendshipReward", null);
         Assert.Equal(HintText("TM_CheckGet_Fail"), LastHintFrame().transform.Find("Content").GetComponent<Text>().text);
@@ -208,22 +231,8 @@ public class J09_ActivitiesFriendsTests : GameTest
     [Fact]
     public void J12_AcceptingAnInvitationMakesAFriend()
     {
-        var system = Add<FriendSystemController>("FriendSystem");
-        system.ItemControllerLimitedArray = new ItemControllerLimited[0];
-        system.PanelObjArray = new[] { Make("Friends", system.transform), Make("Invitations", system.transform), Make("Search", system.transform) };
-        var item = Add<FriendItem>("FriendItem", system.PanelObjArray[1].transform);
-        item.Main = new FriendItem.MainComponent
-        {
-            FriendPhotoImage = Add<Image>("Photo", item.transform),
-            LocalMapImage = Add<Image>("Map", item.transform),
-            LocalMapSpriteList = Enum.GetNames(typeof(CountryCategory)).Select(n => new Sprite { name = n }).ToList(),
-            LocalMapText = Text("MapText", item.transform),
-            StageLVText = Text("Stage", item.transform),
-            FriendNicknameText = Text("Nickname", item.transform),
-            LastLoginTimeText = Text("LastLogin", item.transform),
-            LastLoginTimeUnitText = Text("LastLoginUnit", item.transform),
-            JoinBtn = Add<Button>("Join", item.transform),
-        };
+        var system = FriendSystem();
+        var item = FriendRow(system.PanelObjArray[1].transform);
 
         system.RefreshFriendSystemData(1);
         Host.Run(0.5f);
@@ -373,24 +382,10 @@ public class J09_ActivitiesFriendsTests : GameTest
     [Fact]
     public void J12_FriendsPanelSendsAnInvitationAndDeletesAFriend()
     {
-        var system = Add<FriendSystemController>("FriendSystem");
-        system.ItemControllerLimitedArray = new ItemControllerLimited[0];
-        system.PanelObjArray = new[] { Make("Friends", system.transform), Make("Invitations", system.transform), Make("Search", system.transform) };
+        var system = FriendSystem();
         system.SearchInputField = Add<InputField>("SearchInput", system.transform);
         system.SearchInputField.text = "Kiki#2003";
-        var item = Add<FriendItem>("FriendItem", system.transform);
-        item.Main = new FriendItem.MainComponent
-        {
-            FriendPhotoImage = Add<Image>("Photo", item.transform),
-            LocalMapImage = Add<Image>("Map", item.transform),
-            LocalMapSpriteList = Enum.GetNames(typeof(CountryCategory)).Select(n => new Sprite { name = n }).ToList(),
-            LocalMapText = Text("MapText", item.transform),
-            StageLVText = Text("Stage", item.transform),
-            FriendNicknameText = Text("Nickname", item.transform),
-            LastLoginTimeText = Text("LastLogin", item.transform),
-            LastLoginTimeUnitText = Text("LastLoginUnit", item.transform),
-            JoinBtn = Add<Button>("Join", item.transform),
-        };
+        var item = FriendRow(system.transform);
 
         // A search result: its invitation is sent once the player says yes, and the search is shown again.
         system.RefreshFriendSystemData(2);

@@ -6,14 +6,6 @@ using Xunit;
 
 public class J13_LevelMapTests : GameTest
 {
-    public override void Dispose()
-    {
-        Server.SetResponse("GetIngredientData", null);
-        Server.SetResponse("GetAssistantData", null);
-        Server.SetResponse("CheckIfFridgeOverflow", null);
-        base.Dispose();
-    }
-
     // ---------- the LevelMap scene, as the scene file holds it ----------
 
     private class Map
@@ -21,13 +13,6 @@ public class J13_LevelMapTests : GameTest
         public LevelManager Manager;
         public GameObject Parent;
         public GameObject BadBusinessPanel;
-    }
-
-    private static GameObject Prefab(string name)
-    {
-        var holder = new GameObject("Prefab");
-        holder.SetActive(false);
-        return Make(name, holder.transform);
     }
 
     // The LevelManager object (inactive while its Inspector fields are set), then woken: Awake builds the map.
@@ -43,7 +28,7 @@ public class J13_LevelMapTests : GameTest
         map.BadBusinessPanel = Make("Info_BadBusiness", canvas.transform);
         var bad = map.BadBusinessPanel.AddComponent<BadBusinessmanManager>();
 
-        GameObject button = Prefab("LevelButton");
+        GameObject button = Kept("LevelButton");
         button.AddComponent<Image>();
         button.AddComponent<Button>();
         var control = button.AddComponent<LevelControl>();
@@ -51,7 +36,7 @@ public class J13_LevelMapTests : GameTest
         control.LevelObj.LevelText = Add<TextMeshProUGUI>("Num", button.transform);
         control.LevelObj.Stars = new[] { Make("S1", button.transform), Make("S2", button.transform), Make("S3", button.transform) };
 
-        GameObject cover = Prefab("CoverPhoto");
+        GameObject cover = Kept("CoverPhoto");
         var photo = cover.AddComponent<LevelCoverPhoto>();
         photo.CoverPhotoBG = Add<Image>("BG", cover.transform);
         photo.CoverPhoto = Add<Image>("Photo", cover.transform);
@@ -150,7 +135,7 @@ public class J13_LevelMapTests : GameTest
         // Nothing in stock: the black-market merchant lists what is missing; going on with him costs 6 energy.
         Host.Reset();
         Server.ClearRequests();
-        Server.SetResponse("GetIngredientData", @"{ ""IngredientList"": [] }");
+        Answer("GetIngredientData", @"{ ""IngredientList"": [] }");
         map = BuildMap();
         Level(map, 1).GetComponent<Button>().onClick.Invoke();
         map.Manager.ManagerObj.BtnOk.onClick.Invoke();
@@ -173,7 +158,7 @@ public class J13_LevelMapTests : GameTest
         Level(map, 1).GetComponent<Button>().onClick.Invoke();
 
         // The board in the LevelMap scene: dish rows from a prefab, an adjusting grid, the chopping board, a friend's score.
-        GameObject row = Prefab("MissionItem");
+        GameObject row = Kept("MissionItem");
         var dish = row.AddComponent<DishInfoDisplay>();
         dish.dishImage = Add<Image>("Image", row.transform);
         dish.dishName = Add<TextMeshProUGUI>("Name", row.transform);
@@ -234,7 +219,7 @@ public class J13_LevelMapTests : GameTest
     // The Info_Assistant_<ID> prefab that AssistantManager loads from Resources, one per assistant.
     private static void RegisterAssistantInfo(string id)
     {
-        GameObject go = Prefab("Info_Assistant_" + id);
+        GameObject go = Kept("Info_Assistant_" + id);
         var info = go.AddComponent<AssistantInfo>();
         var c = info.component;
         c.Mask = Make("Mask", go.transform);
@@ -266,7 +251,7 @@ public class J13_LevelMapTests : GameTest
         string data = File.ReadAllText(Path.Combine(Server.DataFolder, "GetAssistantData.json"));
         var json = Newtonsoft.Json.Linq.JObject.Parse(data);
         json["AssistantList"][1]["Exp"] = 130;
-        Server.SetResponse("GetAssistantData", json.ToString());
+        Answer("GetAssistantData", json.ToString());
         string[] ids = json["AssistantList"].Select(a => (string)a["AssistantID"]).ToArray();
         foreach (string id in ids) RegisterAssistantInfo(id);
         Map map = BuildMap();
@@ -361,7 +346,7 @@ public class J13_LevelMapTests : GameTest
     [Fact]
     public void J14_AnOverflowingFridgeKeepsThePlayerOnTheMap()
     {
-        Server.SetResponse("CheckIfFridgeOverflow", @"{ ""IsOverflow"": true }");
+        Answer("CheckIfFridgeOverflow", @"{ ""IsOverflow"": true }");
         Map map = BuildMap();
         Level(map, 1).GetComponent<Button>().onClick.Invoke();
         map.Manager.ManagerObj.BtnOk.onClick.Invoke();

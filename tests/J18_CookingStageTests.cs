@@ -71,7 +71,7 @@ public class J18_CookingStageTests : GameTest
         var stage = CookingStage.Build(1, CountryCategory.TW).Open();
         RoleControl role = SeatedCustomer(stage);
 
-        Assert.Equal(CookingStage.Chairs[role.StepData.Key], role.transform.position);
+        Assert.Equal(CookingScene.Chairs[role.StepData.Key], role.transform.position);
         Assert.True(role.FoodTipsSprite.gameObject.activeSelf);
         Assert.Equal("Hamburger", role.FoodData.Food_Name);
         Assert.Equal(50, role.FoodData.Price);

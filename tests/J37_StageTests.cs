@@ -14,7 +14,7 @@ public class J37_StageTests : GameTest
         var before = Customers();
         stage.Roles.Create_Role();
         RoleControl role = null;
-        Assert.True(StageScene.Until(() => (role = Customers().Except(before).FirstOrDefault()) != null
+        Assert.True(Until(() => (role = Customers().Except(before).FirstOrDefault()) != null
             && role.StepData.Step == Step_Type.WaitTime_Order, 30));
         return role;
     }
@@ -28,7 +28,7 @@ public class J37_StageTests : GameTest
         int energy = assistant.assistantControl.GetAssistantEnergyValue();
         SeatedCustomer(stage);
 
-        Assert.True(StageScene.Until(() => (int)CookingManager.AC_ServeTeaCount == 1, 40));
+        Assert.True(Until(() => (int)CookingManager.AC_ServeTeaCount == 1, 40));
 
         Assert.Equal(energy - 1, assistant.assistantControl.GetAssistantEnergyValue());
         Assert.Empty(Host.Errors);
@@ -44,7 +44,7 @@ public class J37_StageTests : GameTest
         Set(role, "VIPOrder_Model", true);
         role.OnMouseDown();
 
-        Assert.True(StageScene.Until(() => role == null, 30));
+        Assert.True(Until(() => role == null, 30));
 
         Assert.Single(Sent("SubPlayerVIPMeal"));
         Assert.Equal(PlayerData.Instance.VIPData.VIP_LV * 250, (int)(float)CookingManager.BillScore);
@@ -65,13 +65,13 @@ public class J37_StageTests : GameTest
             var role = SeatedCustomer(stage);
             // What a picky customer sends when it runs off without paying (RoleControl.Checkout_Event_PickyCustomer).
             role.Send_OrderEvent(100, Order_Type.Picky);
-            Assert.True(StageScene.Until(() => role == null, 30));
-            Assert.True(StageScene.Until(() => touch.enabled, 20));
-            Assert.True(StageScene.Until(() => !stage.BlackMask.activeSelf, 8));
+            Assert.True(Until(() => role == null, 30));
+            Assert.True(Until(() => touch.enabled, 20));
+            Assert.True(Until(() => !stage.BlackMask.activeSelf, 8));
             Assert.Equal(0, assistant.assistantControl.GetAssistantEnergyValue());
             Host.Frame();
             Host.SendMouse(assistant.gameObject, "OnMouseDown");
-            Assert.True(StageScene.Until(() => assistant.assistantControl.GetAssistantEnergyValue() > 0, 5));
+            Assert.True(Until(() => assistant.assistantControl.GetAssistantEnergyValue() > 0, 5));
         }
         Assert.Empty(Host.Errors);
     }
@@ -85,16 +85,16 @@ public class J37_StageTests : GameTest
         assistant.assistantControl.SetAssistantState_EnergyValueZero();
         SeatedCustomer(stage);
         var touch = assistant.GetComponent<TouchOnAssistant>();
-        Assert.True(StageScene.Until(() => touch.enabled, 40));
+        Assert.True(Until(() => touch.enabled, 40));
         Assert.Equal(0, (int)CookingManager.AC_ServeTeaCount);
 
         Host.Frame();
         Host.SendMouse(assistant.gameObject, "OnMouseDown");
-        Assert.True(StageScene.Until(() => assistant.effect_Heart.activeSelf, 2));
+        Assert.True(Until(() => assistant.effect_Heart.activeSelf, 2));
         Assert.Equal(10, assistant.assistantControl.GetAssistantEnergyValue());
         // After the heart, the assistant takes missions again.
-        Assert.True(StageScene.Until(() => !assistant.effect_Heart.activeSelf, 4));
-        Assert.True(StageScene.Until(() => assistant.currentMissionEvent != null, 2));
+        Assert.True(Until(() => !assistant.effect_Heart.activeSelf, 4));
+        Assert.True(Until(() => assistant.currentMissionEvent != null, 2));
         Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
     }
 }

@@ -8,13 +8,8 @@ public class J38_CardsClockTests : GameTest
     // The prefab "Cooking/Prefab/Kuso/Tank_Full": the tank's control on a child, as GetComponentInChildren finds it.
     static void RegisterTank()
     {
-        var holder = new GameObject("Prefab");
-        holder.SetActive(false);
-        var tank = new GameObject("Tank_Full");
-        tank.transform.SetParent(holder.transform, false);
-        var body = new GameObject("Tank");
-        body.transform.SetParent(tank.transform, false);
-        body.AddComponent<Kuso_TankControl>();
+        var tank = Kept("Tank_Full");
+        Add<Kuso_TankControl>("Tank", tank.transform);
         Host.RegisterAsset("Cooking/Prefab/Kuso/Tank_Full", tank);
     }
 
@@ -52,16 +47,6 @@ public class J38_CardsClockTests : GameTest
         return manager;
     }
 
-    // An object kept the way a prefab is: under an inactive holder, so nothing wakes before it is instantiated.
-    static GameObject Kept(string name)
-    {
-        var holder = new GameObject("Prefab");
-        holder.SetActive(false);
-        var go = new GameObject(name);
-        go.transform.SetParent(holder.transform, false);
-        return go;
-    }
-
     [Fact]
     public void J38_UnchosenCardIsPickedAtTheEndOfTheCountdownAndAddsTime()
     {
@@ -74,7 +59,7 @@ public class J38_CardsClockTests : GameTest
         cards.Card_All.AnimeatorHandler();
         int before = stage.Timer.TimeNow;
 
-        Assert.True(StageScene.Until(() => !cards.Timer.gameObject.activeSelf, 8));
+        Assert.True(Until(() => !cards.Timer.gameObject.activeSelf, 8));
 
         Assert.Equal(before + 20, stage.Timer.TimeNow);
         Assert.Equal("+20", stage.Timer.TextCtrl.text);
@@ -139,7 +124,7 @@ public class J38_CardsClockTests : GameTest
                 // Customers start coming only now (RoleManager's Auto setting), all after the card.
                 stage.Roles.Setting.Auto = true;
                 RoleControl role = null;
-                Assert.True(StageScene.Until(() => (role = UnityEngine.Object.FindObjectOfType<RoleControl>()) != null, 30));
+                Assert.True(Until(() => (role = UnityEngine.Object.FindObjectOfType<RoleControl>()) != null, 30));
                 Assert.Equal(60 + 8, role.DataCtrl.WaitTime_Order);
                 Assert.Equal(60 + 8, role.DataCtrl.WaitTime_OutDoor);
                 break;
@@ -157,17 +142,17 @@ public class J38_CardsClockTests : GameTest
         Assert.Same(stage.Assistant, stage.Manager.assistantMissionManager);
 
         Kuso_TankControl tank = null;
-        Assert.True(StageScene.Until(() => (tank = UnityEngine.Object.FindObjectOfType<Kuso_TankControl>()) != null, 65));
+        Assert.True(Until(() => (tank = UnityEngine.Object.FindObjectOfType<Kuso_TankControl>()) != null, 65));
         Assert.InRange(stage.Timer.TimeNow, 120 - 61, 120 - 29);
         // The tank asks for money: the game stops until the player answers.
-        Assert.True(StageScene.Until(() => Time.timeScale == 0, 5));
+        Assert.True(Until(() => Time.timeScale == 0, 5));
         Assert.True(stage.Manager.UICtrl.Tips.activeSelf);
         stage.Manager.Kuso_Ask_Y();
         Host.Frame();
 
         Assert.Equal(-200, (int)(float)CookingManager.BillScore);
         Assert.Null(UnityEngine.Object.FindObjectOfType<Kuso_TankControl>());
-        Assert.True(StageScene.Until(() => Host.SceneName == "Loading", 100));
+        Assert.True(Until(() => Host.SceneName == "Loading", 100));
         Assert.Equal("MainMenu", Loading.NextScene);
         Assert.Empty(Host.Errors);
     }
@@ -252,15 +237,15 @@ public class J38_CardsClockTests : GameTest
 
         if (kuso == 10002)
         {
-            Assert.True(StageScene.Until(() => Time.timeScale == 0, 70));
+            Assert.True(Until(() => Time.timeScale == 0, 70));
             Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<Kuso_ParrotControl>().Length);
             stage.Manager.Kuso_Ask_N();
-            Assert.True(StageScene.Until(() => UnityEngine.Object.FindObjectOfType<Kuso_ParrotControl>() == null, 6));
+            Assert.True(Until(() => UnityEngine.Object.FindObjectOfType<Kuso_ParrotControl>() == null, 6));
             Assert.Equal(0, (int)(float)CookingManager.BillScore);
         }
         else
         {
-            Assert.True(StageScene.Until(() => Host.Find("Canvas_UI_Gift(Clone)") != null, 90));
+            Assert.True(Until(() => Host.Find("Canvas_UI_Gift(Clone)") != null, 90));
             Assert.Null(UnityEngine.Object.FindObjectOfType<Assets.Resource.UserInfo.GiftControl>());
         }
         Assert.Empty(Host.Errors);

@@ -18,9 +18,7 @@ public class J40_ResultTutorialTests : GameTest
 
     static GameObject Child(GameObject parent, string name)
     {
-        var go = new GameObject(name);
-        go.transform.SetParent(parent.transform, false);
-        return go;
+        return Make(name, parent.transform);
     }
 
     // The result board of the Cooking scene: ShowBill on the main camera, the bill (CookingScoreManager) with its
@@ -81,9 +79,7 @@ public class J40_ResultTutorialTests : GameTest
 
     static GameObject DishRowPrefab()
     {
-        var holder = new GameObject("Prefab");
-        holder.SetActive(false);
-        var row = Child(holder, "DishRow");
+        var row = Kept("DishRow");
         var panel = row.AddComponent<ScoreSingleDishPanel>();
         panel.dishImage = Child(row, "Image").AddComponent<Image>();
         panel.dishName = Child(row, "Name").AddComponent<Text>();
@@ -107,30 +103,23 @@ public class J40_ResultTutorialTests : GameTest
         // Every dish made as often as asked, enough guests, the advanced money earned.
         CookingManager.BillInfo[0].Num = Math.Max(item.Count.Value, (int)stage.PersonCount);
         CookingManager.BillScore = (int)stage.AdvancedMoney;
-        Server.SetResponse("UpdatePlayerStageData", "{\"AssistantExp\": 20, \"NewRecipeID\": \"" + item.FoodMenuItemID
+        Answer("UpdatePlayerStageData", "{\"AssistantExp\": 20, \"NewRecipeID\": \"" + item.FoodMenuItemID
             + "\", \"NewRecipeName\": \"New Dish\"}");
-        try
-        {
-            var r = BuildResult();
-            Host.Run(12);
+        var r = BuildResult();
+        Host.Run(12);
 
-            Assert.True(r.Score.enabled);
-            var sent = JObject.Parse(Sent("UpdatePlayerStageData").Single());
-            Assert.Equal(5, (int)sent["Star"]);
-            Assert.Equal(5, r.Stars.Count(s => s.activeSelf));
-            Assert.False(r.Disqualified.activeSelf);
-            var row = r.Score.dishScoreCollection.GetComponentInChildren<ScoreSingleDishPanel>();
-            Assert.True(row.sucess.activeSelf);
-            Assert.True(r.Button.activeSelf);
-            Assert.True(r.Show.Gift.gameObject.activeSelf);
-            Assert.Equal("New Dish", r.Show.Gift.ID.text);
-            Assert.Equal("20", r.Score.expText.text);
-            Assert.Empty(Host.Errors);
-        }
-        finally
-        {
-            Server.SetResponse("UpdatePlayerStageData", null);
-        }
+        Assert.True(r.Score.enabled);
+        var sent = JObject.Parse(Sent("UpdatePlayerStageData").Single());
+        Assert.Equal(5, (int)sent["Star"]);
+        Assert.Equal(5, r.Stars.Count(s => s.activeSelf));
+        Assert.False(r.Disqualified.activeSelf);
+        var row = r.Score.dishScoreCollection.GetComponentInChildren<ScoreSingleDishPanel>();
+        Assert.True(row.sucess.activeSelf);
+        Assert.True(r.Button.activeSelf);
+        Assert.True(r.Show.Gift.gameObject.activeSelf);
+        Assert.Equal("New Dish", r.Show.Gift.ID.text);
+        Assert.Equal("20", r.Score.expText.text);
+        Assert.Empty(Host.Errors);
     }
 
     // No guest served: only the one star every stage gives, and the bill says disqualified.
@@ -172,7 +161,7 @@ public class J40_ResultTutorialTests : GameTest
     public void J41_OrderTutorialIsShownOnceAndTheLearnedListGoesBackAtTimeUp()
     {
         PlayerPrefs.DeleteKey("Tutorial_Order");
-        Server.SetResponse("GetLearnedData", "{\"LearnedIDList\": [{\"LearnedID\": 1}]}");
+        Answer("GetLearnedData", "{\"LearnedIDList\": [{\"LearnedID\": 1}]}");
         try
         {
             SceneManager.LoadScene("Cooking");
@@ -188,9 +177,9 @@ public class J40_ResultTutorialTests : GameTest
 
             // The first customer coming in shows the order tutorial and holds the game for 4 real seconds.
             stage.Roles.Create_Role();
-            Assert.True(StageScene.Until(() => Tutorials().Length == 1, 30));
+            Assert.True(Until(() => Tutorials().Length == 1, 30));
             Assert.Equal(0, Time.timeScale);
-            Assert.True(StageScene.Until(() => Tutorials().Length == 0, 6));
+            Assert.True(Until(() => Tutorials().Length == 0, 6));
             Assert.Equal(1, Time.timeScale);
             Assert.True(PlayerPrefs.HasKey("Tutorial_Order"));
             manager.InstantiateTutorial_Order(stage.Roles, EventArgs.Empty);
@@ -205,7 +194,6 @@ public class J40_ResultTutorialTests : GameTest
         }
         finally
         {
-            Server.SetResponse("GetLearnedData", null);
             PlayerPrefs.DeleteKey("Tutorial_Order");
         }
     }

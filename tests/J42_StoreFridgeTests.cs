@@ -157,27 +157,20 @@ public class J42_StoreFridgeTests : GameTest
     [Fact]
     public void J42_KitchenwareUpgradeIsRefusedWhenCashIsShort()
     {
-        Server.SetResponse("GetPlayerData", "{\"Diamond\": 0, \"Money\": 100}");
-        try
-        {
-            var sc = BuildStore();
-            Add<CreateStore>("StoreButton").OpenStore(sc.gameObject);
-            Host.Frame();
-            sc.SetStoreItemData((int)StoreItemCategory.Kitchenware);
-            var knife = Tap(sc, 1, 0);
-            Assert.Equal("Knife", sc.StoreInfoPanel.KitchenwareInfoObj.ItemName.text);
+        Answer("GetPlayerData", "{\"Diamond\": 0, \"Money\": 100}");
+        var sc = BuildStore();
+        Add<CreateStore>("StoreButton").OpenStore(sc.gameObject);
+        Host.Frame();
+        sc.SetStoreItemData((int)StoreItemCategory.Kitchenware);
+        var knife = Tap(sc, 1, 0);
+        Assert.Equal("Knife", sc.StoreInfoPanel.KitchenwareInfoObj.ItemName.text);
 
-            sc.DecideTransaction();
-            Host.Run(1f);
+        sc.DecideTransaction();
+        Host.Run(1f);
 
-            Assert.Empty(Sent("UpgradeKitchenware"));
-            Assert.Equal(Text("TM_CashNotEnough"), sc.ResultInfoText.text);
-            Assert.Equal(1, knife.Main.StarLV);
-        }
-        finally
-        {
-            Server.SetResponse("GetPlayerData", null);
-        }
+        Assert.Empty(Sent("UpgradeKitchenware"));
+        Assert.Equal(Text("TM_CashNotEnough"), sc.ResultInfoText.text);
+        Assert.Equal(1, knife.Main.StarLV);
     }
 
     // slips D.3: a press on a category without a transaction must not lock the machine.
@@ -277,20 +270,13 @@ public class J42_StoreFridgeTests : GameTest
     [InlineData(2, "TM_DiamondNotEnough")]
     public void J43_ShortCashShowsTheHintAndSendsNothing(int payType, string hint)
     {
-        Server.SetResponse("GetPlayerData", "{\"Diamond\": 0, \"Money\": 0}");
-        try
-        {
-            var pc = BuildPurchase(PurchaseCategory.VIPMeal);
-            pc.UpgradeItem(payType);
+        Answer("GetPlayerData", "{\"Diamond\": 0, \"Money\": 0}");
+        var pc = BuildPurchase(PurchaseCategory.VIPMeal);
+        pc.UpgradeItem(payType);
 
-            Assert.Empty(Sent("UpgradeVIPMeal"));
-            Assert.True(pc.Main.InfoPanelObj.activeSelf);
-            Assert.Equal(Text(hint), pc.Main.ResultInfoText.text);
-        }
-        finally
-        {
-            Server.SetResponse("GetPlayerData", null);
-        }
+        Assert.Empty(Sent("UpgradeVIPMeal"));
+        Assert.True(pc.Main.InfoPanelObj.activeSelf);
+        Assert.Equal(Text(hint), pc.Main.ResultInfoText.text);
     }
 
     // ---------- J44 buy diamonds ----------
@@ -311,8 +297,7 @@ public class J42_StoreFridgeTests : GameTest
 
     static string HintContent()
     {
-        var frame = Host.AllObjects.LastOrDefault(o => o.name == "HintFrame");
-        return frame?.transform.Find("Content").GetComponent<Text>().text;
+        return LastHintFrame()?.transform.Find("Content").GetComponent<Text>().text;
     }
 
     [Fact]
@@ -413,19 +398,10 @@ public class J42_StoreFridgeTests : GameTest
     // The fridge answers for a player with five stacks on two shelves.
     static void SetFridgeAnswers()
     {
-        Server.SetResponse("GetIngredientData", FridgeStock);
-        Server.SetResponse("CheckIfFridgeOverflow", "{\"UsedSlot\": 5, \"IsOverflow\": false, \"FridgeLayer\": 2, \"NextLayerCost\": 1000}");
-        Server.SetResponse("SellPlayerIngredient", "{\"IngredientList\": [{\"IngredientID\": \"Bread\", \"Qty\": 120}, "
+        Answer("GetIngredientData", FridgeStock);
+        Answer("CheckIfFridgeOverflow", "{\"UsedSlot\": 5, \"IsOverflow\": false, \"FridgeLayer\": 2, \"NextLayerCost\": 1000}");
+        Answer("SellPlayerIngredient", "{\"IngredientList\": [{\"IngredientID\": \"Bread\", \"Qty\": 120}, "
             + "{\"IngredientID\": \"Rice\", \"Qty\": 10}, {\"IngredientID\": \"Lettuce\", \"Qty\": 5}]}");
-    }
-
-    public override void Dispose()
-    {
-        foreach (string name in new[] { "GetIngredientData", "CheckIfFridgeOverflow", "SellPlayerIngredient" })
-        {
-            Server.SetResponse(name, null);
-        }
-        base.Dispose();
     }
 
     static GameObject ToggleCollection(string name, Transform parent)
@@ -536,11 +512,6 @@ public class J42_StoreFridgeTests : GameTest
     static List<IngredientButton> OnShelves(RefrigeratorSortting sort)
     {
         return sort.BoardList.SelectMany(b => b.GetComponentsInChildren<IngredientButton>()).ToList();
-    }
-
-    static GameObject LastHintFrame()
-    {
-        return Host.AllObjects.Last(o => o.name == "HintFrame");
     }
 
     [Fact]

@@ -28,17 +28,13 @@ public class J48_MyRestaurantTests : GameTest
 
     public override void Dispose()
     {
-        Server.SetResponse("GetAllDecorationData", null);
-        Server.SetResponse("GetRestaurantTableFood", null);
-        Server.SetResponse("SubPlayerIngredients", null);
         RecipeNotepadController._CurrentRecipeIDList = new List<string>();
-        Server.SetResponse("GetMyRestaurantData", null);
         base.Dispose();
     }
 
     private static void UseRestaurants(int recipeCount = 1)
     {
-        Server.SetResponse("GetMyRestaurantData", TwoRestaurants.Replace("RECIPES", recipeCount.ToString()));
+        Answer("GetMyRestaurantData", TwoRestaurants.Replace("RECIPES", recipeCount.ToString()));
     }
 
     // ---------- the My Restaurant scene, as the scene file holds it ----------
@@ -504,7 +500,7 @@ public class J48_MyRestaurantTests : GameTest
     {
         UseRestaurants();
         string all = File.ReadAllText(Path.Combine(Server.DataFolder, "GetAllDecorationData.json"));
-        Server.SetResponse("GetAllDecorationData", all.Replace("\"OuterDecorations\": [",
+        Answer("GetAllDecorationData", all.Replace("\"OuterDecorations\": [",
             "\"OuterDecorations\": [ { \"DecorationID\": \"Statue1\", \"Type\": 1, \"Slot\": 1, \"Index\": -1, \"Price\": 5000 },"));
         Scene scene = BuildScene();
         Wake();
@@ -874,20 +870,16 @@ public class J48_MyRestaurantTests : GameTest
         // serve it onto the plate
         for (int i = 0; i < 10; i++)
         {
-            Host.SetMouse(plates[1].transform.position + new Vector3(0, 0.3f, 0), true);
-            Host.SendMouse(dish.gameObject, "OnMouseDrag");
-            Host.Frame();
+            CookingScene.Drag(dish.gameObject, plates[1].transform.position + new Vector3(0, 0.3f, 0));
         }
-        Host.SetMouse(plates[1].transform.position + new Vector3(0, 0.3f, 0), false);
-        Host.SendMouse(dish.gameObject, "OnMouseUp");
-        Host.Frame();
+        CookingScene.Release(dish.gameObject, plates[1].transform.position + new Vector3(0, 0.3f, 0));
         Assert.Equal("Sushi", plates[1].PlateInfo.RecipeID);
         Assert.Equal(1, plates[1].UIStage);
         Assert.False(manager.kitchen.IsUse);
 
         // open the store: the plate is uploaded and counts down to its sell-out time; the stand is taken in
         DateTime sellOut = DateTime.Now.AddSeconds(1.5);
-        Server.SetResponse("GetRestaurantTableFood", "{ \"RestaurantTableFoodList\": [ " + Table(0, "Hamburger", 3, new DateTime(2030, 1, 1)) + ", " + Table(1, "Sushi", 1, sellOut) + " ] }");
+        Answer("GetRestaurantTableFood", "{ \"RestaurantTableFoodList\": [ " + Table(0, "Hamburger", 3, new DateTime(2030, 1, 1)) + ", " + Table(1, "Sushi", 1, sellOut) + " ] }");
         manager.UiObj.StoreOff.isOn = false;
         manager.UiObj.StoreOpen.isOn = true;
         Host.Frame();
@@ -916,7 +908,7 @@ public class J48_MyRestaurantTests : GameTest
     [Fact]
     public void J53_NoDishIsCookedWhenTheServerRefusesTheIngredients()
     {
-        Server.SetResponse("SubPlayerIngredients", "{ \"IsSuccess\": false }");
+        Answer("SubPlayerIngredients", "{ \"IsSuccess\": false }");
         Inner inner = BuildInner();
         Wake();
         Host.Frames(3);

@@ -124,49 +124,34 @@ public class J54_MiniGamesTests : GameTest
     [InlineData(false, 0, "TM_TimesNotEnough")]
     public void J54_AFullFridgeOrNoPlayLeftShowsAHintInsteadOfThePlay(bool overflow, int energy, string hint)
     {
-        Server.SetResponse("CheckIfFridgeOverflow", "{\"IsOverflow\": " + overflow.ToString().ToLower() + "}");
-        Server.SetResponse("GetPlayerMiniGamePlayTimes", PlayTimesAnswer(energy, DateTime.Now.AddMinutes(10)));
-        try
-        {
-            var menu = BuildMenu();
-            Host.Frame();
-            menu.HuntingButton.PressBtn();
-            Host.Frames(2);
+        Answer("CheckIfFridgeOverflow", "{\"IsOverflow\": " + overflow.ToString().ToLower() + "}");
+        Answer("GetPlayerMiniGamePlayTimes", PlayTimesAnswer(energy, DateTime.Now.AddMinutes(10)));
+        var menu = BuildMenu();
+        Host.Frame();
+        menu.HuntingButton.PressBtn();
+        Host.Frames(2);
 
-            Assert.Equal(GameData.GameTextList[hint].Text, Host.Find("HintFrame/Content").GetComponent<Text>().text);
-            Assert.Empty(Sent("SubPlayerMiniGamePlayTimes"));
-            Assert.NotEqual("Loading", Host.SceneName);
-        }
-        finally
-        {
-            Server.SetResponse("CheckIfFridgeOverflow", null);
-            Server.SetResponse("GetPlayerMiniGamePlayTimes", null);
-        }
+        Assert.Equal(GameData.GameTextList[hint].Text, Host.Find("HintFrame/Content").GetComponent<Text>().text);
+        Assert.Empty(Sent("SubPlayerMiniGamePlayTimes"));
+        Assert.NotEqual("Loading", Host.SceneName);
     }
 
     [Fact]
     public void J54_NoPlayLeftStartsTheRecoveryTimerAndItsEndReadsThePlaysAgain()
     {
-        Server.SetResponse("GetPlayerMiniGamePlayTimes", PlayTimesAnswer(0, DateTime.Now.AddSeconds(5)));
-        try
-        {
-            var menu = BuildMenu();
-            Host.Frame();
-            Assert.Equal("0", menu.PlayTimes.Main.LastPlayTimesText.text);
-            Assert.True(menu.PlayTimes.Main.TimerInfoObj.activeSelf);
-            Assert.True(menu.PlayTimes.Main.TargetPanelBtn.interactable);
+        Answer("GetPlayerMiniGamePlayTimes", PlayTimesAnswer(0, DateTime.Now.AddSeconds(5)));
+        var menu = BuildMenu();
+        Host.Frame();
+        Assert.Equal("0", menu.PlayTimes.Main.LastPlayTimesText.text);
+        Assert.True(menu.PlayTimes.Main.TimerInfoObj.activeSelf);
+        Assert.True(menu.PlayTimes.Main.TargetPanelBtn.interactable);
 
-            Server.SetResponse("GetPlayerMiniGamePlayTimes", null);
-            Host.Run(7);
+        Server.SetResponse("GetPlayerMiniGamePlayTimes", null);
+        Host.Run(7);
 
-            Assert.Equal("5", menu.PlayTimes.Main.LastPlayTimesText.text);
-            Assert.False(menu.PlayTimes.Main.TimerInfoObj.activeSelf);
-            Assert.Empty(Host.Errors);
-        }
-        finally
-        {
-            Server.SetResponse("GetPlayerMiniGamePlayTimes", null);
-        }
+        Assert.Equal("5", menu.PlayTimes.Main.LastPlayTimesText.text);
+        Assert.False(menu.PlayTimes.Main.TimerInfoObj.activeSelf);
+        Assert.Empty(Host.Errors);
     }
 
     [Theory]
@@ -174,46 +159,39 @@ public class J54_MiniGamesTests : GameTest
     [InlineData(0, "BuyVitaminB")]
     public void J54_VitaminBRefillsAPlayOrIsBoughtFirst(int vitamins, string request)
     {
-        Server.SetResponse("GetPlayerMiniGamePlayTimes", PlayTimesAnswer(0, DateTime.Now.AddMinutes(10)).Replace("\"VitaminBQty\": 2", "\"VitaminBQty\": " + vitamins));
-        try
-        {
-            var root = Root();
-            var vitamin = Child<VitaminController>(root, "Vitamin");
-            vitamin.Main.AssistantImage = Child<Image>(root, "Assistant");
-            vitamin.Main.DiamondImage = Child<Image>(root, "Diamond");
-            vitamin.Main.AssistantSpriteArray = new[] { Art("Telly"), Art("Lerme") };
-            vitamin.Main.LastPlayTimesText = Child<TextMeshProUGUI>(root, "LastPlayTimes");
-            vitamin.Main.VitaminAmountText = Child<TextMeshProUGUI>(root, "VitaminAmount");
-            vitamin.Main.VitaminMethodText = Child<TextMeshProUGUI>(root, "VitaminMethod");
-            vitamin.Main.LastWatchAdTimesText = Child<TextMeshProUGUI>(root, "LastWatchAd");
-            vitamin.Main.VitaminBtn = Child<Button>(root, "VitaminButton");
-            vitamin.Main.WatchAdBtn = Child<Button>(root, "WatchAdButton");
-            vitamin.Main.ExitBtn = Child<Button>(root, "ExitButton");
-            var timer = Child<TimerInfo>(root, "Timer");
-            timer.timer = timer.GetComponent<TimerFunc>();
-            vitamin.Main.Timer = timer;
-            int closed = 0;
-            vitamin.Main.ExitBtn.onClick.AddListener(() => closed++);
-            root.SetActive(true);
-            Host.Frame();
+        Answer("GetPlayerMiniGamePlayTimes", PlayTimesAnswer(0, DateTime.Now.AddMinutes(10)).Replace("\"VitaminBQty\": 2", "\"VitaminBQty\": " + vitamins));
+        var root = Root();
+        var vitamin = Child<VitaminController>(root, "Vitamin");
+        vitamin.Main.AssistantImage = Child<Image>(root, "Assistant");
+        vitamin.Main.DiamondImage = Child<Image>(root, "Diamond");
+        vitamin.Main.AssistantSpriteArray = new[] { Art("Telly"), Art("Lerme") };
+        vitamin.Main.LastPlayTimesText = Child<TextMeshProUGUI>(root, "LastPlayTimes");
+        vitamin.Main.VitaminAmountText = Child<TextMeshProUGUI>(root, "VitaminAmount");
+        vitamin.Main.VitaminMethodText = Child<TextMeshProUGUI>(root, "VitaminMethod");
+        vitamin.Main.LastWatchAdTimesText = Child<TextMeshProUGUI>(root, "LastWatchAd");
+        vitamin.Main.VitaminBtn = Child<Button>(root, "VitaminButton");
+        vitamin.Main.WatchAdBtn = Child<Button>(root, "WatchAdButton");
+        vitamin.Main.ExitBtn = Child<Button>(root, "ExitButton");
+        var timer = Child<TimerInfo>(root, "Timer");
+        timer.timer = timer.GetComponent<TimerFunc>();
+        vitamin.Main.Timer = timer;
+        int closed = 0;
+        vitamin.Main.ExitBtn.onClick.AddListener(() => closed++);
+        root.SetActive(true);
+        Host.Frame();
 
-            Assert.Equal("0", vitamin.Main.LastPlayTimesText.text);
-            Assert.Equal(vitamins.ToString(), vitamin.Main.VitaminAmountText.text);
-            Assert.Equal(vitamins == 0, vitamin.Main.DiamondImage.enabled);
-            Assert.Equal(0, closed);
+        Assert.Equal("0", vitamin.Main.LastPlayTimesText.text);
+        Assert.Equal(vitamins.ToString(), vitamin.Main.VitaminAmountText.text);
+        Assert.Equal(vitamins == 0, vitamin.Main.DiamondImage.enabled);
+        Assert.Equal(0, closed);
 
-            Server.SetResponse("GetPlayerMiniGamePlayTimes", null);
-            vitamin.Main.VitaminBtn.onClick.Invoke();
+        Server.SetResponse("GetPlayerMiniGamePlayTimes", null);
+        vitamin.Main.VitaminBtn.onClick.Invoke();
 
-            Assert.Single(Sent(request));
-            Assert.Equal("5", vitamin.Main.LastPlayTimesText.text);
-            Assert.Equal(1, closed);
-            Assert.Empty(Host.Errors);
-        }
-        finally
-        {
-            Server.SetResponse("GetPlayerMiniGamePlayTimes", null);
-        }
+        Assert.Single(Sent(request));
+        Assert.Equal("5", vitamin.Main.LastPlayTimesText.text);
+        Assert.Equal(1, closed);
+        Assert.Empty(Host.Errors);
     }
 
     // The MiniGameScore scene: the score controller with its stars, texts, number images, ingredient panel and
@@ -321,7 +299,7 @@ public class J54_MiniGamesTests : GameTest
     // A prefab kept by Resources under this path (built under an inactive holder: no Awake until instantiated).
     static GameObject Prefab(string path, Action<GameObject> build = null)
     {
-        var go = Child(Root("Prefab"), path.Substring(path.LastIndexOf('/') + 1));
+        var go = Kept(path.Substring(path.LastIndexOf('/') + 1));
         build?.Invoke(go);
         Host.RegisterAsset(path, go);
         return go;
@@ -329,9 +307,7 @@ public class J54_MiniGamesTests : GameTest
 
     static GameObject MainCamera(GameObject root)
     {
-        var camera = Child(root, "Main Camera");
-        camera.tag = "MainCamera";
-        camera.AddComponent<Camera>();
+        var camera = CookingScene.MainCamera(root.transform).gameObject;
         camera.transform.position = new Vector3(0, 0, -10);
         return camera;
     }
@@ -449,15 +425,6 @@ public class J54_MiniGamesTests : GameTest
         }
         root.SetActive(true);
         return controller;
-    }
-
-    static bool Until(Func<bool> done, float seconds)
-    {
-        for (int i = 0; i < seconds / Time.Step && !done(); i++)
-        {
-            Host.Frame();
-        }
-        return done();
     }
 
     [Fact]

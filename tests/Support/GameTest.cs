@@ -29,7 +29,21 @@ public abstract class GameTest : IDisposable
 
     public virtual void Dispose()
     {
+        foreach (string name in answered)
+        {
+            Server.SetResponse(name, null);
+        }
+        answered.Clear();
         Host.Reset();
+    }
+
+    private static readonly HashSet<string> answered = new HashSet<string>();
+
+    // Answers /Authenticate/<name> with these fields instead of the data file's until the test ends.
+    protected static void Answer(string name, string json)
+    {
+        answered.Add(name);
+        Server.SetResponse(name, json);
     }
 
     protected static void CopyFolder(string from, string to)
@@ -48,7 +62,23 @@ public abstract class GameTest : IDisposable
         return Server.Requests.Where(r => r.Path == "/Authenticate/" + name).Select(r => r.Body).ToList();
     }
 
-    protected static GameObject Make(string name, Transform parent = null)
+    // Plays frames until the condition holds (at most `seconds` of game time).
+    public static bool Until(Func<bool> done, float seconds)
+    {
+        for (int i = 0; i < seconds / Time.Step && !done(); i++)
+        {
+            Host.Frame();
+        }
+        return done();
+    }
+
+    // The hint frame (HintFrame) shown last, or null.
+    protected static GameObject LastHintFrame()
+    {
+        return Host.AllObjects.LastOrDefault(o => o != null && o.name == "HintFrame");
+    }
+
+    public static GameObject Make(string name, Transform parent = null)
     {
         var go = new GameObject(name);
         if (parent != null)
@@ -61,6 +91,14 @@ public abstract class GameTest : IDisposable
     protected static T Add<T>(string name, Transform parent = null) where T : Component
     {
         return Make(name, parent).AddComponent<T>();
+    }
+
+    // An object kept the way a prefab is: under an inactive holder, so nothing wakes before it is instantiated.
+    public static GameObject Kept(string name)
+    {
+        var holder = new GameObject("Prefab");
+        holder.SetActive(false);
+        return Make(name, holder.transform);
     }
 
     // A private or public field or property of a game object, as a scene sets it.
