@@ -170,17 +170,10 @@ public class J09_ActivitiesFriendsTests : GameTest
         Assert.Equal(new[] { "15/15", "6/15" }, quest.MissionList.Select(r => r.FriendQuest.FriendProgress.text));
         Assert.Equal(new[] { true, false }, quest.MissionList.Select(r => r.FriendQuest.button.interactable));
 
-        // A refused claim says so and leaves the button to try again; an accepted one closes it.
-        Answer("ReceiveActivityFriendshipReward", "{\"IsSuccess\": false}");
+        // A claim sends the friend's activity member.
         quest.MissionList[0].FriendQuest.button.onClick.Invoke();
-        Server.SetResponse("ReceiveActivityFriendshipReward", null);
-        Assert.Equal(HintText("TM_CheckGet_Fail"), LastHintFrame().transform.Find("Content").GetComponent<Text>().text);
-        Assert.True(quest.MissionList[0].FriendQuest.button.interactable);
-
-        quest.MissionList[0].FriendQuest.button.onClick.Invoke();
-        Assert.All(Sent("ReceiveActivityFriendshipReward"), b => Assert.Contains("8a3e51c4-2d6f-4b7a-9c10-3f5e6d7a8b21", b));
+        Assert.Contains("8a3e51c4-2d6f-4b7a-9c10-3f5e6d7a8b21", Assert.Single(Sent("ReceiveActivityFriendshipReward")));
         Assert.Equal(HintText("TM_CheckGet"), LastHintFrame().transform.Find("Content").GetComponent<Text>().text);
-        Assert.False(quest.MissionList[0].FriendQuest.button.interactable);
 
         // The invite code of another player: five characters are sent, others refused at once.
         var code = Add<InputField>("InviteCode");

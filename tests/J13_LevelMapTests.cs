@@ -207,7 +207,9 @@ public class J13_LevelMapTests : GameTest
         Assert.Equal(new[] { friend.numberSprite[7], friend.numberSprite[4] }, friend.numberDisplay.Select(d => d.sprite));
         Assert.Equal(2, friend.stars.Count(s => s.activeSelf));
         rows[0].SetChoppingBoard();
-        Assert.Same(GameData.MenuIngredientDictionary[foods[0].FoodMenuItemID], display.choppingBoard.CurrentMenu);
+        var needed = GameData.MenuIngredientDictionary[foods[0].FoodMenuItemID].IngredientList;
+        Assert.Equal(needed[0].IngredientID, display.choppingBoard.IngredientImages[0].sprite.name);
+        Assert.Equal(needed.Count > 1, display.choppingBoard.IngredientImages[1].gameObject.activeSelf);
         // The grid panel grows with its rows when shown again.
         display.dishesCollection.SetActive(false);
         display.dishesCollection.SetActive(true);

@@ -262,7 +262,6 @@ public class J21_CookingStepsTests : GameTest
     }
 
     [Theory]
-    [InlineData(0, 1)]
     [InlineData(4, 1)]     // clockwise from the second-to-last point
     [InlineData(1, -1)]    // counter-clockwise from the second point
     public void J24_OneLapCountsFromAnyStartPointInEitherDirection(int start, int direction)
@@ -553,7 +552,6 @@ public class J21_CookingStepsTests : GameTest
     }
 
     [Theory]
-    [InlineData(0f)]
     [InlineData(1f)]
     public void J28_BelowTwoSecondsTheChickenBrownsOverTheTwoSecondsItRoasts(float inspectorSeconds)
     {

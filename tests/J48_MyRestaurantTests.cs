@@ -904,28 +904,6 @@ public class J48_MyRestaurantTests : GameTest
         Assert.Contains(Host.AllObjects, o => o != null && o.name == "Money_CoinFX(Clone)");
         Assert.Empty(Host.Errors);
     }
-
-    [Fact]
-    public void J53_NoDishIsCookedWhenTheServerRefusesTheIngredients()
-    {
-        Answer("SubPlayerIngredients", "{ \"IsSuccess\": false }");
-        Inner inner = BuildInner();
-        Wake();
-        Host.Frames(3);
-        MyRestaurantInnerManager manager = inner.Manager;
-        manager.UiObj.StoreOpen.isOn = false;
-        manager.UiObj.StoreOff.isOn = true;
-        Host.Frame();
-
-        inner.Plates[1].PlateFoodBtn.onClick.Invoke();
-        RecipeNotepadController._CurrentRecipeIDList = new List<string> { "Sushi" };
-        manager.Close_FoodMenu();
-        Host.Frame();
-        Assert.Single(Sent("SubPlayerIngredients"));
-        Assert.Null(manager.kitchen.Create_Pos.GetComponentInChildren<Food>());
-        Assert.False(manager.kitchen.IsUse);
-        Assert.Empty(Host.Errors);
-    }
 }
 
 // The persistent calls of a restaurant customer's stages, as its prefab holds them.

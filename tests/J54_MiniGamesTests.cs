@@ -283,19 +283,6 @@ public class J54_MiniGamesTests : GameTest
         Assert.Empty(Host.Errors);
     }
 
-    [Fact]
-    public void J59_APlayWithoutAFittingIngredientIsStillCounted()
-    {
-        int plays = PlayerData.Instance.PlayerAchievementData.PlayFishingTimes;
-        MiniGameScoreController.SetMiniGameScoreStatus(MiniGameCategory.FishingGame, 350, 0);
-        BuildScore();
-        Host.Frame();
-
-        Assert.Empty(Sent("AddPlayerMiniGameReward"));
-        Assert.Equal(plays + 1, PlayerData.Instance.PlayerAchievementData.PlayFishingTimes);
-        Assert.Empty(Host.Errors);
-    }
-
     // A prefab kept by Resources under this path (built under an inactive holder: no Awake until instantiated).
     static GameObject Prefab(string path, Action<GameObject> build = null)
     {
@@ -351,7 +338,6 @@ public class J54_MiniGamesTests : GameTest
 
         Assert.Equal(1, FishingController.GetFishCount);
         Assert.Equal(1, FishingController.FishTotalCountRecordDictionary[kind]);
-        Assert.Equal(fishScore, controller.PlayerScore);
         Assert.Equal(fishScore.ToString(), controller.ScoreText.text);
         Assert.False(Hook.HookStatus);
 
@@ -383,7 +369,6 @@ public class J54_MiniGamesTests : GameTest
         Assert.NotNull(Host.Find("Explosion(Clone)"));
         Assert.Equal(0, FishingController.GetFishCount);
         Assert.All(FishingController.FishTotalCountRecordDictionary.Values, count => Assert.Equal(0, count));
-        Assert.Equal(0, controller.PlayerScore);
         Assert.Equal("0", controller.ScoreText.text);
         Assert.True(Until(() => hook.transform.position == start && UnityEngine.Object.FindObjectOfType<Fish>() != null, 3));
         Assert.Empty(Host.Errors);

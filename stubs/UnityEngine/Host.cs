@@ -13,7 +13,7 @@
 //   Hit(a, b)                        the trigger (or collision) enter messages between two objects, now
 //   Find(path) / AllObjects          scene objects by "Root/Child" path, inactive ones included
 //   SceneName                        the active scene
-//   events SceneLoaded(name), LogWritten(line), ResetHooks; Errors (exceptions game code threw in messages and
+//   events SceneLoaded(name), ResetHooks; Errors (exceptions game code threw in messages and
 //   coroutines), OpenedUrls (Application.OpenURL), QuitRequested (Application.Quit)
 using System;
 using System.Collections.Generic;
@@ -25,8 +25,6 @@ namespace UnityEngine
         public static event Action ResetHooks;
 
         public static event Action<string> SceneLoaded;
-
-        public static event Action<string> LogWritten;
 
         public static readonly List<Exception> Errors = new List<Exception>();
 
@@ -149,11 +147,6 @@ namespace UnityEngine
         internal static void RaiseSceneLoaded(string name)
         {
             SceneLoaded?.Invoke(name);
-        }
-
-        internal static void RaiseLog(string line)
-        {
-            LogWritten?.Invoke(line);
         }
     }
 }

@@ -220,8 +220,10 @@ public class MiniGameScoreController : MonoBehaviour, IPointerDownHandler
 
     void CalculateIngredientResult() {
 
+        if (RewardIngredientList.Count <= 0) return;
+
         //還原遊戲所獲得食材
-        for (int i = 0; i < Main.IngredientAmount && RewardIngredientList.Count > 0; i++){
+        for (int i = 0; i < Main.IngredientAmount; i++){
 
             int TryIngredientIndex = UnityEngine.Random.Range(0, RewardIngredientList.Count);
             string IngredientID = RewardIngredientList[TryIngredientIndex];

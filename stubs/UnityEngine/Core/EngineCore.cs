@@ -766,7 +766,6 @@ namespace UnityEngine
             Time.Reset();
             Input.Reset();
             Physics2D.Reset();
-            Screen.sleepTimeout = SleepTimeout.SystemSetting;
         }
 
         private static void MarkDestroyed(GameObject go)

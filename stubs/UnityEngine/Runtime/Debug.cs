@@ -61,7 +61,6 @@ namespace UnityEngine
             {
                 Console.WriteLine(line);
             }
-            Host.RaiseLog(line);
         }
     }
 }

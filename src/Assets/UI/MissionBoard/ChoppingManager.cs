@@ -9,11 +9,8 @@ public class ChoppingManager : MonoBehaviour
     [Tooltip("請拉入砧板上顯示食材的圖片")]
     public Image[] IngredientImages;
 
-    public MenuIngredient CurrentMenu { get; private set; }
-
     public void SetChopping(MenuIngredient menu)
     {
-        CurrentMenu = menu;
         int count = menu != null && menu.IngredientList != null ? menu.IngredientList.Count : 0;
         for (int i = 0; i < IngredientImages.Length; i++)
         {

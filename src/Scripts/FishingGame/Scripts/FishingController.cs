@@ -32,11 +32,6 @@ namespace Stores.CommonData
         private int fishInPond;
         private bool gameOver;
 
-        public int PlayerScore
-        {
-            get { return playerScore; }
-        }
-
         void Awake()
         {
             FishTotalCountRecordDictionary = NewCountRecord();

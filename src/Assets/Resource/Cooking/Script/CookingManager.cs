@@ -426,7 +426,7 @@ public class CookingManager : MonoBehaviour {
 
     public void Load_Kuso_GO(int Select)
     {
-        GameObject TempObj = null;
+        GameObject TempObj = new GameObject();
         switch (Select)
         {
             case 10001:

@@ -796,6 +796,7 @@ public class ActionManager : MonoBehaviour
          */
         UnityAction Get = new UnityAction(delegate
         {
+            HintFrame.InstantiateFrame(HintFrameType.Normal, "TM_Hint", "TM_CheckGet", "TM_OK");
             ReceiveActivityFriendshipRewardRequest Send =
                 new ReceiveActivityFriendshipRewardRequest();
 
@@ -803,15 +804,6 @@ public class ActionManager : MonoBehaviour
 
             ReceiveActivityFriendshipRewardResponse OutPut =
                 BearClient.POST<ReceiveActivityFriendshipRewardRequest, ReceiveActivityFriendshipRewardResponse>(Send);
-            if (OutPut.IsSuccess)
-            {
-                HintFrame.InstantiateFrame(HintFrameType.Normal, "TM_Hint", "TM_CheckGet", "TM_OK");
-                Out.FriendQuest.button.interactable = false;
-            }
-            else
-            {
-                HintFrame.InstantiateFrame(HintFrameType.Normal, "TM_Hint", "TM_CheckGet_Fail", "TM_OK");
-            }
         });
 
         Out.FriendQuest.button.onClick.RemoveAllListeners();

@@ -173,7 +173,7 @@ public class Roast_Action : Food_Action
         }
 
         GameObject TempObj = Instantiate(Resources.Load("Cooking/Prefab/Tutorial/Tutorial_ChangeTable"), Vector3.zero, Quaternion.identity) as GameObject;
-        CookingTutorialManager.LearnedTutorialList.Add((int)ActionType_ForTutorial);
+        CookingTutorialManager.LearnedTutorialList.Add(1);
         if (TempObj != null)
         {
             TempObj.transform.parent = gameObject.transform;

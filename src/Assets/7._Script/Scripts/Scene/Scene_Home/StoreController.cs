@@ -552,7 +552,6 @@ public class StoreController : MonoBehaviour
                     }
                     
                 }
-                else isTransacting = false;
                 break;
             
             case StoreItemCategory.Kitchenware:
@@ -560,7 +559,7 @@ public class StoreController : MonoBehaviour
                 List<KitchenwareData> addKitchenwaressCopy = UnitySingleton<PlayerData>.Instance.Data_Kitchenware;
                 KitchenwareData kitchenwareData = addKitchenwaressCopy.Where(A => A.ConfigKitchenwareID == _StoreItemData.ItemConfigID).ToList().FirstOrDefault();
 
-                if (kitchenwareData?.Type != null)
+                if (kitchenwareData.Type != null)
                 {
                     ObscuredInt nextCostD = (ObscuredInt)kitchenwareData.NextLVCostD; //price Diamond
                     ObscuredInt nextCostM = (ObscuredInt)kitchenwareData.NextLVCostM; //price Money
@@ -601,7 +600,6 @@ public class StoreController : MonoBehaviour
                     }
                     
                 }
-                else isTransacting = false;
                 break;
             
             case StoreItemCategory.Decoration:

@@ -454,12 +454,7 @@ public class MyRestaurantInnerManager : MonoBehaviour
             var DynReq = new SubPlayerIngredientsRequest();
             DynReq.DemandIngredientIDs = foodlist;
             DynReq.DemandQuantities = countlist;
-            var DynRsp = BearClient.POST<SubPlayerIngredientsRequest, SubPlayerIngredientsResponse>(DynReq);  
-            if (DynRsp == null || !DynRsp.IsSuccess)
-            {
-                HintFrame.InstantiateFrame(HintFrameType.Normal, "TM_Alert", "TM_LoseIngredients");
-                return;
-            }
+            var DynRsp = BearClient.POST<SubPlayerIngredientsRequest, SubPlayerEnergyResponse>(DynReq);  
         }
 
         //廚房特效
