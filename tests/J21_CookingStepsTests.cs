@@ -103,27 +103,31 @@ public class J21_CookingStepsTests : GameTest
         var fill = CookingScene.Step<Fill_Action_SynoNix>(food);
         fill.transform.position = new Vector3(3f, 0f, 0f);
         fill.gameObject.AddComponent<BoxCollider2D>();
-        var filling = CookingScene.Part(food, "Patty", new Vector3(0f, 3f, 0f));
+        var fillings = new[] { CookingScene.Part(food, "Patty", new Vector3(0f, 3f, 0f)), CookingScene.Part(food, "Cheese", new Vector3(0f, 3f, 0f)) };
         if (easing)
         {
-            filling.AddComponent<EasingFunc>().duration = 0.5f;
+            fillings[0].AddComponent<EasingFunc>().duration = 0.5f;
         }
-        var done = CookingScene.Part(food, "PattyOnBun");
+        var done = new[] { CookingScene.Part(food, "PattyOnBun"), CookingScene.Part(food, "CheeseOnBun") };
         fill.TargetPos = CookingScene.Part(food, "Bun");
-        fill.FillObjList.Add(filling);
-        fill.FillFinishObjList.Add(done);
+        fill.FillObjList.AddRange(fillings);
+        fill.FillFinishObjList.AddRange(done);
         CookingScene.Open(food);
         Host.Frame();
-        Assert.False(done.activeSelf);
+        Assert.False(done[0].activeSelf);
 
-        CookingScene.Release(CookingScene.Press(new Vector3(3f, 0f, 0f)), new Vector3(3f, 0f, 0f));
-        Host.Run(1f);
-        Assert.Equal(1f, fill.CurrentAction);
+        // each tap on the hint puts the next filling on; the hint comes back for the second
+        for (int i = 0; i < 2; i++)
+        {
+            CookingScene.Release(CookingScene.Press(new Vector3(3f, 0f, 0f)), new Vector3(3f, 0f, 0f));
+            Host.Run(1f);
+            Assert.Equal(i + 1f, fill.CurrentAction);
+        }
         Host.Run(1.1f);
 
         Assert.Equal(1f, CookingScene.StepOf(food));
-        Assert.True(done.activeSelf);
-        Assert.False(filling.activeSelf);
+        Assert.All(done, d => Assert.True(d.activeSelf));
+        Assert.All(fillings, f => Assert.False(f.activeSelf));
         Assert.Empty(Host.Errors);
     }
 

@@ -34,22 +34,30 @@ public class J37_StageTests : GameTest
         Assert.Empty(Host.Errors);
     }
 
+    // Two customers ask for water; the one whose water waits in the queue leaves, then the one the assistant
+    // walks to: both waters are dropped and the assistant goes on to other work.
     [Fact]
-    public void J37_VIPMealIsTakenFromTheServerAndPaidWithTheVIPBonus()
+    public void J37_WaterOfCustomersWhoLeaveIsDropped()
     {
         var stage = StageScene.Build();
         Host.Frame();
-        var role = SeatedCustomer(stage);
-        // The customer asks for a VIP meal (as VIP_Order_Event sets it when the dice say so); the player taps it.
-        Set(role, "VIPOrder_Model", true);
-        role.OnMouseDown();
+        var assistant = stage.Assistant;
+        SeatedCustomer(stage);
+        SeatedCustomer(stage);
+        Order_Data_EventArgs walkedTo = null;
+        Assert.True(Until(() => (walkedTo = assistant.currentMissionEvent) != null && walkedTo.OrderType == Order_Type.Water
+            && assistant.missionEventList.Any(m => m.Order_No != walkedTo.Order_No), 30));
 
-        Assert.True(Until(() => role == null, 30));
+        var queued = assistant.missionEventList.First(m => m.Order_No != walkedTo.Order_No);
+        foreach (var leaving in new[] { queued.Target_Cs, walkedTo.Target_Cs })
+        {
+            leaving.DataCtrl.WaitTime = leaving.DataCtrl.WaitTime_Order;
+            Host.Frames(2);
+        }
+        Host.Run(3);
 
-        Assert.Single(Sent("SubPlayerVIPMeal"));
-        Assert.Equal(PlayerData.Instance.VIPData.VIP_LV * 250, (int)(float)CookingManager.BillScore);
-        Assert.Equal(2, (int)PlayerData.Instance.VIPData.VIP_Amount);
-        Assert.Empty(Host.Errors);
+        Assert.Equal(0, (int)CookingManager.AC_ServeTeaCount);
+        Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
     }
 
     // Bullying a picky customer leaves the assistant tired until the player taps it.

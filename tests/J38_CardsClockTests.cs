@@ -85,10 +85,11 @@ public class J38_CardsClockTests : GameTest
     }
 
     // The chosen card's other effects: half the income again as a bonus, a faster assistant, the kitchenware at
-    // its next level's speed, and more patience in the customers who come after it.
+    // its next level's speed, no assistant, and more patience in the customers who come after it.
     [Theory]
     [InlineData("Fade_AddExp50", "Fate_4")]
     [InlineData("Chance_UpAssistanSp", "Chance_3")]
+    [InlineData("Chance_LessAssistant", "Chance_1")]
     [InlineData("Chance_UpFoodSp", "Chance_7")]
     [InlineData("Chance_AddRoleWaitTime8", "Chance_8")]
     public void J38_ChosenCardTakesItsEffectOnTheStage(string effect, string face)
@@ -111,6 +112,11 @@ public class J38_CardsClockTests : GameTest
             case "Chance_UpAssistanSp":
                 Assert.Equal(1.5f, stage.Assistant.assistantControl.EventSpeedBonus);
                 Assert.Equal(pace * 1.5f, stage.Assistant.assistantControl.moveSpeed);
+                break;
+            case "Chance_LessAssistant":
+                // the assistant walks off and leaves the stage
+                var assistant = stage.Assistant.gameObject;
+                Assert.True(Until(() => !assistant.activeSelf, 25));
                 break;
             case "Chance_UpFoodSp":
                 Assert.NotEmpty(stage.Manager.KitchenwareDataList);

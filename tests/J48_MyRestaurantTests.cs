@@ -896,6 +896,7 @@ public class J48_MyRestaurantTests : GameTest
         plates[1].PlateMoneyBtn.onClick.Invoke();
         Assert.Equal(0, plates[1].UIStage);
         Assert.Null(plates[1].PlateInfo.RecipeID);
+        Assert.Equal(1, plates[1].PlateInfo.TableID);     // its next dish is uploaded for its own table
 
         // the cashier collects the revenue
         manager.Call_Cashier(false);

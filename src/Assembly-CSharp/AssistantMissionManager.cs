@@ -70,6 +70,7 @@ public class AssistantMissionManager : MonoBehaviour {
 		roleManager.Send_SomeOneOrder -= Get_Order_Event;
 		Send_MobOrder -= Get_Order_Event;
 		StopManagerCoroutine();
+		CancelInvoke("RestartMission");
 		assistantControl.StopSmartMoveCoroutine();
 		Action action = (() => { gameObject.SetActive(false); });
 		assistantControl.SetTrigger_Walk();
@@ -405,9 +406,9 @@ public class AssistantMissionManager : MonoBehaviour {
 				}
 
 				Order_Data_EventArgs rebuild = new Order_Data_EventArgs();
+				SortMissionList();
 				if(missionEventList.Count != 0)
 				{
-					SortMissionList();
 					rebuild = missionEventList[0];
 				}
 				else

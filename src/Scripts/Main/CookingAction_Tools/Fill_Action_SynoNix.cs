@@ -93,6 +93,7 @@ public class Fill_Action_SynoNix : Food_Action {
         if (CurrentAction < MaxAction)
         {
             FillObjList[(int)CurrentAction].SetActive(true);       // 這邊是新物件生成的位置
+            gameObject.SetActive(true);    // 提示出現
         }
         else if (CurrentAction.Equals(MaxAction))
         {

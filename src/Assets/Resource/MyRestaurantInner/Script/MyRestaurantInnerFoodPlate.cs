@@ -249,7 +249,7 @@ public class MyRestaurantInnerFoodPlate : MonoBehaviour
     /// 回收
     /// </summary>
     public void Get_FoodMoney() {
-        this.PlateInfo = new PlateData();
+        this.PlateInfo = new PlateData { TableID = this.PlateInfo.TableID };
         Debug.Log(">>> 初始化PlateInfo 資訊");
         this.UIStage = 0;
         this.PlateFoodBtn.gameObject.SetActive(this.ModleInfo.IsFoodModle);
