@@ -133,7 +133,7 @@ public class J18_CookingStageTests : GameTest
         Assert.Same(food.steps[1], pressed);
         for (int i = 0; i < 6; i++)
         {
-            CookingScene.Drag(pressed, to);
+            CookingScene.Drag(to);
         }
         if (release)
         {

@@ -329,7 +329,7 @@ public class J21_CookingStepsTests : GameTest
         Assert.Same(held, pressed);
         for (float x = fromX; x <= toX + 1e-4f; x += 0.25f)
         {
-            CookingScene.Drag(held, new Vector3(x, 0f, 0f));
+            CookingScene.Drag(new Vector3(x, 0f, 0f));
         }
         CookingScene.Release(held, new Vector3(toX, 0f, 0f));
     }
@@ -376,10 +376,10 @@ public class J21_CookingStepsTests : GameTest
         Host.Frame();
 
         var pressed = CookingScene.Press(hand.transform.position);
-        CookingScene.Drag(pressed, new Vector3(2f, 0.5f, 0f));
+        CookingScene.Drag(new Vector3(2f, 0.5f, 0f));
         Assert.Equal(new Vector3(2f, 0.5f, 0f), hand.transform.position);
-        CookingScene.Drag(pressed, new Vector3(4f, 0.5f, 0f));
-        CookingScene.Drag(pressed, new Vector3(4.5f, 0.5f, 0f));
+        CookingScene.Drag(new Vector3(4f, 0.5f, 0f));
+        CookingScene.Drag(new Vector3(4.5f, 0.5f, 0f));
 
         Assert.Equal(new Vector3(-1.65f, -1.25f, 0f), hand.transform.position);
     }
@@ -416,7 +416,7 @@ public class J21_CookingStepsTests : GameTest
         Assert.Same(bottle.gameObject, pressed);
         for (float a = 0f; a <= 360f; a += 10f)
         {
-            CookingScene.Drag(pressed, AtAngle(-a, 1.5f));
+            CookingScene.Drag(AtAngle(-a, 1.5f));
             if (a == 180f)
             {
                 Assert.Equal(0.5f, bottle.SauceBar.fillAmount, 2);

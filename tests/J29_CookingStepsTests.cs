@@ -69,7 +69,7 @@ public class J29_CookingStepsTests : GameTest
         GameObject pin = CookingScene.Press(start);
         for (int i = 1; i <= 10; i++)
         {
-            CookingScene.Drag(pin, start + new Vector3(0f, -0.2f * i, 0f));
+            CookingScene.Drag(start + new Vector3(0f, -0.2f * i, 0f));
         }
         Sprite shown = roll.DoughComp.GetComponent<SpriteRenderer>().sprite;
         CookingScene.Release(pin, start + new Vector3(0f, -2f, 0f));
@@ -368,7 +368,7 @@ public class J29_CookingStepsTests : GameTest
     {
         for (int i = 0; i < frames; i++)
         {
-            CookingScene.Drag(held, Vector3.zero);
+            CookingScene.Drag(Vector3.zero);
         }
     }
 

@@ -868,9 +868,11 @@ public class J48_MyRestaurantTests : GameTest
         Assert.True(manager.kitchen.IsUse);
 
         // serve it onto the plate
+        Host.SetMouse(dish.transform.position, true);
+        Host.SendMouse(dish.gameObject, "OnMouseDown");
         for (int i = 0; i < 10; i++)
         {
-            CookingScene.Drag(dish.gameObject, plates[1].transform.position + new Vector3(0, 0.3f, 0));
+            CookingScene.Drag(plates[1].transform.position + new Vector3(0, 0.3f, 0));
         }
         CookingScene.Release(dish.gameObject, plates[1].transform.position + new Vector3(0, 0.3f, 0));
         Assert.Equal("Sushi", plates[1].PlateInfo.RecipeID);

@@ -3,7 +3,8 @@
 // comment; the commands are listed in DESIGN.md "The start: stubs/Player"). It prints each Debug.Log line (the
 // engine does), each scene change ("scene: NAME") and what `print` asks for; a wrong command prints
 // "error: line N: ..." and the next command runs. As a scene loads, objects made by `new` come alive together
-// (Awake, OnEnable) after their fields are set: at the first command that is not new/add/set/pos/active/prefab.
+// (all active first, then Awake, OnEnable) after their fields are set: at the first command that is not
+// new/add/set/wire/pos/active/prefab. A quoted path or key may hold spaces ("Main Camera").
 // The exit code is 1 when a command failed.
 using System;
 using System.Collections;
@@ -27,7 +28,7 @@ namespace PlayerHost
 
     internal static class Program
     {
-        private static readonly string[] BuildCommands = { "new", "add", "set", "pos", "active", "prefab" };
+        private static readonly string[] BuildCommands = { "new", "add", "set", "wire", "pos", "active", "prefab" };
 
         // Objects made by `new` that are not alive yet, with the active state they get.
         private static readonly List<KeyValuePair<GameObject, bool>> pending = new List<KeyValuePair<GameObject, bool>>();
@@ -94,7 +95,7 @@ namespace PlayerHost
             {
                 case "new":
                     Need(w, 2, 3);
-                    New(w[1]).tag = w.Count > 2 ? w[2] : "Untagged";
+                    New(Values.Unquote(w[1])).tag = w.Count > 2 ? Values.Unquote(w[2]) : "Untagged";
                     break;
                 case "add":
                     Need(w, 3, 3);
@@ -104,6 +105,10 @@ namespace PlayerHost
                     Need(w, 4, int.MaxValue);
                     Values.Member target = Values.Resolve(w[1], w[2]);
                     Values.Set(target, string.Join(" ", w.Skip(3)));
+                    break;
+                case "wire":
+                    Need(w, 5, 6);
+                    Wire(Values.Resolve(w[1], w[2]), Values.Resolve(w[3], w[4]), w.Skip(5).ToList());
                     break;
                 case "pos":
                     Need(w, 4, 5);
@@ -116,7 +121,7 @@ namespace PlayerHost
                     break;
                 case "prefab":
                     Need(w, 3, 3);
-                    Prefab(w[1], Values.Find(w[2]));
+                    Prefab(Values.Unquote(w[1]), Values.Find(w[2]));
                     break;
                 case "run":
                     Need(w, 2, 2);
@@ -208,15 +213,9 @@ namespace PlayerHost
 
         private static void Wake()
         {
-            KeyValuePair<GameObject, bool>[] waking = pending.ToArray();
+            KeyValuePair<GameObject, bool>[] waking = pending.Where(p => p.Key != null).ToArray();
             pending.Clear();
-            foreach (KeyValuePair<GameObject, bool> p in waking)
-            {
-                if (p.Key != null)
-                {
-                    p.Key.SetActive(p.Value);
-                }
-            }
+            Host.ActivateTogether(waking);
         }
 
         private static void SetActive(GameObject go, bool value)
@@ -269,7 +268,10 @@ namespace PlayerHost
             }
             GameObject go = Values.Find(w[2]);
             Host.SetMouse(Where(w, go), kind != 2);
-            Host.SendMouse(go, new[] { "OnMouseDown", "OnMouseDrag", "OnMouseUp" }[kind]);
+            if (kind != 1)
+            {
+                Host.SendMouse(go, kind == 0 ? "OnMouseDown" : "OnMouseUp");
+            }
         }
 
         private static Vector3 Where(List<string> w, GameObject go)
@@ -293,6 +295,7 @@ namespace PlayerHost
             }
             GameObject go = Values.Find(w[2]);
             PointerEventData data = new PointerEventData { position = Where(w, go) };
+            Host.SetMouse(data.position, w[1] == "down" || w[1] == "begindrag" || w[1] == "drag");
             Component[] targets = go.components.Where(c => handler.IsInstanceOfType(c) && (!(c is Behaviour b) || b.isActiveAndEnabled)).ToArray();
             if (targets.Length == 0)
             {
@@ -323,6 +326,29 @@ namespace PlayerHost
             {
                 EngineCore.ReportException(e);
             }
+        }
+
+        // A call wired in the scene to the event member (made when null): the target's method with its argument or,
+        // for an event with one (Toggle.onValueChanged) and no ARG, a method taking the event's value.
+        private static void Wire(Values.Member ev, Values.Member target, List<string> args)
+        {
+            if (!(target.Owner is UnityEngine.Object owner))
+            {
+                throw new CommandException("a wired call needs an object's method");
+            }
+            Values.Change(ev, (current, type) =>
+            {
+                Type value = type.BaseType != null && type.BaseType.IsGenericType ? type.BaseType.GetGenericArguments()[0] : null;
+                object[] values = null;
+                MethodInfo method = args.Count == 0 && value != null ? target.Type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
+                    .FirstOrDefault(m => m.Name == target.Path && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType.IsAssignableFrom(value)) : null;
+                method = method ?? Values.FindMethod(target, args, out values);
+                current = current ?? Activator.CreateInstance(type);
+                MethodInfo add = type.GetMethod("AddPersistentCall", BindingFlags.NonPublic | BindingFlags.Instance)
+                    ?? throw new CommandException(ev.Path + " is not an event");
+                add.Invoke(current, new object[] { new UnityEngine.Events.PersistentCall { target = owner, method = method, arguments = values } });
+                return current;
+            });
         }
 
         // A method returning IEnumerator runs as a coroutine of its behaviour, as Unity's animation events do.

@@ -1,5 +1,7 @@
 // The Player's reading of command words: object paths, types by simple or full name (game assembly and stand-ins),
 // member paths through struct fields and indexes (Main.Title, Items[2]), values as a scene holds them, and printing.
+// As in the Inspector, setting an index past the end of an array or list grows it (new elements are a struct's
+// default or a new serialised class instance), and a null serialised class or event on the way is made.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,7 +28,8 @@ namespace PlayerHost
             public string Path;
         }
 
-        // Words split at white space; "quoted text" stays one word (quotes kept); # outside quotes ends the line.
+        // Words split at white space; "quoted text" stays one word (quotes kept; Unquote takes them off for a path
+        // or a key); # outside quotes ends the line.
         internal static List<string> Split(string line)
         {
             List<string> words = new List<string>();
@@ -45,9 +48,16 @@ namespace PlayerHost
             return words;
         }
 
+        internal static string Unquote(string word)
+        {
+            Match quoted = Regex.Match(word, @"^""(.*)""$");
+            return quoted.Success ? Regex.Replace(quoted.Groups[1].Value, @"\\(.)", m => m.Groups[1].Value == "n" ? "\n" : m.Groups[1].Value) : word;
+        }
+
         // A scene object by path, else a prefab registered under that key.
         internal static GameObject Find(string path)
         {
+            path = Unquote(path);
             return Host.Find(path) ?? Resources.Load(path, typeof(GameObject)) as GameObject ?? throw new CommandException("no object " + path);
         }
 
@@ -137,35 +147,81 @@ namespace PlayerHost
 
         internal static void Set(Member m, string text)
         {
-            SetIn(m.Owner, m.Type, m.Path.Split('.'), 0, text);
+            Change(m, (current, type) => Convert(text, type));
         }
 
-        // Sets the member at parts[i..] under owner; a struct on the way is written back to its holder.
-        private static object SetIn(object owner, Type type, string[] parts, int i, string text)
+        // Replaces the member's value by change(its value, its type).
+        internal static void Change(Member m, Func<object, Type, object> change)
+        {
+            SetIn(m.Owner, m.Type, m.Path.Split('.'), 0, change);
+        }
+
+        // Changes the member at parts[i..] under owner; a struct on the way is written back to its holder.
+        private static object SetIn(object owner, Type type, string[] parts, int i, Func<object, Type, object> change)
         {
             MemberInfo info = FindMember(type, parts[i], owner, out int index);
             bool last = i == parts.Length - 1;
             if (index < 0 && last)
             {
-                Write(info, owner, Convert(text, ValueType(info)));
+                Write(info, owner, change(Read(info, owner), ValueType(info)));
                 return owner;
             }
-            object current = Read(info, owner) ?? throw new CommandException(info.Name + " is null");
+            object current = Read(info, owner) ?? New(ValueType(info)) ?? throw new CommandException(info.Name + " is null");
             if (index >= 0)
             {
-                object element = ElementAt(current, index, parts[i]);
-                ((IList)current)[index] = last ? Convert(text, ElementType(current.GetType()))
-                    : SetIn(element ?? throw new CommandException(parts[i] + " is null"), element.GetType(), parts, i + 1, text);
+                current = Grow(current, index);
+                Type element = ElementType(current.GetType());
+                object item = ((IList)current)[index];
+                ((IList)current)[index] = last ? change(item, element)
+                    : SetIn(item ?? throw new CommandException(parts[i] + " is null"), item.GetType(), parts, i + 1, change);
+                Write(info, owner, current);
             }
             else
             {
-                object child = SetIn(current, current.GetType(), parts, i + 1, text);
-                if (ValueType(info).IsValueType)
-                {
-                    Write(info, owner, child);
-                }
+                object child = SetIn(current, current.GetType(), parts, i + 1, change);
+                Write(info, owner, child);
             }
             return owner;
+        }
+
+        // A new serialised value as the Inspector makes it: a struct's default or a new instance, filled.
+        private static object New(Type t)
+        {
+            if (t.IsArray || typeof(IList).IsAssignableFrom(t))
+            {
+                return t.IsArray ? Array.CreateInstance(t.GetElementType(), 0) : Activator.CreateInstance(t);
+            }
+            bool serialised = t.IsValueType || t.IsDefined(typeof(SerializableAttribute), false) && !t.IsAbstract && !typeof(Object).IsAssignableFrom(t)
+                && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+            if (!serialised)
+            {
+                return null;
+            }
+            object value = Activator.CreateInstance(t, true);
+            Cloner.FillDefaults(value, 1);
+            return value;
+        }
+
+        // The array or list with at least index + 1 elements (an array grows into a new one).
+        private static object Grow(object list, int index)
+        {
+            Type element = ElementType(list.GetType()) ?? throw new CommandException(list.GetType().Name + " is not an array or list");
+            if (list is Array array && array.Length <= index)
+            {
+                Array grown = Array.CreateInstance(element, index + 1);
+                Array.Copy(array, grown, array.Length);
+                list = grown;
+            }
+            IList items = (IList)list;
+            while (!items.IsFixedSize && items.Count <= index)
+            {
+                items.Add(New(element));
+            }
+            for (int i = 0; i < items.Count; i++)
+            {
+                items[i] = items[i] ?? New(element);
+            }
+            return list;
         }
 
         private static MemberInfo FindMember(Type type, string part, object owner, out int index)
@@ -204,6 +260,10 @@ namespace PlayerHost
 
         private static void Write(MemberInfo info, object owner, object value)
         {
+            if (!ValueType(info).IsValueType && ReferenceEquals(Read(info, owner), value))
+            {
+                return;
+            }
             if (info is FieldInfo f && !f.IsLiteral)
             {
                 f.SetValue(owner, value);
@@ -245,7 +305,9 @@ namespace PlayerHost
             }
             if (element != null)
             {
-                object[] items = Regex.Split(text, @",(?=(?:[^""]*""[^""]*"")*[^""]*$)").Select(item => Convert(item, element)).ToArray();
+                // items at commas, or at spaces when an item is itself x,y[,z…] (vectors, rects)
+                string separator = NumberStruct(element) != null ? @"\s+" : @",(?=(?:[^""]*""[^""]*"")*[^""]*$)";
+                object[] items = Regex.Split(text.Trim(), separator).Where(item => item.Length > 0).Select(item => Convert(item, element)).ToArray();
                 if (t.IsArray)
                 {
                     Array array = Array.CreateInstance(element, items.Length);
@@ -261,12 +323,11 @@ namespace PlayerHost
             }
             if (text.StartsWith("@"))
             {
-                return ObjectAt(text.Substring(1), t);
+                return ObjectAt(Unquote(text.Substring(1)), t);
             }
             if (t == typeof(string) || t == typeof(object))
             {
-                Match quoted = Regex.Match(text, @"^""(.*)""$");
-                return quoted.Success ? Regex.Replace(quoted.Groups[1].Value, @"\\(.)", m => m.Groups[1].Value == "n" ? "\n" : m.Groups[1].Value) : text;
+                return Unquote(text);
             }
             if (t == typeof(bool) && (text == "true" || text == "false"))
             {
@@ -290,8 +351,7 @@ namespace PlayerHost
             }
             // x,y[,z] for a vector or colour: a constructor taking that many numbers.
             string[] parts = text.Split(',');
-            ConstructorInfo ctor = t.GetConstructors().FirstOrDefault(c => t.IsValueType && parts.Length > 1 && c.GetParameters().Length == parts.Length
-                && c.GetParameters().All(p => p.ParameterType.IsPrimitive && p.ParameterType != typeof(bool)));
+            ConstructorInfo ctor = parts.Length > 1 ? NumberStruct(t, parts.Length) : null;
             if (ctor != null)
             {
                 return ctor.Invoke(parts.Select((part, i) => Convert(part, ctor.GetParameters()[i].ParameterType)).ToArray());
@@ -306,6 +366,13 @@ namespace PlayerHost
                 }
             }
             throw new CommandException("cannot make a " + t.Name + " of " + text);
+        }
+
+        // A struct's constructor that takes only numbers (count of them, or any count above one).
+        private static ConstructorInfo NumberStruct(Type t, int count = 0)
+        {
+            return t.GetConstructors().FirstOrDefault(c => t.IsValueType && (count == 0 ? c.GetParameters().Length > 1 : c.GetParameters().Length == count)
+                && c.GetParameters().All(p => p.ParameterType.IsPrimitive && p.ParameterType != typeof(bool)));
         }
 
         private static bool TryConvert(string text, Type t, out object value)

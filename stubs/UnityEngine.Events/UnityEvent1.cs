@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Events.UnityEvent<T0>: runtime listeners with one argument (Toggle.onValueChanged).
+// Stand-in for UnityEngine.Events.UnityEvent<T0>: as UnityEvent, with one argument (Toggle.onValueChanged).
 using System;
 using System.Collections.Generic;
 
@@ -9,6 +9,8 @@ namespace UnityEngine.Events
     {
         private readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 
+        private readonly List<PersistentCall> persistentCalls = new List<PersistentCall>();
+
         public void AddListener(UnityAction<T0> call)
         {
             listeners.Add(call);
@@ -16,10 +18,16 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0)
         {
+            PersistentCall.InvokeAll(persistentCalls, new object[] { arg0 });
             foreach (UnityAction<T0> call in listeners.ToArray())
             {
                 call?.Invoke(arg0);
             }
+        }
+
+        internal void AddPersistentCall(PersistentCall call)
+        {
+            persistentCalls.Add(call);
         }
     }
 }

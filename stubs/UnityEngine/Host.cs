@@ -6,11 +6,13 @@
 //   RegisterAsset(key, obj)          a Resources path or "<bundle>/<name>"; a GameObject leaves the scene and is
 //                                    kept inactive as a prefab (Instantiate gives it its activeSelf back)
 //   SetMouse(pos, held)              Input.mousePosition and button 0; Down/Up edges show in the next frame
-//   SendMouse(go, message)           OnMouseDown/OnMouseDrag/OnMouseUp/OnMouseExit to its behaviours
+//   SendMouse(go, message)           OnMouseDown/OnMouseDrag/OnMouseUp/OnMouseExit to its behaviours; the object
+//                                    that got OnMouseDown gets OnMouseDrag each frame while the button is held
 //   SetTouches(...) / PressKey(key)  touches / a held key for the next frame only
 //   SetAcceleration(v)               Input.acceleration
 //   SendMessageToAll(message, args)  a message to every behaviour on active objects (e.g. OnApplicationFocus, true)
 //   Hit(a, b)                        the trigger (or collision) enter messages between two objects, now
+//   ActivateTogether(states)         objects of a loading scene: every activeSelf first, then Awake/OnEnable
 //   Find(path) / AllObjects          scene objects by "Root/Child" path, inactive ones included
 //   SceneName                        the active scene
 //   events SceneLoaded(name), ResetHooks; Errors (exceptions game code threw in messages and
@@ -101,6 +103,26 @@ namespace UnityEngine
             if (target != null && target.activeInHierarchy)
             {
                 EngineCore.SendToObject(target, message);
+            }
+            if (message == "OnMouseDown" || message == "OnMouseUp")
+            {
+                EngineCore.mouseTarget = message == "OnMouseDown" ? target : null;
+            }
+        }
+
+        // As a scene loads, all its objects are active before the first Awake runs; an Awake that hides another
+        // object keeps it hidden.
+        public static void ActivateTogether(IList<KeyValuePair<GameObject, bool>> states)
+        {
+            bool[] wasActive = new bool[states.Count];
+            for (int i = 0; i < states.Count; i++)
+            {
+                wasActive[i] = states[i].Key.activeInHierarchy;
+                states[i].Key.m_activeSelf = states[i].Value;
+            }
+            for (int i = 0; i < states.Count; i++)
+            {
+                EngineCore.ActiveChanged(states[i].Key, wasActive[i]);
             }
         }
 

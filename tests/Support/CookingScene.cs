@@ -196,7 +196,8 @@ public static class CookingScene
         return food;
     }
 
-    // Unity's mouse events: the collider under the pointer gets OnMouseDown; OnMouseDrag and OnMouseUp go to it.
+    // Unity's mouse events: the collider under the pointer gets OnMouseDown; OnMouseDrag (each frame while held)
+    // and OnMouseUp go to it.
     public static GameObject Press(Vector3 point)
     {
         Host.SetMouse(point, true);
@@ -207,10 +208,9 @@ public static class CookingScene
         return pressed;
     }
 
-    public static void Drag(GameObject pressed, Vector3 point)
+    public static void Drag(Vector3 point)
     {
         Host.SetMouse(point, true);
-        Host.SendMouse(pressed, "OnMouseDrag");
         Host.Frame();
     }
 

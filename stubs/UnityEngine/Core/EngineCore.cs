@@ -1,6 +1,7 @@
 // Part of the engine stand-in: the scene's objects, the frame loop and the lifecycle, as Unity runs them.
 // Awake and OnEnable run when a behaviour's object becomes active (inside AddComponent, Instantiate, SetActive);
-// Start runs before the first Update; a frame is FixedUpdate + physics (per 0.02 s of scaled time), Update,
+// Start runs before the first Update; a frame is FixedUpdate + physics (per 0.02 s of scaled time), OnMouseDrag to
+// the object pressed while the button is held, Update,
 // Invoke calls, coroutines, LateUpdate, end-of-frame coroutines, then destroys (OnDisable/OnDestroy) and a pending
 // scene load. Messages are found by reflection (private and inherited, most derived first) and cached per type;
 // one that returns IEnumerator runs as a coroutine. An exception in game code is logged and the frame goes on.
@@ -22,6 +23,8 @@ namespace UnityEngine
         internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
         internal static readonly Dictionary<string, Object> placeholders = new Dictionary<string, Object>();
         internal static string sceneName = "";
+        // The object that got OnMouseDown: OnMouseDrag each frame while the button is held, as Unity sends it.
+        internal static GameObject mouseTarget;
 
         private static readonly List<Object> destroyQueue = new List<Object>();
         private static readonly List<KeyValuePair<Object, double>> delayedDestroys = new List<KeyValuePair<Object, double>>();
@@ -106,6 +109,14 @@ namespace UnityEngine
                 }
 
                 RunStarts();
+                if (!Input.GetMouseButton(0))
+                {
+                    mouseTarget = null;
+                }
+                else if (!Input.GetMouseButtonDown(0) && mouseTarget != null && mouseTarget.activeInHierarchy)
+                {
+                    SendToObject(mouseTarget, "OnMouseDrag");
+                }
                 CallAll("Update");
                 Invokes.Run();
                 Coroutines.Run(false);
@@ -756,6 +767,7 @@ namespace UnityEngine
             asyncLoads.Clear();
             pendingScene = null;
             sceneName = "";
+            mouseTarget = null;
             mainThreadId = Environment.CurrentManagedThreadId;
             mainThreadQueue.Clear();
             inFrame = false;
