@@ -288,24 +288,24 @@ public class J13_LevelMapTests : GameTest
     [Fact]
     public void J17_LuggageCaseMovesCardsBetweenStorageAndEquippedSlots()
     {
-        // The luggage case: one storage button per card kind and two equipped slots (tag "LuggageManager").
+        // The luggage case: two storage buttons and two equipped slots (tag "LuggageManager"); the cards come
+        // from the gamedata card table at start.
         GameObject root = Make("LuggageCase");
         root.SetActive(false);
         root.tag = "LuggageManager";
         var luggage = root.AddComponent<LuggageManager>();
         Sprite empty = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
-        var card = new EffectCard { CardID = "Card_Time", Count = 2, CardSprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero) };
-        GameObject stored = Make("Card", root.transform);
-        stored.AddComponent<Image>();
-        stored.AddComponent<Button>();
-        stored.AddComponent<Animator>();
-        var storage = stored.AddComponent<Button_CardInLuggageCase>();
-        storage.buttonImage = stored.GetComponent<Image>();
-        storage.text_CardCount = Add<Text>("Count", stored.transform);
-        luggage.StorageCardList = new List<Button_CardInLuggageCase> { storage };
+        luggage.StorageCardList = new List<Button_CardInLuggageCase>();
         luggage.EquippedCardList = new List<Button_EquippedCard>();
         for (int i = 0; i < 2; i++)
         {
+            GameObject stored = Make("Card" + i, root.transform);
+            stored.AddComponent<Button>();
+            stored.AddComponent<Animator>();
+            var storage = stored.AddComponent<Button_CardInLuggageCase>();
+            storage.buttonImage = stored.AddComponent<Image>();
+            storage.text_CardCount = Add<Text>("Count", stored.transform);
+            luggage.StorageCardList.Add(storage);
             GameObject slotObj = Make("Slot" + i, root.transform);
             slotObj.AddComponent<Animator>();
             var slot = slotObj.AddComponent<Button_EquippedCard>();
@@ -315,23 +315,33 @@ public class J13_LevelMapTests : GameTest
             luggage.EquippedCardList.Add(slot);
         }
         root.SetActive(true);
-        storage.InitCurrentCardInfo(card);
         Host.Frame();
 
+        Button_CardInLuggageCase time = luggage.StorageCardList[0], money = luggage.StorageCardList[1];
         Button_EquippedCard first = luggage.EquippedCardList[0], second = luggage.EquippedCardList[1];
-        storage.BTN.onClick.Invoke();
-        storage.BTN.onClick.Invoke();
-        Assert.Same(card, first.GetCurrentCard());
-        Assert.Same(card, second.GetCurrentCard());
-        Assert.Equal(0, card.Count);
-        Assert.False(stored.activeSelf);
+        for (int i = 0; i < 2; i++)
+        {
+            Assert.Equal(GameData.EffectCardList[i].CardID, luggage.StorageCardList[i].currentCard.CardID);
+            Assert.Equal(GameData.EffectCardList[i].Count.ToString(), luggage.StorageCardList[i].text_CardCount.text);
+            Assert.NotNull(luggage.StorageCardList[i].buttonImage.sprite);
+        }
+        int timeCount = time.Count;
+        time.BTN.onClick.Invoke();
+        Assert.Same(time.currentCard, first.GetCurrentCard());
+        Assert.Equal((timeCount - 1).ToString(), time.text_CardCount.text);
 
         first.BTN.onClick.Invoke();
         Assert.Null(first.GetCurrentCard());
         Assert.Same(empty, first.cardImg.sprite);
-        Assert.True(stored.activeSelf);
-        Assert.Equal(1, storage.Count);
-        Assert.Equal("1", storage.text_CardCount.text);
+        Assert.Equal(timeCount.ToString(), time.text_CardCount.text);
+
+        money.BTN.onClick.Invoke();
+        money.BTN.onClick.Invoke();
+        time.BTN.onClick.Invoke();
+        Assert.Same(money.currentCard, first.GetCurrentCard());
+        Assert.Same(money.currentCard, second.GetCurrentCard());
+        Assert.Equal(timeCount, time.Count);
+        Assert.Equal(timeCount.ToString(), time.text_CardCount.text);
         Assert.Empty(Host.Errors);
     }
 

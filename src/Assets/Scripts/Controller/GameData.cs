@@ -61,6 +61,11 @@ public class GameData
     public static Dictionary<MiniGameCategory, MiniGameDataModel> MiniGameDictionary = new Dictionary<MiniGameCategory, MiniGameDataModel>();
 
     /// <summary>
+    /// 行李箱卡片
+    /// </summary>
+    public static List<EffectCard> EffectCardList = new List<EffectCard>();
+
+    /// <summary>
     /// 資料路徑
     /// </summary>
     private static string DataPath = Application.persistentDataPath + "/GameData/";
@@ -85,6 +90,7 @@ public class GameData
         InitMiniGameDictionary();
         InitGameTextList();
         InitAchievementCond();
+        InitEffectCardList();
 
         NowStage = 1;
     }
@@ -107,6 +113,13 @@ public class GameData
         TextAsset ta = ResourcesLoadingManager.Instance().LoadingDynaGameObject<TextAsset>(GameConfig.GameDataResource, "AchievementCond.json");
 
         AchievementCondList = JsonConvert.DeserializeObject<List<AchievementCond>>(ta.text);
+    }
+
+    private static void InitEffectCardList()
+    {
+        TextAsset ta = ResourcesLoadingManager.Instance().LoadingDynaGameObject<TextAsset>(GameConfig.GameDataResource, "EffectCard.json");
+
+        EffectCardList = JsonConvert.DeserializeObject<List<EffectCard>>(ta.text);
     }
 
     private static void InitMenuIngredient()

@@ -16,6 +16,26 @@ public class LuggageManager : MonoBehaviour
     public EffectCard CardGotoStorage { get; set; }
 
     /// <summary>
+    /// 收納區按鈕依序取得卡片表(GameData.EffectCardList)的卡片; 沒有卡片的按鈕隱藏
+    /// </summary>
+    public void Start()
+    {
+        for (int i = 0; i < StorageCardList.Count; i++)
+        {
+            if (i < GameData.EffectCardList.Count)
+            {
+                EffectCard card = (EffectCard)GameData.EffectCardList[i].Clone();
+                card.CardSprite = Resources.Load<Sprite>("Common/Sprite/ItemIcon/" + card.CardID);
+                StorageCardList[i].InitCurrentCardInfo(card);
+            }
+            else
+            {
+                StorageCardList[i].gameObject.SetActive(false);
+            }
+        }
+    }
+
+    /// <summary>
     /// 收納區的卡片放進第一個空的裝備槽; 沒有空槽時卡片退回收納區
     /// </summary>
     public void SendCardInfo_ToEquip(Button_CardInLuggageCase from)
