@@ -131,6 +131,10 @@ namespace PlayerHost
                     Need(w, 2, 2);
                     Host.Frames((int)Values.Convert(w[1], typeof(int)));
                     break;
+                case "wait":
+                    Need(w, 2, 2);
+                    Wait(Values.Number(w[1]));
+                    break;
                 case "mouse":
                     Mouse(w);
                     break;
@@ -256,6 +260,18 @@ namespace PlayerHost
                 }
             }
             return false;
+        }
+
+        // Frames of 0.02 s played at the wall clock's pace for SECONDS, as a device plays them while a worker thread
+        // or a download of the game runs.
+        private static void Wait(float seconds)
+        {
+            System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+            for (int frame = 1; clock.Elapsed.TotalSeconds < seconds && !Host.QuitRequested; frame++)
+            {
+                Host.Frame();
+                System.Threading.Thread.Sleep(Math.Max(0, frame * 20 - (int)clock.ElapsedMilliseconds));
+            }
         }
 
         private static void Mouse(List<string> w)
