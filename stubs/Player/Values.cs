@@ -1,5 +1,6 @@
-// The Player's reading of command words: object paths, types by simple or full name (game assembly and stand-ins),
-// member paths through struct fields and indexes (Main.Title, Items[2]), values as a scene holds them, and printing.
+// The Player's reading of command words: object paths (NAME[N] for the N-th of same-named children), types by
+// simple or full name (game assembly and stand-ins), member paths through struct fields and indexes (Main.Title,
+// Items[2]), values as a scene holds them, and printing.
 // As in the Inspector, setting an index past the end of an array or list grows it (new elements are a struct's
 // default or a new serialised class instance), and a null serialised class or event on the way is made.
 using System;
@@ -58,7 +59,26 @@ namespace PlayerHost
         internal static GameObject Find(string path)
         {
             path = Unquote(path);
-            return Host.Find(path) ?? Resources.Load(path, typeof(GameObject)) as GameObject ?? throw new CommandException("no object " + path);
+            return Host.Find(path) ?? Resources.Load(path, typeof(GameObject)) as GameObject ?? Nth(path) ?? throw new CommandException("no object " + path);
+        }
+
+        // A path whose part NAME[N], where no object has that name, is the N-th (from 0) of the same-named
+        // children (Instantiate's copies share a name).
+        private static GameObject Nth(string path)
+        {
+            Transform at = null;
+            foreach (string part in path.Trim('/').Split('/'))
+            {
+                Match m = Regex.Match(part, @"^(.*)\[(\d+)\]$");
+                List<Transform> level = at == null ? Host.AllObjects.Select(o => o.transform).Where(t => t.parent == null).ToList()
+                    : Enumerable.Range(0, at.childCount).Select(at.GetChild).ToList();
+                at = level.FirstOrDefault(t => t.name == part) ?? (m.Success ? level.Where(t => t.name == m.Groups[1].Value).ElementAtOrDefault(int.Parse(m.Groups[2].Value)) : null);
+                if (at == null)
+                {
+                    return null;
+                }
+            }
+            return at.gameObject;
         }
 
         // The game's types first, then the stand-ins'.
@@ -392,7 +412,7 @@ namespace PlayerHost
         // @PATH: the scene object, its Transform or its component of type t; else an asset (Resources.Load).
         private static object ObjectAt(string path, Type t)
         {
-            GameObject go = Host.Find(path);
+            GameObject go = Host.Find(path) ?? Nth(path);
             object found = go == null ? Resources.Load(path, typeof(Object).IsAssignableFrom(t) ? t : typeof(Object))
                 : t.IsInstanceOfType(go) ? go : go.components.FirstOrDefault(t.IsInstanceOfType);
             return t.IsInstanceOfType(found) ? found : throw new CommandException((go == null ? "no object or asset " + path : path + " has no component") + " of type " + t.Name);
