@@ -4,7 +4,7 @@
 // engine does), each scene change ("scene: NAME") and what `print` asks for; a wrong command prints
 // "error: line N: ..." and the next command runs. As a scene loads, objects made by `new` come alive together
 // (all active first, then Awake, OnEnable) after their fields are set: at the first command that is not
-// new/add/set/wire/pos/active/prefab. A quoted path or key may hold spaces ("Main Camera").
+// new/add/set/wire/pos/active/prefab. A quoted path, key or scene name may hold spaces ("Main Camera").
 // The exit code is 1 when a command failed.
 using System;
 using System.Collections;
@@ -172,7 +172,7 @@ namespace PlayerHost
                     break;
                 case "scene":
                     Need(w, 2, 2);
-                    SceneManager.LoadScene(w[1]);
+                    SceneManager.LoadScene(Values.Unquote(w[1]));
                     break;
                 default:
                     throw new CommandException("unknown command " + w[0]);
