@@ -325,9 +325,9 @@ namespace PlayerHost
             }
             if (element != null)
             {
-                // items at commas, or at spaces when an item is itself x,y[,z…] (vectors, rects)
+                // items at commas, or at spaces when an item is itself x,y[,z…] (vectors, rects); "" for none
                 string separator = NumberStruct(element) != null ? @"\s+" : @",(?=(?:[^""]*""[^""]*"")*[^""]*$)";
-                object[] items = Regex.Split(text.Trim(), separator).Where(item => item.Length > 0).Select(item => Convert(item, element)).ToArray();
+                object[] items = Regex.Split(text.Trim() == "\"\"" ? "" : text.Trim(), separator).Where(item => item.Length > 0).Select(item => Convert(item, element)).ToArray();
                 if (t.IsArray)
                 {
                     Array array = Array.CreateInstance(element, items.Length);
