@@ -204,21 +204,15 @@ namespace PlayerHost
             return owner;
         }
 
-        // A new serialised value as the Inspector makes it: a struct's default or a new instance, filled.
+        // A new serialised value as the Inspector makes it: the serializer's default (Cloner.NewDefault) or a
+        // struct's default, filled.
         private static object New(Type t)
         {
-            if (t.IsArray || typeof(IList).IsAssignableFrom(t))
+            object value = Cloner.NewDefault(t, 0) ?? (t.IsValueType ? Activator.CreateInstance(t) : null);
+            if (value != null)
             {
-                return t.IsArray ? Array.CreateInstance(t.GetElementType(), 0) : Activator.CreateInstance(t);
+                Cloner.FillDefaults(value, 1);
             }
-            bool serialised = t.IsValueType || t.IsDefined(typeof(SerializableAttribute), false) && !t.IsAbstract && !typeof(Object).IsAssignableFrom(t)
-                && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
-            if (!serialised)
-            {
-                return null;
-            }
-            object value = Activator.CreateInstance(t, true);
-            Cloner.FillDefaults(value, 1);
             return value;
         }
 

@@ -147,23 +147,7 @@ namespace UnityEngine
                 object value = f.GetValue(target);
                 if (value == null)
                 {
-                    if (t == typeof(string))
-                    {
-                        value = "";
-                    }
-                    else if (t.IsArray)
-                    {
-                        value = Array.CreateInstance(t.GetElementType(), 0);
-                    }
-                    else if (IsList(t))
-                    {
-                        value = Activator.CreateInstance(t);
-                    }
-                    else if (t.IsClass && depth < DefaultsDepth && IsSerializedComposite(t)
-                        && HasParameterlessConstructor(t))
-                    {
-                        value = Activator.CreateInstance(t, true);
-                    }
+                    value = NewDefault(t, depth);
                     f.SetValue(target, value);
                 }
                 if (value != null && depth < DefaultsDepth && IsSerializedComposite(t) && (t.IsClass || t.Assembly != StandIns))
@@ -175,6 +159,29 @@ namespace UnityEngine
                     }
                 }
             }
+        }
+
+        // What the serializer puts in a null serialized field: "" (string), an empty array or List<>, a new
+        // [Serializable] class instance (to be filled in turn); else null.
+        internal static object NewDefault(Type t, int depth)
+        {
+            if (t == typeof(string))
+            {
+                return "";
+            }
+            if (t.IsArray)
+            {
+                return Array.CreateInstance(t.GetElementType(), 0);
+            }
+            if (IsList(t))
+            {
+                return Activator.CreateInstance(t);
+            }
+            if (t.IsClass && depth < DefaultsDepth && IsSerializedComposite(t) && HasParameterlessConstructor(t))
+            {
+                return Activator.CreateInstance(t, true);
+            }
+            return null;
         }
 
         // A [Serializable] class or struct whose own serialized fields Unity serializes in turn.
