@@ -882,7 +882,7 @@ public class ActionManager : MonoBehaviour
             string.Format("已連續儲值{0}天", tempOut.ActivityRewardList[Count - 1].CurrentValue);
 
 
-        for (int j = 0; j < 3 && j < tempOut.ActivityRewardList[Count - 1].RewardList.Count; j++)
+        for (int j = 0; j < 3; j++)
         {
             var Path = tempOut.ActivityRewardList[Count - 1].RewardList[j].ItemID;
             if (Resources.Load<Sprite>(path(Path)))
@@ -947,7 +947,7 @@ public class ActionManager : MonoBehaviour
 
 
             CS.AddVaule.MissionInfo.text = tempOut.ActivityRewardList[i].ActivityTitle;
-            for (int j = 0; j < 3 && j < tempOut.ActivityRewardList[i].RewardList.Count; j++)
+            for (int j = 0; j < 3; j++)
             {
                 var Path = tempOut.ActivityRewardList[i].RewardList[j].ItemID;
                 if (Resources.Load<Sprite>(path(Path)))

@@ -167,11 +167,8 @@ public class CookingScoreManager : MonoBehaviour
         }
 
         var response = BearClient.POST<UpdatePlayerStageDataRequest, UpdatePlayerStageDataResponse>(request);
-        if (response != null)
-        {
-            expText.text = response.AssistantExp.ToString();
-            AssistantTempEXP = response.AssistantExp;
-        }
+        expText.text = response.AssistantExp.ToString();
+        AssistantTempEXP = response.AssistantExp;
         
 
         if (response != null && response.IsSuccess)
