@@ -200,8 +200,6 @@ public class J01_StartupAccountTests : GameTest
         else
         {
             login.GoogleLoginClick();
-            Assert.Contains("com.OBLEVIA.ChefBear.UnityGoogleLogin.Login(LoginController, OnConnected)", AndroidJavaClass.Calls);
-            Host.SendMessageToAll("OnConnected", "{\"Email\": \"bear@example.com\", \"IDToken\": \"google-id-token\"}");
         }
         Host.Frames(2);
 

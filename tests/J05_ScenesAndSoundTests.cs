@@ -129,7 +129,15 @@ public class J05_ScenesAndSoundTests : GameTest
         Assert.Equal(0.8f, sfx.volume);
 
         SoundManager.Instance.PlaySingleSound(clip);
-        SoundPlayer.Volume = 0.6f;
+        // The level map's settings slider, wired in the scene to LevelManager.SetBGMVolumnValue, moved by the user.
+        GameObject map = Make("LevelManager");
+        map.SetActive(false);
+        var manager = map.AddComponent<LevelManager>();
+        manager.ManagerObj.Slider_BGM = Add<Slider>("Slider_BGM");
+        manager.ManagerObj.Slider_BGM.onValueChanged.AddListener(value => manager.SetBGMVolumnValue());
+        manager.ManagerObj.Slider_BGM.value = 0.6f;
+        Assert.Equal(0.6f, PlayerPrefs.GetFloat("Volume"));
+        Assert.Equal(0.6f, bgm.volume);
         SceneManager.LoadScene("LevelMap");
         Host.Run(1f);
 

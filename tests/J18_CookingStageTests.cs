@@ -1,5 +1,6 @@
 using Assets.Resource.MainMenu;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 public class J18_CookingStageTests : GameTest
@@ -178,7 +179,7 @@ public class J18_CookingStageTests : GameTest
         // while the dish is dragged the lockers light up; dropping it on one keeps it there
         DragDish(food, new Vector3(-1f, -1f, 0f), release: false);
         Assert.True(locker.Enable);
-        locker.SaveFood();
+        locker.GetComponent<EventTrigger>().OnPointerEnter(new PointerEventData { position = locker.transform.position });
         Host.Frame();
         Assert.True(food == null);
         Assert.False(stage.Manager.Kitchen[kitchen].IsUse);

@@ -170,6 +170,10 @@ namespace PlayerHost
                     Need(w, 2, 3);
                     Console.WriteLine(w.Count == 2 ? Values.Describe(w[1]) : w[1] + " " + w[2] + " = " + Values.Format(Values.Get(Values.Resolve(w[1], w[2]))));
                     break;
+                case "app":
+                    Need(w, 2, 2);
+                    App(w[1]);
+                    break;
                 case "scene":
                     Need(w, 2, 2);
                     SceneManager.LoadScene(Values.Unquote(w[1]));
@@ -299,19 +303,20 @@ namespace PlayerHost
             return w.Count == 5 ? new Vector3(Values.Number(w[3]), Values.Number(w[4]), 0f) : go.transform.position;
         }
 
-        // The handlers of the object's active behaviours, as the EventSystem calls them.
+        // The handlers of the object's active behaviours, as the EventSystem calls them. The pointer entering an
+        // object keeps the button as it is (a dragged dish stays held).
         private static void Pointer(List<string> w)
         {
             Need(w, 3, 5);
-            Type[] handlers = { typeof(IPointerDownHandler), typeof(IPointerUpHandler), typeof(IPointerClickHandler), typeof(IBeginDragHandler), typeof(IDragHandler), typeof(IEndDragHandler) };
+            Type[] handlers = { typeof(IPointerEnterHandler), typeof(IPointerDownHandler), typeof(IPointerUpHandler), typeof(IPointerClickHandler), typeof(IBeginDragHandler), typeof(IDragHandler), typeof(IEndDragHandler) };
             Type handler = handlers.FirstOrDefault(h => h.Name.ToLowerInvariant() == "i" + w[1] + "handler" || h.Name.ToLowerInvariant() == "ipointer" + w[1] + "handler");
             if (handler == null)
             {
-                throw new CommandException("pointer takes down, up, click, begindrag, drag or enddrag, not " + w[1]);
+                throw new CommandException("pointer takes enter, down, up, click, begindrag, drag or enddrag, not " + w[1]);
             }
             GameObject go = Values.Find(w[2]);
             PointerEventData data = new PointerEventData { position = Where(w, go) };
-            Host.SetMouse(data.position, w[1] == "down" || w[1] == "begindrag" || w[1] == "drag");
+            Host.SetMouse(data.position, w[1] == "enter" ? Input.GetMouseButton(0) : w[1] == "down" || w[1] == "begindrag" || w[1] == "drag");
             Component[] targets = go.components.Where(c => handler.IsInstanceOfType(c) && (!(c is Behaviour b) || b.isActiveAndEnabled)).ToArray();
             if (targets.Length == 0)
             {
@@ -344,8 +349,28 @@ namespace PlayerHost
             }
         }
 
+        // The app going to the background and coming back, as Unity tells every active behaviour.
+        private static void App(string change)
+        {
+            if (change == "pause")
+            {
+                Host.SendMessageToAll("OnApplicationFocus", false);
+                Host.SendMessageToAll("OnApplicationPause", true);
+            }
+            else if (change == "resume")
+            {
+                Host.SendMessageToAll("OnApplicationPause", false);
+                Host.SendMessageToAll("OnApplicationFocus", true);
+            }
+            else
+            {
+                throw new CommandException("app takes pause or resume, not " + change);
+            }
+        }
+
         // A call wired in the scene to the event member (made when null): the target's method with its argument or,
-        // for an event with one (Toggle.onValueChanged) and no ARG, a method taking the event's value.
+        // for an event with one (Toggle.onValueChanged) and no ARG, a method taking the event's value, else one
+        // without parameters.
         private static void Wire(Values.Member ev, Values.Member target, List<string> args)
         {
             if (!(target.Owner is UnityEngine.Object owner))

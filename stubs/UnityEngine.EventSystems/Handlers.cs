@@ -1,6 +1,11 @@
 // Stand-in for the UnityEngine.EventSystems handler interfaces that the host calls on an object's behaviours.
 namespace UnityEngine.EventSystems
 {
+    public interface IPointerEnterHandler
+    {
+        void OnPointerEnter(PointerEventData eventData);
+    }
+
     public interface IPointerDownHandler
     {
         void OnPointerDown(PointerEventData eventData);

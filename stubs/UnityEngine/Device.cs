@@ -1,32 +1,25 @@
-// Stand-in for UnityEngine.AndroidJavaClass and UnityEngine.Handheld: no Android runtime; static calls are recorded so
-// that a host or test can see them (host reset clears them); a vibration does nothing.
+// Stand-in for UnityEngine.AndroidJavaClass and UnityEngine.Handheld: no Android runtime; of the Java classes only
+// the game's Google sign-in plugin is there, and it answers its Login (stubs/GoogleSignIOS); other calls do
+// nothing, and so does a vibration.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public class AndroidJavaClass : IDisposable
     {
-        private static readonly List<string> calls = new List<string>();
-
-        static AndroidJavaClass()
-        {
-            Host.ResetHooks += () => calls.Clear();
-        }
+        private readonly string className;
 
         public AndroidJavaClass(string className)
         {
-            ClassName = className;
+            this.className = className;
         }
-
-        public string ClassName { get; }
-
-        // Each CallStatic as "ClassName.method(arg1, arg2)".
-        public static IReadOnlyList<string> Calls => calls;
 
         public void CallStatic(string methodName, params object[] args)
         {
-            calls.Add(ClassName + "." + methodName + "(" + string.Join(", ", args ?? new object[0]) + ")");
+            if (className == "com.OBLEVIA.ChefBear.UnityGoogleLogin" && methodName == "Login")
+            {
+                GoogleSignIOS.SignIn((string)args[0], (string)args[1]);
+            }
         }
 
         public void Dispose()

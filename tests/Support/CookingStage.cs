@@ -1,5 +1,6 @@
 using Assets.Resource.MainMenu;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using static GameTest;
 
@@ -105,6 +106,10 @@ public class CookingStage
         var locker = go.AddComponent<UI_Lockers>();
         locker.Imager = go.AddComponent<Image>();
         locker.Imager_Child = Make("Food", go.transform).AddComponent<Image>();
+        // The locker's image keeps a dish that a finger brings onto it (Pointer Enter, wired in the scene).
+        var entry = new EventTrigger.Entry { eventID = EventTriggerType.PointerEnter };
+        entry.callback.AddListener(data => locker.SaveFood());
+        go.AddComponent<EventTrigger>().triggers.Add(entry);
         return locker;
     }
 
