@@ -278,8 +278,15 @@ namespace PlayerHost
             }
         }
 
+        // `mouse up` alone lifts the finger where it is: OnMouseUp goes to the object pressed, if it is still there.
         private static void Mouse(List<string> w)
         {
+            if (w.Count == 2 && w[1] == "up")
+            {
+                Host.SetMouse(Input.mousePosition, false);
+                Host.SendMouse(null, "OnMouseUp");
+                return;
+            }
             Need(w, 3, 5);
             int kind = Array.IndexOf(new[] { "down", "drag", "up" }, w[1]);
             if (kind < 0)

@@ -7,7 +7,8 @@
 //                                    kept inactive as a prefab (Instantiate gives it its activeSelf back)
 //   SetMouse(pos, held)              Input.mousePosition and button 0; Down/Up edges show in the next frame
 //   SendMouse(go, message)           OnMouseDown/OnMouseDrag/OnMouseUp/OnMouseExit to its behaviours; the object
-//                                    that got OnMouseDown gets OnMouseDrag each frame while the button is held
+//                                    that got OnMouseDown gets OnMouseDrag each frame while the button is held,
+//                                    and OnMouseUp when go is null
 //   SetTouches(...) / PressKey(key)  touches / a held key for the next frame only
 //   SetAcceleration(v)               Input.acceleration
 //   SendMessageToAll(message, args)  a message to every behaviour on active objects (e.g. OnApplicationFocus, true)
@@ -100,6 +101,7 @@ namespace UnityEngine
 
         public static void SendMouse(GameObject target, string message)
         {
+            target = target ?? (message == "OnMouseUp" ? EngineCore.mouseTarget : null);
             if (target != null && target.activeInHierarchy)
             {
                 EngineCore.SendToObject(target, message);
