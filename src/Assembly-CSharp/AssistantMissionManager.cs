@@ -437,6 +437,7 @@ public class AssistantMissionManager : MonoBehaviour {
 						tempEventStoreList.RemoveAll(DetectVIPOrderEvent);
 					}
 				}
+				testHandleing = false;
 				MissionHandle(currentMissionEvent.OrderType, currentMissionEvent);
 			}
 		}
