@@ -564,6 +564,10 @@ public class RoleManager : MonoBehaviour
         Send_FoodTips -= temp.Get_FoodTips_Event;
         Send_FoodTipsOver -= temp.Get_FoodTipsOver_Event;
         Send_Role_Cancel_Scale -= temp.Get_Cancel_Scale;
+        Send_SomeOnePicky -= temp.Get_Picky_Event;
+        Send_Role_KusoStart -= temp.Get_KusoStart_Event;
+        Send_Role_KusoEnd -= temp.Get_KusoEnd_02_Event;
+        Send_Role_KusoExp -= temp.Get_Exp_Shock_Event;
     }
 
     public IEnumerator DelayFunction(Action temp, float time)
