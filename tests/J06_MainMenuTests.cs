@@ -80,7 +80,7 @@ public class J06_MainMenuTests : GameTest
         Assert.All(taiwan, c => Assert.Contains(c.name.Replace("(Clone)", ""), new[] { "Scooter", "Taxi_TW", "Bus_TW" }));
         AssertDriveSide(scene, taiwan, DriveDirection.RightDrive);
         // A car with a sponsor's banner logs the banner once shown.
-        Assert.Contains(Server.Requests, r => r.Path == Server.LogHubPath && Uri.UnescapeDataString(r.Body).Contains("\"AD_ID\":\"AD_Tea\""));
+        Assert.Contains(Server.Requests, r => r.Path == Server.LogHubPath && r.Body.Contains("\"AD_ID\":\"AD_Tea\""));
 
         scene.Scroll.ChangeMenuCountry("Right");
         Host.Run(8f);

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.Networking.DownloadHandler: the received body of a UnityWebRequest, as UTF-8 text.
+// Stand-in for UnityEngine.Networking.DownloadHandler: the received body of a UnityWebRequest, as UTF-8 text;
+// DownloadHandlerBuffer keeps it in memory, as the base does.
 namespace UnityEngine.Networking
 {
     public class DownloadHandler
@@ -13,5 +14,9 @@ namespace UnityEngine.Networking
         {
             get { return System.Text.Encoding.UTF8.GetString(data); }
         }
+    }
+
+    public class DownloadHandlerBuffer : DownloadHandler
+    {
     }
 }

@@ -20,6 +20,12 @@ namespace UnityEngine.Networking
             this.body = body;
         }
 
+        public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler)
+            : this(method, url, uploadHandler.data)
+        {
+            this.downloadHandler = downloadHandler;
+        }
+
         public DownloadHandler downloadHandler { get; } = new DownloadHandler();
 
         public static UnityWebRequest Get(string uri)

@@ -2,6 +2,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using Newtonsoft.Json;
 using System;
 using System.Collections;
+using System.Text;
 using UnityEngine;
 using UnityEngine.Networking;
 
@@ -39,7 +40,7 @@ namespace Assets.Resource.Common.Script.DataAccess.AD_Log
             var data = JsonConvert.SerializeObject(logData);
 
             //產生以EventHub為通道的請求
-            var request = UnityWebRequest.Post(Url, data);
+            var request = new UnityWebRequest(Url, "POST", new DownloadHandlerBuffer(), new UploadHandlerRaw(Encoding.UTF8.GetBytes(data)));
 
             //寫Content格式
             request.SetRequestHeader("Content-Type", "application/atom+xml;type=entry;charset=utf-8");
