@@ -116,7 +116,7 @@ public class CommonAppController : MonoBehaviour
 
                     //回送連線網頁&登入失敗(Token錯誤)
                     GoogleLoginResponse GoogleResult = googleResultEnumerator.Current;
-                    if (GoogleResult.IsSuccess == false)
+                    if (GoogleResult == null || GoogleResult.IsSuccess == false)
                     {
                         ToolFunction.LoadingPaw_Close();
                         ReturnStartScene();
@@ -133,7 +133,7 @@ public class CommonAppController : MonoBehaviour
 
                     //回送連線網頁&登入失敗(Token錯誤)
                     FacebookLoginResponse FBResult = facebookResultEnumerator.Current;
-                    if (FBResult.IsSuccess == false)
+                    if (FBResult == null || FBResult.IsSuccess == false)
                     {
                         ToolFunction.LoadingPaw_Close();
                         ReturnStartScene();
