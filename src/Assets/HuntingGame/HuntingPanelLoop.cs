@@ -16,6 +16,8 @@ public class HuntingPanelLoop : MonoBehaviour {
 
     private FaintDetector faintDetector;
     private float delayTime;
+    private float savedRollSpeed;
+    private int stopCount;
 
     // Use this for initialization
     void Start ()
@@ -67,9 +69,15 @@ public class HuntingPanelLoop : MonoBehaviour {
 
     public IEnumerator StopMapMove()
     {
-        float temp = rollSpeed;
+        if (stopCount++ == 0)
+        {
+            savedRollSpeed = rollSpeed;
+        }
         rollSpeed = 0;
         yield return new WaitForSeconds(delayTime);
-        rollSpeed = temp;
+        if (--stopCount == 0)
+        {
+            rollSpeed = savedRollSpeed;
+        }
     }
 }
