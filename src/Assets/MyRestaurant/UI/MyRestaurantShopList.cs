@@ -373,7 +373,7 @@ public class MyRestaurantShopList : MonoBehaviour {
         ClearPanel();
         UnitySingleton<PlayerData>.Instance.GetPlayerInfo();
         if (UnitySingleton<PlayerData>.Instance.Player_Money != null&&
-            UnitySingleton<PlayerData>.Instance.Player_Money >= TotalPrice)
+            UnitySingleton<PlayerData>.Instance.Player_Money >= TotalPrice - TotalDiscount)
         {
             ShoppingCart.PayButton.interactable = true;
         }
@@ -422,6 +422,7 @@ public class MyRestaurantShopList : MonoBehaviour {
     {
         HaveCoupon = false;
         Times_WatchAD = 1;
+        SetPayButton();
     }
     public void CountCoupon()
     {
