@@ -296,6 +296,19 @@ public class LevelManager : MonoBehaviour
                     }
                 }
             }
+            else
+            {
+                foreach (KeyValuePair<int, Stage> item in GameData.StagesDictionary)
+                {
+                    if (item.Value.Area.Equals(CountryArea))
+                    {
+                        LevelData Level = SetLevelData(item.Key);
+                        Level.LevelStar = item.Value.Star;
+                        Level.Open = item.Value.Open;
+                        levelData.Add(Level);
+                    }
+                }
+            }
 
 
 
