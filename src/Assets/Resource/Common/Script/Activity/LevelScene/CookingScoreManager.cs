@@ -167,8 +167,11 @@ public class CookingScoreManager : MonoBehaviour
         }
 
         var response = BearClient.POST<UpdatePlayerStageDataRequest, UpdatePlayerStageDataResponse>(request);
-        expText.text = response.AssistantExp.ToString();
-        AssistantTempEXP = response.AssistantExp;
+        if (response != null)
+        {
+            expText.text = response.AssistantExp.ToString();
+            AssistantTempEXP = response.AssistantExp;
+        }
         
 
         if (response != null && response.IsSuccess)
