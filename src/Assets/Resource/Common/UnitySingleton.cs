@@ -28,7 +28,7 @@ public class UnitySingleton<T> : MonoBehaviour where T : Component {
         {
             _instance = this as T;
         }
-        else
+        else if (_instance != this)
         {
             Destroy(gameObject);
         }
