@@ -907,6 +907,45 @@ public class J48_MyRestaurantTests : GameTest
         Assert.Contains(Host.AllObjects, o => o != null && o.name == "Money_CoinFX(Clone)");
         Assert.Empty(Host.Errors);
     }
+
+    // A plate filled with five of one dish is still uploaded and timed when the store opens.
+    [Fact]
+    public void J53_APlateOfFiveIsUploadedWhenTheStoreOpens()
+    {
+        Inner inner = BuildInner();
+        Wake();
+        Host.Frames(3);
+        MyRestaurantInnerManager manager = inner.Manager;
+        MyRestaurantInnerFoodPlate plate = inner.Plates[1];
+        manager.UiObj.StoreOpen.isOn = false;
+        manager.UiObj.StoreOff.isOn = true;
+        Host.Frame();
+        RecipeNotepadController._CurrentRecipeIDList = new List<string> { "Sushi" };
+        Vector3 onPlate = plate.transform.position + new Vector3(0, 0.3f, 0);
+        for (int n = 0; n < 5; n++)
+        {
+            plate.PlateFoodBtn.onClick.Invoke();
+            manager.Close_FoodMenu();
+            Host.Frame();
+            Serve_Action dish = manager.kitchen.Create_Pos.GetComponentInChildren<Serve_Action>();
+            Host.SetMouse(dish.transform.position, true);
+            Host.SendMouse(dish.gameObject, "OnMouseDown");
+            for (int i = 0; i < 10; i++)
+            {
+                CookingScene.Drag(onPlate);
+            }
+            CookingScene.Release(dish.gameObject, onPlate);
+        }
+        Assert.Equal(5, plate.PlateInfo.Qty);
+
+        Answer("GetRestaurantTableFood", "{ \"RestaurantTableFoodList\": [ " + Table(1, "Sushi", 5, new DateTime(2030, 1, 1)) + " ] }");
+        manager.UiObj.StoreOff.isOn = false;
+        manager.UiObj.StoreOpen.isOn = true;
+        Host.Frame();
+        Assert.Contains("\"QtyList\":[5]", Sent("AddFoodToRestaurantTable").Last());
+        Assert.Equal(3, plate.UIStage);
+        Assert.Equal(new DateTime(2030, 1, 1), plate.SellOutTime);
+    }
 }
 
 // The persistent calls of a restaurant customer's stages, as its prefab holds them.

@@ -360,7 +360,7 @@ public class MyRestaurantInnerFoodPlate : MonoBehaviour
 
                     if (this.Qty.Equals(4)) {
                         this.IsLock = true;
-                        this.UIStage = 3;
+                        this.UIStage = 1;
                     }
                     else {
                         this.UIStage = 1;
