@@ -163,7 +163,14 @@ public class DecorationSpace : MonoBehaviour
 
         if (DecorationDataOnSpace != null)
         {
-            MoveDecorationData(ref DecorationDataOnSpace, ref DecorationDataOnRemove);
+            if (DecorationDataOnRemove == null)
+            {
+                MoveDecorationData(ref DecorationDataOnSpace, ref DecorationDataOnRemove);
+            }
+            else
+            {
+                DecorationDataOnSpace = null;
+            }
         }
 
         DecorationDataOnTry = temp;
