@@ -83,6 +83,7 @@ public class FriendRestaurantController : MonoBehaviour
                 return;
             }
 
+            Main.NoFriendsImage.gameObject.SetActive(false);
             ToolFunction.LoadingPaw_Open();
 
             ItemControllerLimitedArray[type].Max = UnitySingleton<PlayerData>.Instance.FriendData.Data_Restaurant.Count;
