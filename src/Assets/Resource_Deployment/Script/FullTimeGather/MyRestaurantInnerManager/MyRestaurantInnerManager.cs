@@ -394,7 +394,8 @@ public class MyRestaurantInnerManager : MonoBehaviour
         //抓取最新的食材資料
         var ReqData = new GetIngredientDataRequest();
         var RspData = Assets.Resource.Common.Script.DataAccess.BearClient.BearClient.POST<GetIngredientDataRequest, GetIngredientDataResponse>(ReqData);
-        UnitySingleton<PlayerData>.Instance.data_Ingredient = RspData.IngredientList;
+        if (RspData != null && RspData.IsSuccess)
+            UnitySingleton<PlayerData>.Instance.data_Ingredient = RspData.IngredientList;
 
         //料理想要的食材
         string TargetRecipeID = RecipeNotepadController._CurrentRecipeIDList[0];
