@@ -212,6 +212,21 @@ public class J01_StartupAccountTests : GameTest
         Assert.Empty(Host.Errors);
     }
 
+    // A Google log-in that the server refuses is a failure: nothing is kept and no name is asked for.
+    [Fact]
+    public void J03_ARefusedGoogleLoginShowsTheFailureAndKeepsNothing()
+    {
+        LocalBearClient.Delete(new LocalBearClientLoginData());
+        Answer("GoogleLogin", "{\"IsSuccess\": false}");
+        (CharacterChooseController choose, LoginController login) = MakeChooseScene();
+        login.GoogleLoginClick();
+        Host.Frames(2);
+
+        Assert.Null(KeptLogin());
+        Assert.False(choose.namePanel.activeSelf);
+        Assert.True(choose.loginFailedText.activeSelf);
+    }
+
     [Fact]
     public void J03_LogoutForgetsTheLoginAndReturnsToChooseCharacter()
     {

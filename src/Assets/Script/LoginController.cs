@@ -326,6 +326,10 @@ public class LoginController : UnitySingleton<LoginController>
                     SceneManager.LoadScene("Loading");
                 }
             }
+            else if (!facebookLoginResponse.IsSuccess)
+            {
+                characterChooseController.TurnOnLoginFailedText();
+            }
             else
             {
                 LocalBearClientLoginData localBearClientLoginData = LocalBearClient.Read(new LocalBearClientLoginData());
@@ -514,6 +518,10 @@ public class LoginController : UnitySingleton<LoginController>
                     Loading.NextScene = "MainMenu";
                     SceneManager.LoadScene("Loading");
                 }
+            }
+            else if (!googleLoginResponse.IsSuccess)
+            {
+                characterChooseController.TurnOnLoginFailedText();
             }
             else
             {
