@@ -463,6 +463,12 @@ public class J48_MyRestaurantTests : GameTest
         Assert.StartsWith(days + ":", ranking.DownCountTime.text);
         Assert.True(ranking.GetButton.interactable);
 
+        // reopening the panel fetches again and replaces the rows instead of adding to them
+        ranking.gameObject.SetActive(false);
+        ranking.gameObject.SetActive(true);
+        Host.Frame();
+        Assert.Equal(3, ranking.ItemCollecion.GetComponentsInChildren<RankingItem>().Length);
+
         ranking.GetGiftAsync();
         Host.Frame();
         Assert.Contains("\"ActivityID\":200", Sent("ReceiveRestaurantRankReward").Single());

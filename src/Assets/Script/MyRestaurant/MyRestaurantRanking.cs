@@ -23,6 +23,7 @@ public class MyRestaurantRanking : MonoBehaviour
 
     public List<RestaurantRankData> RankingData = new List<RestaurantRankData>();
     private List<RewardData> GiftList = new List<RewardData>();
+    private List<GameObject> RankItemObjects = new List<GameObject>();
 
     public void OnEnable()
     {
@@ -73,9 +74,17 @@ public class MyRestaurantRanking : MonoBehaviour
 
             FinishDate = res.SettleTime;
 
+            foreach (var oldObj in RankItemObjects)
+            {
+                if (oldObj != null)
+                    Destroy(oldObj);
+            }
+            RankItemObjects.Clear();
+
             foreach (var item in res.RestaurantRankDataList)
             {
                 var obj = Instantiate(Scoreitem, Vector2.zero, Quaternion.identity);
+                RankItemObjects.Add(obj);
                 obj.transform.SetParent(ItemCollecion.transform, false);
                 if( item.Rank ==  res.MemberRank)
                     obj.GetComponent<RankingItem>().SetInfomation(item.Headshot, item.Nickname, item.Rank, item.LikeCount,item.MakeFoodCount,item.Score, true);
