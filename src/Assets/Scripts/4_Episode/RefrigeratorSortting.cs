@@ -621,6 +621,20 @@ public class RefrigeratorSortting : MonoBehaviour
         {
             Destroy(ExtendButtonObj);
         }
+        foreach (IngredientButton ib in StockIngredient)
+        {
+            if (ib != null)
+            {
+                Destroy(ib.transform.parent.gameObject);
+            }
+        }
+        foreach (MenuIngredientButton mib in StockMenuIngredient)
+        {
+            if (mib != null)
+            {
+                Destroy(mib.gameObject);
+            }
+        }
         BoardList.Clear();
         MenuBoardList.Clear();
         StockIngredient.Clear();
