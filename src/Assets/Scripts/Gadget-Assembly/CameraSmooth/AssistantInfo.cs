@@ -123,6 +123,12 @@ public class AssistantInfo : MonoBehaviour
         RefreshTeaInfo(this, EventArgs.Empty);
     }
 
+    private void OnDestroy()
+    {
+        UnitySingleton<PlayerData>.Instance.OnVIPMealDataChange -= RefreshVIPMealInfo; //取消訂閱VIP餐點資料更動事件
+        UnitySingleton<PlayerData>.Instance.OnTeaDataChange -= RefreshTeaInfo; //取消訂閱茶水資料更動事件
+    }
+
     public void OpenInfo()
     {
         ButtonStatus = true; //按鈕轉開啟狀態
