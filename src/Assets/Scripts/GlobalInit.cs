@@ -85,7 +85,7 @@ namespace Assets.Scripts
             HeadSpriteDictionary.Add(RoleHeadCategory.Zebra.ToString(), GetHeadSpriteGroup(RoleHeadCategory.Zebra));
             HeadSpriteDictionary.Add(RoleHeadCategory.Lizard.ToString(), GetHeadSpriteGroup(RoleHeadCategory.Lizard));
             HeadSpriteDictionary.Add(RoleHeadCategory.Giraffe.ToString(), GetHeadSpriteGroup(RoleHeadCategory.Giraffe));
-            HeadSpriteDictionary.Add(RoleHeadCategory.Kangaroo.ToString(), GetHeadSpriteGroup(RoleHeadCategory.Giraffe));
+            HeadSpriteDictionary.Add(RoleHeadCategory.Kangaroo.ToString(), GetHeadSpriteGroup(RoleHeadCategory.Kangaroo));
             HeadSpriteDictionary.Add(RoleHeadCategory.Elephant.ToString(), GetHeadSpriteGroup(RoleHeadCategory.Elephant));
             HeadSpriteDictionary.Add(RoleHeadCategory.Crocodile.ToString(), GetHeadSpriteGroup(RoleHeadCategory.Crocodile));
             HeadSpriteDictionary.Add(RoleHeadCategory.Rhinoceros.ToString(), GetHeadSpriteGroup(RoleHeadCategory.Rhinoceros));
