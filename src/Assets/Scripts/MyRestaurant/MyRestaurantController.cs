@@ -240,6 +240,10 @@ public class MyRestaurantController : MonoBehaviour
         ToolFunction.LoadingPaw_Close();
         if (setRestaurantActiveResponse.Current.IsSuccess)
         {
+            foreach (var restaurant in UnitySingleton<MyRestaurantDataLoader>.Instance.MyRestaurantList)
+            {
+                restaurant.IsUsing = false;
+            }
             CurrentRestaurant.IsUsing = true;
             RestaurantItems.IsActiveObj.SetActive(true);
             RestaurantItems.ButtonActive.interactable = false;
