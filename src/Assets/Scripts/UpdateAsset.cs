@@ -56,6 +56,7 @@ public class UpdateAsset : MonoBehaviour
     private bool IsFileDownloading;
     private string FileDownloadingName;
     private int loadProgress;
+    private bool DownloadFailed;
 
 
 
@@ -159,10 +160,19 @@ public class UpdateAsset : MonoBehaviour
         {
             return;
         }
+        string path = LOCAL_RES_PATH + fileName;
+        string root = Path.GetFullPath(LOCAL_RES_PATH);
+        if (!root.EndsWith(Path.DirectorySeparatorChar.ToString()))
+        {
+            root += Path.DirectorySeparatorChar;
+        }
+        if (!Path.GetFullPath(path).StartsWith(root, StringComparison.Ordinal))
+        {
+            return;
+        }
         FileDownloadingName = fileName;
         IsFileDownloading = true;
 
-        string path = LOCAL_RES_PATH + fileName;
         if (!Directory.Exists(path))
         {
             Directory.CreateDirectory(Path.GetDirectoryName(path));
@@ -207,6 +217,10 @@ public class UpdateAsset : MonoBehaviour
     }
     void Completed(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
     {
+        if (e.Error != null || e.Cancelled)
+        {
+            DownloadFailed = true;
+        }
         IsFileDownloading = false;
    
 
@@ -267,6 +281,14 @@ public class UpdateAsset : MonoBehaviour
         while (IsFileDownloading)
         {
             Thread.Sleep(500);
+        }
+        if (DownloadFailed)
+        {
+            UnityMainThreadDispatcher.Instance().Enqueue(new Action(() =>
+            {
+                SceneManager.LoadScene("UpdateAsset");
+            }));
+            return;
         }
         UpdateLocalVersionFile();
         DisplayProgress(100);
