@@ -14,7 +14,8 @@ public class SpriteLayoutTools : MonoBehaviour
     {
         ChildCountActive();
         Vector3 Gap = SidePos_Right - SidePos_Left;
-        Gap = Gap / (Count_Active - 1);
+        if (Count_Active > 1)
+            Gap = Gap / (Count_Active - 1);
         for (int i = 0; i < Count_Active; i++)
         {
             ChildObj[i].transform.localPosition = SidePos_Left + (Gap * i);
