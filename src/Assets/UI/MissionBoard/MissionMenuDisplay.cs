@@ -53,6 +53,7 @@ public class MissionMenuDisplay : MonoBehaviour
         Debug.Log(assistantData.ActiveAssistant.AssistantID);
         AssistantHead.sprite = Resources.Load<Sprite>("LevelMap/Sprite/BlackBoard/"+ UnitySingleton<PlayerData>.Instance.Data_Assistant.ActiveAssistant.AssistantID);
         stageIndex = (int)LevelManager.PlayerSelectLevel;
+        starCount = 0;
         if (LevelManager.instance.levelData.Count > stageIndex - 1)
         {
             starCount = LevelManager.instance.levelData[stageIndex - 1].LevelStar;
