@@ -600,6 +600,18 @@ public class J42_StoreFridgeTests : GameTest
         Assert.All(sort.TypeToggleObjs, c => Assert.True(c.activeSelf));
     }
 
+    // A recipe answer without its list still ends the refresh and runs the queued callback.
+    [Fact]
+    public void J46_ARecipeRefreshWithoutAListStillRunsItsCallback()
+    {
+        Answer("GetRecipeData", "{}");
+        bool ran = false;
+        UnitySingleton<PlayerData>.Instance.RefreshRecipeDataAsync(() => ran = true);
+        Host.Frames(2);
+        Assert.True(ran);
+        Assert.Equal(0, UnitySingleton<PlayerData>.Instance.TransportingMissionCount);
+    }
+
     // ---------- J47 recipe notepad ----------
 
     static GameObject Content(string name, Transform parent)

@@ -357,7 +357,10 @@ public class PlayerData : UnitySingleton<PlayerData>
         TransportingMissionCount += 1;
         yield return temp;
         ToolFunction.LoadingPaw_Close();
-        IngredientOverflow = temp.Current.IsOverflow;
+        if (temp.Current != null)
+        {
+            IngredientOverflow = temp.Current.IsOverflow;
+        }
         if (act != null)
         {
             DelegateSpace += act;
@@ -393,12 +396,15 @@ public class PlayerData : UnitySingleton<PlayerData>
         TransportingMissionCount += 1;
         yield return temp;
 
-        data_Recipe = temp.Current.RecipeList;
-        dic_Recipe.Clear();
-
-        foreach (RecipeData data in temp.Current.RecipeList)
+        if (temp.Current != null && temp.Current.RecipeList != null)
         {
-            dic_Recipe.Add(data.RecipeID, data);
+            data_Recipe = temp.Current.RecipeList;
+            dic_Recipe.Clear();
+
+            foreach (RecipeData data in temp.Current.RecipeList)
+            {
+                dic_Recipe.Add(data.RecipeID, data);
+            }
         }
 
         ToolFunction.LoadingPaw_Close();
@@ -438,12 +444,15 @@ public class PlayerData : UnitySingleton<PlayerData>
         TransportingMissionCount += 1;
         yield return temp;
 
-        data_Kitchenware = temp.Current.KitchenwareDataList;
-        dic_Kitchenware.Clear();
-
-        foreach (KitchenwareData data in temp.Current.KitchenwareDataList)
+        if (temp.Current != null && temp.Current.KitchenwareDataList != null)
         {
-            dic_Kitchenware.Add(data.Type.ToString(), data);
+            data_Kitchenware = temp.Current.KitchenwareDataList;
+            dic_Kitchenware.Clear();
+
+            foreach (KitchenwareData data in temp.Current.KitchenwareDataList)
+            {
+                dic_Kitchenware.Add(data.Type.ToString(), data);
+            }
         }
 
         ToolFunction.LoadingPaw_Close();
@@ -1219,12 +1228,15 @@ public class PlayerData : UnitySingleton<PlayerData>
         yield return temp;
         ToolFunction.LoadingPaw_Close();
 
-        Data_Ingredient = temp.Current.IngredientList;
-        Dic_Ingredient.Clear();
-
-        foreach (IngredientData data in temp.Current.IngredientList)
+        if (temp.Current != null && temp.Current.IngredientList != null)
         {
-            Dic_Ingredient.Add(data.IngredientID, data);
+            Data_Ingredient = temp.Current.IngredientList;
+            Dic_Ingredient.Clear();
+
+            foreach (IngredientData data in temp.Current.IngredientList)
+            {
+                Dic_Ingredient.Add(data.IngredientID, data);
+            }
         }
 
         if (act != null)
@@ -1319,14 +1331,17 @@ public class PlayerData : UnitySingleton<PlayerData>
         yield return temp;
         ToolFunction.LoadingPaw_Close();
 
-        Data_IngredientPrice = temp.Current.IngredientList;
-        dic_IngredientPrice.Clear();
-
-        foreach (IngredientPriceData data in temp.Current.IngredientList)
+        if (temp.Current != null && temp.Current.IngredientList != null)
         {
-            if (!dic_IngredientPrice.ContainsKey(data.IngredientID))
+            Data_IngredientPrice = temp.Current.IngredientList;
+            dic_IngredientPrice.Clear();
+
+            foreach (IngredientPriceData data in temp.Current.IngredientList)
             {
-                dic_IngredientPrice.Add(data.IngredientID, data);
+                if (!dic_IngredientPrice.ContainsKey(data.IngredientID))
+                {
+                    dic_IngredientPrice.Add(data.IngredientID, data);
+                }
             }
         }
 
