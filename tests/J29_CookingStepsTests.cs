@@ -287,6 +287,23 @@ public class J29_CookingStepsTests : GameTest
         Assert.Equal(1f, spread.CurrentAction);
     }
 
+    // From the vertical with four pieces the last sector starts at 360°, taken as 0°: a tap at 45° counts there.
+    [Fact]
+    public void ATapInTheFirstQuadrantCountsWhenAVerticalSectorStartsAt360Degrees()
+    {
+        CookingScene.MainCamera();
+        var food = CookingScene.Dish(2);
+        var spread = SpreadStep(food, SplitType.radialPattern, 4);
+        spread.radialType = RadialCutType.fromVerticle;
+        CookingScene.Open(food);
+        Host.Frame();
+
+        float rad = 45f * Mathf.Deg2Rad;
+        Tap(new Vector3(1.5f * Mathf.Cos(rad), 1.5f * Mathf.Sin(rad), 0f));
+
+        Assert.Equal(1f, spread.CurrentAction);
+    }
+
     // The grid pattern: each cell takes its taps; taps off the dough count nothing.
     [Fact]
     public void GridSpreadEndsWhenEveryCellIsDone()

@@ -141,7 +141,7 @@ public class Spread_Action : Food_Action {
 
                     angles[i] = 90 + i * eachPieceAngle;
 
-                    if (angles[i] > 360) {
+                    if (angles[i] >= 360) {
 
                         angles[i] -= 360;
 
