@@ -54,6 +54,8 @@ public class SQLiteDAO : MonoBehaviour
 
 			//建立表格
 			InitSqliteScript();
+			if (!SQLiteScript.Init.ContainsKey("CreateSQLiteConfig") || !SQLiteScript.Runtime.ContainsKey("DeleteSQLiteConfigTable"))
+				File.Delete(AppDBPath);
 		}
 		else
 		{
@@ -148,6 +150,9 @@ public class SQLiteDAO : MonoBehaviour
 				SQLiteScript.Runtime[ele.Name.Trim()] = ele.Value.Trim();
 			}
 		}
+
+		if (!SQLiteScript.Init.ContainsKey("CreateSQLiteConfig") || !SQLiteScript.Runtime.ContainsKey("DeleteSQLiteConfigTable"))
+			return;
 
 		//  3. 初始化配置数据库
 		CommandString = SQLiteScript.Init["CreateSQLiteConfig"];
