@@ -540,6 +540,7 @@ public class ActionManager : MonoBehaviour
         if (CheckListInfo != null)
         {
             Debug.LogFormat(">>> 已有「{0}」資料",ManagerType.ToString()); 
+            UpdateCheckListInfo();
             
             tempCount = CheckListInfo.ActivityRewardList.Count;
             //移除子物件
@@ -796,7 +797,6 @@ public class ActionManager : MonoBehaviour
          */
         UnityAction Get = new UnityAction(delegate
         {
-            HintFrame.InstantiateFrame(HintFrameType.Normal, "TM_Hint", "TM_CheckGet", "TM_OK");
             ReceiveActivityFriendshipRewardRequest Send =
                 new ReceiveActivityFriendshipRewardRequest();
 
@@ -804,6 +804,15 @@ public class ActionManager : MonoBehaviour
 
             ReceiveActivityFriendshipRewardResponse OutPut =
                 BearClient.POST<ReceiveActivityFriendshipRewardRequest, ReceiveActivityFriendshipRewardResponse>(Send);
+            if (OutPut.IsSuccess)
+            {
+                HintFrame.InstantiateFrame(HintFrameType.Normal, "TM_Hint", "TM_CheckGet", "TM_OK");
+                Out.FriendQuest.button.interactable = false;
+            }
+            else
+            {
+                HintFrame.InstantiateFrame(HintFrameType.Normal, "TM_Hint", "TM_CheckGet_Fail", "TM_OK");
+            }
         });
 
         Out.FriendQuest.button.onClick.RemoveAllListeners();
