@@ -40,7 +40,9 @@ public class ScrollText : MonoBehaviour
 			}
 			else
 			{
-				ScrollBar.value = 0.5f;
+				CanLoop = false;
+				TextPro.rectTransform.pivot = new Vector2((int)TextAlignment * 0.5f, 0.5f);
+				ScrollBar.value = (int)TextAlignment * 0.5f;
 
 			}
 		}
