@@ -64,7 +64,7 @@ public class TimerFunc : MonoBehaviour
 		}
 		StartTime = TimeNow = StartTimeNumber + 1;
 		EndTime = EndTimeNumber;
-		StartCoroutine(startTiming());
+		StartCoroutine("startTiming");
 	}
 
 	public void Decreasing(int StartTimeNumber, int EndTimeNumber, object _Params = null)
@@ -79,7 +79,7 @@ public class TimerFunc : MonoBehaviour
 		}
 		StartTime = TimeNow = StartTimeNumber;
 		EndTime = EndTimeNumber;
-		StartCoroutine(startTiming());
+		StartCoroutine("startTiming");
 	}
 
 	public void TimeAdd(int TimeNumber)
