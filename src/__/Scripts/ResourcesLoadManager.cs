@@ -59,6 +59,8 @@ public class ResourcesLoadingManager
         else
         {
             pigAssetBundle = AssetBundle.LoadFromFile(NewPath);
+            if (pigAssetBundle == null)
+                return null;
             AssetBundleDic[Path] = pigAssetBundle;
         }
 
