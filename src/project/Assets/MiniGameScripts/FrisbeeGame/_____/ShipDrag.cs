@@ -8,7 +8,9 @@ public class ShipDrag : MonoBehaviour
         get
         {
             if (instance == null)
-                instance = new ShipDrag();
+                instance = FindObjectOfType<ShipDrag>();
+            if (instance == null)
+                instance = new GameObject(typeof(ShipDrag).Name).AddComponent<ShipDrag>();
             return instance;
         }
     }
