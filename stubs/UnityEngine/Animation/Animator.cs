@@ -53,6 +53,17 @@ namespace UnityEngine
             return new AnimatorStateInfo(state, 0f);
         }
 
+        // No transition runs: a state played is current at once, and there is no next state.
+        public bool IsInTransition(int layerIndex)
+        {
+            return false;
+        }
+
+        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex)
+        {
+            return new AnimatorStateInfo("", 0f);
+        }
+
         // For the host and tests: a parameter's value (a set trigger reads true), or null when never set.
         internal object Parameter(string name)
         {

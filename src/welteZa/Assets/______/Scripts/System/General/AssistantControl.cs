@@ -298,7 +298,15 @@ public class AssistantControl : MonoBehaviour {
 
 
         assistantAnimCTRL.ActionSet_Trigger_GiveItem();
-        stateinfo = assistandAnimatorController.GetCurrentAnimatorStateInfo(0);
+        yield return null;
+        if (assistandAnimatorController.IsInTransition(0))
+        {
+            stateinfo = assistandAnimatorController.GetNextAnimatorStateInfo(0);
+        }
+        else
+        {
+            stateinfo = assistandAnimatorController.GetCurrentAnimatorStateInfo(0);
+        }
 
         yield return new WaitForSeconds(stateinfo.length);
         isWaiting = true;
@@ -751,6 +759,14 @@ public class AssistantControl : MonoBehaviour {
             case AssistantItem.None:
                 takeThing = 0;
                 assistantAnimCTRL.ActionSet_Int_TakingItem(takeThing);
+                if (EnergyValue <= 6 || takeThing == 4)
+                {
+                    ChangeSpeed(12);
+                }
+                else
+                {
+                    ChangeSpeed(17);
+                }
                 break;
             case AssistantItem.Water:
                 takeThing = 1;
