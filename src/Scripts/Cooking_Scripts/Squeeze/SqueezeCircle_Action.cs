@@ -99,15 +99,15 @@ public class SqueezeCircle_Action : Food_Action
         this.preStart = this.preStart.normalized;
          MyTouchPos = this.Bear.transform.position - this.CheckPoint_Center.transform.position;
         MyTouchPos = MyTouchPos.normalized;
-        float num = Mathf.Acos(Vector3.Dot(this.preStart, this.MyTouchPos)) * 57.29578f;
+        float touchDegree = Mathf.Acos(Vector3.Dot(this.preStart, this.MyTouchPos)) * Mathf.Rad2Deg;
         if (this.degreeAdd)
         {
-            this.Saucedegree = 180f + (180f - num);
+            this.Saucedegree = 180f + (180f - touchDegree);
         }
         else if (!this.degreeAdd)
         {
 
-            this.Saucedegree = num;
+            this.Saucedegree = touchDegree;
             
         }
 
@@ -118,19 +118,19 @@ public class SqueezeCircle_Action : Food_Action
 
         Vector2 targetPoint = new Vector2((this.CheckPointList[Mathf.Clamp((int)this.CurrentAction - 1, 0, this.CheckPointList.Count - 1)].transform.position.x - this.CheckPoint_Center.transform.position.x), this.CheckPointList[Mathf.Clamp((int)this.CurrentAction - 1, 0, this.CheckPointList.Count - 1)].transform.position.y - this.CheckPoint_Center.transform.position.y);
         targetPoint.Normalize();
-        float num2 = Mathf.Acos(Vector3.Dot(this.preStart, targetPoint)) * 57.29578f;
+        float lastPointDegree = Mathf.Acos(Vector3.Dot(this.preStart, targetPoint)) * Mathf.Rad2Deg;
         if (this.degreeAdd)
         {
-            num2 = 180f + (180f - num2);
+            lastPointDegree = 180f + (180f - lastPointDegree);
         }
         Vector2 targetPoint2 = new Vector2((this.CheckPointList[Mathf.Clamp((int)this.CurrentAction, 0, this.CheckPointList.Count - 1)].transform.position.x - this.CheckPoint_Center.transform.position.x), this.CheckPointList[Mathf.Clamp((int)this.CurrentAction, 0, this.CheckPointList.Count - 1)].transform.position.y - this.CheckPoint_Center.transform.position.y);
         targetPoint2.Normalize();
-        float num3 = Mathf.Acos(Vector3.Dot(this.preStart, targetPoint2)) * 57.29578f;
+        float nextPointDegree = Mathf.Acos(Vector3.Dot(this.preStart, targetPoint2)) * Mathf.Rad2Deg;
         if (this.degreeAdd)
         {
-            num3 = 180f + (180f - num3);
+            nextPointDegree = 180f + (180f - nextPointDegree);
         }
-        this.SauceBar.fillAmount = Mathf.Clamp(this.Saucedegree, num2, num3) / 360f;
+        this.SauceBar.fillAmount = Mathf.Clamp(this.Saucedegree, lastPointDegree, nextPointDegree) / 360f;
     }
 
     private void OnMouseDown()
