@@ -824,6 +824,19 @@ public class J48_MyRestaurantTests : GameTest
         return "{ \"TableID\": " + table + ", \"RecipeID\": \"" + recipe + "\", \"Qty\": " + qty + ", \"SellOutTime\": \"" + sellOut.ToString("yyyy-MM-ddTHH:mm:ss") + "\" }";
     }
 
+    // The finger drags the cooked dish from the kitchen onto the plate and lets go there.
+    private static void ServeOnto(Serve_Action dish, MyRestaurantInnerFoodPlate plate)
+    {
+        Vector3 onPlate = plate.transform.position + new Vector3(0, 0.3f, 0);
+        Host.SetMouse(dish.transform.position, true);
+        Host.SendMouse(dish.gameObject, "OnMouseDown");
+        for (int i = 0; i < 10; i++)
+        {
+            CookingScene.Drag(onPlate);
+        }
+        CookingScene.Release(dish.gameObject, onPlate);
+    }
+
     [Fact]
     public void J53_InnerRestaurantRestoresCooksOpensAndCollects()
     {
@@ -874,13 +887,7 @@ public class J48_MyRestaurantTests : GameTest
         Assert.True(manager.kitchen.IsUse);
 
         // serve it onto the plate
-        Host.SetMouse(dish.transform.position, true);
-        Host.SendMouse(dish.gameObject, "OnMouseDown");
-        for (int i = 0; i < 10; i++)
-        {
-            CookingScene.Drag(plates[1].transform.position + new Vector3(0, 0.3f, 0));
-        }
-        CookingScene.Release(dish.gameObject, plates[1].transform.position + new Vector3(0, 0.3f, 0));
+        ServeOnto(dish, plates[1]);
         Assert.Equal("Sushi", plates[1].PlateInfo.RecipeID);
         Assert.Equal(1, plates[1].UIStage);
         Assert.False(manager.kitchen.IsUse);
@@ -927,20 +934,12 @@ public class J48_MyRestaurantTests : GameTest
         manager.UiObj.StoreOff.isOn = true;
         Host.Frame();
         RecipeNotepadController._CurrentRecipeIDList = new List<string> { "Sushi" };
-        Vector3 onPlate = plate.transform.position + new Vector3(0, 0.3f, 0);
         for (int n = 0; n < 5; n++)
         {
             plate.PlateFoodBtn.onClick.Invoke();
             manager.Close_FoodMenu();
             Host.Frame();
-            Serve_Action dish = manager.kitchen.Create_Pos.GetComponentInChildren<Serve_Action>();
-            Host.SetMouse(dish.transform.position, true);
-            Host.SendMouse(dish.gameObject, "OnMouseDown");
-            for (int i = 0; i < 10; i++)
-            {
-                CookingScene.Drag(onPlate);
-            }
-            CookingScene.Release(dish.gameObject, onPlate);
+            ServeOnto(manager.kitchen.Create_Pos.GetComponentInChildren<Serve_Action>(), plate);
         }
         Assert.Equal(5, plate.PlateInfo.Qty);
 
