@@ -154,6 +154,33 @@ public class J54_MiniGamesTests : GameTest
         Assert.Empty(Host.Errors);
     }
 
+    // PlayTimesInfo stops the recovery timer once the plays are full: counting down or up, it then stands still.
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void J54_AStoppedRecoveryTimerNeitherGoesOnNorFinishes(bool reverse)
+    {
+        var root = Root();
+        var timer = Child<TimerInfo>(root, "Timer");
+        timer.timer = timer.GetComponent<TimerFunc>();
+        timer.timer.NextSceneName = "";
+        timer.TimerText = Child<TextMeshProUGUI>(timer.gameObject, "Time");
+        timer.IsReverse = reverse;
+        int finished = 0;
+        timer.OnTimerFinished += (sender, e) => finished++;
+        root.SetActive(true);
+        timer.SetUnitTimeSpan(DateTime.Now.AddSeconds(3.5));
+        timer.StartTimer();
+        Host.Run(1.5f);
+
+        timer.StopTimer();
+        string shown = timer.TimerText.text;
+        Host.Run(5);
+
+        Assert.Equal(0, finished);
+        Assert.Equal(shown, timer.TimerText.text);
+    }
+
     [Theory]
     [InlineData(2, "AddMiniGamePlayTimesByVitaminB")]
     [InlineData(0, "BuyVitaminB")]

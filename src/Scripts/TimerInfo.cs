@@ -78,6 +78,7 @@ namespace Assets.Resource.Common
 
 		public void StopTimer()
 		{
+			timer.StopTiming();
 			timer.TimeNow = 0;
 		}
 
