@@ -28,7 +28,7 @@ public class UpdateAsset : MonoBehaviour
     private string LOCAL_RES_URL;//本地資源的相對路徑
 
     private string LOCAL_RES_PATH;//本地資源的絕對路徑路徑
-    private string SERVER_RES_URL = Environment.GetEnvironmentVariable("CHEFBEAR_ASSETS") ?? "http://assets.example/bear-android/";//伺服器資源存放路徑
+    private string SERVER_RES_URL = Environment.GetEnvironmentVariable("CHEFBEAR_ASSETS") ?? "https://assets.example/bear-android/";//伺服器資源存放路徑
 
 
     private AutoResetEvent notifier;
