@@ -49,6 +49,16 @@ public class J54_MiniGamesTests : GameTest
         public Image[] RecipeImages;
     }
 
+    // The play-times timer with its text; its end loads no scene.
+    static TimerInfo RecoveryTimer(GameObject root, string name)
+    {
+        var timer = Child<TimerInfo>(root, name);
+        timer.timer = timer.GetComponent<TimerFunc>();
+        timer.timer.NextSceneName = "";
+        timer.TimerText = Child<TextMeshProUGUI>(timer.gameObject, "Time");
+        return timer;
+    }
+
     static Menu BuildMenu()
     {
         var menu = new Menu();
@@ -73,10 +83,7 @@ public class J54_MiniGamesTests : GameTest
         controller.HunterBtnStatus.TypeSpriteArray = new[] { Art("Car0"), Art("Car1"), Art("Car2"), Art("Car3") };
         menu.Controller = controller;
 
-        var timer = Child<TimerInfo>(root, "PlayTimesTimer");
-        timer.timer = timer.GetComponent<TimerFunc>();
-        timer.timer.NextSceneName = "";
-        timer.TimerText = Child<TextMeshProUGUI>(timer.gameObject, "Time");
+        var timer = RecoveryTimer(root, "PlayTimesTimer");
         var info = Child<PlayTimesInfo>(root, "PlayTimesInfo");
         info.Main.TimerInfo = timer;
         info.Main.TimerInfoObj = timer.gameObject;
@@ -161,10 +168,7 @@ public class J54_MiniGamesTests : GameTest
     public void J54_AStoppedRecoveryTimerNeitherGoesOnNorFinishes(bool reverse)
     {
         var root = Root();
-        var timer = Child<TimerInfo>(root, "Timer");
-        timer.timer = timer.GetComponent<TimerFunc>();
-        timer.timer.NextSceneName = "";
-        timer.TimerText = Child<TextMeshProUGUI>(timer.gameObject, "Time");
+        var timer = RecoveryTimer(root, "Timer");
         timer.IsReverse = reverse;
         int finished = 0;
         timer.OnTimerFinished += (sender, e) => finished++;
